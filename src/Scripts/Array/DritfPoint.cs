@@ -1,0 +1,31 @@
+using UnityEngine;
+using Revolt3;
+using Revolt3.AI;
+
+public class DritfPoint : MonoBehaviour
+{
+    [SerializeField]
+    private float rate_ = 100f;
+
+    private void OnTriggerEnter(Collider _col)
+    {
+        if (!_col.CompareTag(Constants.Tag.Player) && !_col.CompareTag(Constants.Tag.AICar))
+        {
+            return;
+        }
+
+        AIUnityVer aiUnityVer = _col.GetComponent<AIUnityVer>();
+        aiUnityVer.EnterDriftArea(true, rate_);
+    }
+
+    private void OnTriggerExit(Collider _col)
+    {
+        if (!_col.CompareTag(Constants.Tag.Player) && !_col.CompareTag(Constants.Tag.AICar))
+        {
+            return;
+        }
+
+        AIUnityVer aiUnityVer = _col.GetComponent<AIUnityVer>();
+        aiUnityVer.EnterDriftArea(false, 0f);
+    }
+}
