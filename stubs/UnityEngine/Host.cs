@@ -1,0 +1,145 @@
+// The engine stand-in's own entry points (not a Unity API): settings, scenes the start registers,
+// the frame loop, and the touchscreen stand-in (tap, look).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine.SceneManagement;
+using System.Reflection;
+using System.Text;
+
+namespace UnityEngine
+{
+	public static class Host
+	{
+		internal static readonly List<(string name, Action build)> s_Scenes = new List<(string, Action)>();
+		internal static string s_PendingScene;
+		internal static AsyncOperation s_PendingOp;
+		internal static bool s_PendingAdditive;
+
+		/// <summary>Folder that Resources.Load reads.</summary>
+		public static string ResourcesPath { get; set; } = "Resources";
+		/// <summary>Application.persistentDataPath.</summary>
+		public static string PersistentDataPath { get; set; } = "PlayerData";
+		/// <summary>Game time each frame adds (before Time.timeScale).</summary>
+		public static float FrameStep { get; set; } = 0.02f;
+		public static bool QuitRequested { get; internal set; }
+		/// <summary>Every line Debug wrote, and the errors and exceptions among them.</summary>
+		public static readonly List<string> Log = new List<string>();
+		public static readonly List<string> Errors = new List<string>();
+		public static TextWriter Output { get; set; } = Console.Out;
+
+		public static void RegisterScene(string name, Action build) { s_Scenes.Add((name, build)); }
+
+		/// <summary>Clears the scene, the registered scenes, time, logs and cached resources (tests start from here).</summary>
+		public static void Reset()
+		{
+			Engine.Reset();
+			s_Scenes.Clear();
+			s_PendingScene = null; s_PendingOp = null;
+			Scenes.s_Active = new Scene("", -1);
+			Time.Reset();
+			Resources.s_Cache.Clear();
+			PlayerPrefs.s_Values = null;
+			Log.Clear(); Errors.Clear();
+			QuitRequested = false;
+		}
+
+		public static void LoadFirstScene()
+		{
+			s_PendingScene = s_Scenes[0].name;
+			ApplySceneLoad();
+		}
+
+		public static void Step(int frames = 1)
+		{
+			for (int i = 0; i < frames && !QuitRequested; i++)
+			{
+				Time.Advance(FrameStep);
+				Engine.Frame();
+				ApplySceneLoad();
+			}
+		}
+
+		/// <summary>Runs frames until the given game time has passed.</summary>
+		public static void Run(float seconds)
+		{
+			float until = Time.time + seconds;
+			while (Time.time < until && !QuitRequested) Step();
+		}
+
+		internal static void ApplySceneLoad()
+		{
+			if (s_PendingScene == null) return;
+			string name = s_PendingScene;
+			AsyncOperation op = s_PendingOp;
+			s_PendingScene = null; s_PendingOp = null;
+			if (!s_PendingAdditive)
+				foreach (GameObject root in Engine.s_Roots.ToArray())
+					if (!root.m_DontDestroy) Engine.DestroyNow(root);
+			int index = s_Scenes.FindIndex(s => s.name == name);
+			Scenes.s_Active = new Scene(name, index);
+			Time.s_LevelLoadTime = Time.time;
+			Debug.Log("[Host] scene loaded: " + name);
+			if (index >= 0) s_Scenes[index].build();
+			if (op != null) op.isDone = true;
+		}
+
+		/// <summary>Sends NGUI's OnClick, or the named message, to the active object at the path, as a touch would.</summary>
+		public static bool Tap(string path, string message = "OnClick")
+		{
+			GameObject go = FindPath(path);
+			if (go == null) return false;
+			Tapping?.Invoke(go);
+			go.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
+			return true;
+		}
+		/// <summary>Lets a UI stand-in (NGUI's UICamera) see the object a tap goes to before the message is sent.</summary>
+		public static event Action<GameObject> Tapping;
+
+		public static GameObject FindPath(string path)
+		{
+			string[] parts = path.Trim('/').Split('/');
+			foreach (GameObject root in Engine.s_Roots.ToArray())
+			{
+				if (root.name != parts[0] || !root.activeInHierarchy) continue;
+				Transform t = parts.Length == 1 ? root.transform : root.transform.Find(string.Join("/", parts.Skip(1)));
+				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+			}
+			return null;
+		}
+
+		/// <summary>What the screen shows: each active object with its components, label texts and sprite names.</summary>
+		public static string Look()
+		{
+			var sb = new StringBuilder();
+			foreach (GameObject root in Engine.s_Roots.ToArray())
+				foreach (Transform t in root.transform.Walk(false))
+				{
+					string path = t.name;
+					for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
+					var parts = new List<string>();
+					foreach (Component c in t.gameObject.m_Components)
+					{
+						if (c is Transform || (c is Behaviour b && !b.enabled)) continue;
+						string part = c.GetType().Name;
+						foreach (string member in new[] { "text", "spriteName" })
+						{
+							PropertyInfo prop = c.GetType().GetProperty(member, BindingFlags.Instance | BindingFlags.Public);
+							if (prop != null && prop.PropertyType == typeof(string)) part += " " + member + "=\"" + prop.GetValue(c) + "\"";
+						}
+						parts.Add(part);
+					}
+					sb.Append(path).Append(parts.Count > 0 ? " [" + string.Join(", ", parts) + "]" : "").Append('\n');
+				}
+			return sb.ToString();
+		}
+
+		internal static void Write(string line, bool error)
+		{
+			Log.Add(line);
+			if (error) Errors.Add(line);
+			Output?.WriteLine(line);
+		}
+	}
+}
