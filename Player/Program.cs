@@ -1,0 +1,60 @@
+// The start: loads the first scene and runs frames at real-time pace until the game quits.
+// Standard input is the touchscreen stand-in: tap <object path> [<message>], look, wait <seconds>, quit.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Globalization;
+using System.Threading;
+using UnityEngine;
+
+namespace Revolt3.Player
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			Scenes.Register();
+			var input = new BlockingCollection<string>();
+			new Thread(() =>
+			{
+				string line;
+				while ((line = Console.In.ReadLine()) != null) input.Add(line);
+				input.CompleteAdding();
+			}) { IsBackground = true }.Start();
+
+			Host.LoadFirstScene();
+			var clock = Stopwatch.StartNew();
+			double next = 0;
+			while (!Host.QuitRequested)
+			{
+				if (input.TryTake(out string line))
+				{
+					Command(line.Trim());
+					continue;
+				}
+				if (input.IsCompleted) break;
+				Host.Step();
+				next += Host.FrameStep;
+				int sleep = (int)((next - clock.Elapsed.TotalSeconds) * 1000);
+				if (sleep > 0) Thread.Sleep(sleep);
+			}
+			return 0;
+		}
+
+		static void Command(string line)
+		{
+			string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) return;
+			switch (words[0])
+			{
+				case "tap":
+					if (words.Length < 2 || !Host.Tap(words[1], words.Length > 2 ? words[2] : "OnClick")) Console.WriteLine("no active object: " + (words.Length > 1 ? words[1] : ""));
+					break;
+				case "look": Console.Write(Host.Look()); break;
+				case "wait": Host.Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f); break;
+				case "quit": Application.Quit(); break;
+				default: Console.WriteLine("commands: tap <path> [<message>] | look | wait <seconds> | quit"); break;
+			}
+		}
+	}
+}
