@@ -88,6 +88,14 @@ namespace UnityEngine
 		public void DisableKeyword(string keyword) { m_Values.Remove("#" + keyword); }
 	}
 
+	public partial class ProceduralMaterial : Material
+	{
+		public void SetProceduralColor(string inputName, Color value) { SetColor(inputName, value); }
+		public Color GetProceduralColor(string inputName) { return GetColor(inputName); }
+		public void RebuildTextures() { }
+		public void ClearCache() { }
+	}
+
 	public partial class Font : Object { }
 
 	public partial class Sprite : Object

@@ -80,6 +80,11 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 		public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
+		public Vector3 InverseTransformVector(Vector3 v)
+		{
+			Vector3 local = Quaternion.Inverse(rotation) * v, s = lossyScale;
+			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
+		}
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.World ? translation : TransformDirection(translation); }
