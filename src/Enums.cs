@@ -124,21 +124,35 @@ public enum eShopBPAMType
 #endregion
 
 #region Game
-// (int) of CAMPAIGN, LIMIT, WGP and MULTI is the RV3_ModeTable ID: campaign is row 0 and WGP row 2.
+// (int) is the RV3_ModeTable ID: 0 campaign, 2 WGP, 3 multiplay, 4 limit (uPopupMode_Campaign, uPopupMode_Wgp, UIEffectLevelUp).
+// The campaign's older names are kept as aliases, each where a caller uses it for the campaign: NORMAL and LIMIT and
+// TRIAL get the campaign rule (RaceManager), MAIN gets the battery refill (uTicketCharge), RACE shows the bonus
+// missions (uSubChallengeMain), RANKING the campaign's random reward (uRaceRsult_Potential_Rewards), GP returns to
+// the chapter select (uPopupPause).
 public enum eGameMode
 {
 	CAMPAIGN,
-	LIMIT,
-	WGP,
+	NORMAL = CAMPAIGN,
+	MAIN = CAMPAIGN,
+	RACE = CAMPAIGN,
+	RANKING = CAMPAIGN,
+	GP = CAMPAIGN,
+	WGP = 2,
 	MULTIPLAY,
 	MULTI = MULTIPLAY,
-	NONE,
-	NORMAL,
-	MAIN,
-	GP,
-	RACE,
-	RANKING,
+	LIMIT,
 	TRIAL,
+	NONE,
+}
+
+// (int) 0..3 are looped by uBottomBar; ToString is sent with the upgrade request.
+public enum ePartsType
+{
+	Operation,
+	Oper = Operation,
+	Control,
+	Tire,
+	ClassUp,
 }
 
 // LobbyManager tests GameManager.CurrentRaceMode, an ePlayType, against eRACEMODE.NONE.

@@ -1,6 +1,7 @@
 namespace MyData.Data
 {
 	#region Goods / costs
+	// None and Null both mean no reward (mail items, level-up rows).
 	public enum eRewardType
 	{
 		None,
@@ -34,12 +35,14 @@ namespace MyData.Data
 		Gem,
 	}
 
+	// Battery first and None after the real types: UserData loops Battery..None with ++.
+	// PlayPoint is the battery's older name: uCargo_Menu gives it the battery's thunder icon, its callers pass Battery.
 	public enum eTicketType
 	{
 		Battery,
+		PlayPoint = Battery,
 		Ticket,
 		Token,
-		PlayPoint,
 		None,
 		max,
 	}
@@ -49,10 +52,11 @@ namespace MyData.Data
 		Charge,
 	}
 
+	// NetworkManager.BuyShop_InApp skips the inventory update for default(eShopType): the gem (cash) shop.
 	public enum eShopType
 	{
-		CoinShop = 1,
 		GemShop,
+		CoinShop,
 		PackageShop,
 		Monthly,
 		BPShop,
@@ -81,6 +85,7 @@ namespace MyData.Data
 	{
 	}
 
+	// (int) - 1 is the card look Revolt3.UI.Card.eTYPE (uCard).
 	public enum eDrawingType
 	{
 		None,
@@ -120,21 +125,14 @@ namespace MyData.Data
 		Monster,
 	}
 
-	public enum ePartsType
-	{
-		Operation,
-		Oper = Operation,
-		Control,
-		Tire,
-		ClassUp,
-	}
-
+	// Slots 1..4 index the 4-slot step arrays of CarParts as (int)pos - 1; the jump part is the last slot.
 	public enum ePartsPostion
 	{
 		Base,
-		JumpParts,
+		JumpParts = 4,
 	}
 
+	// D, C, B are BodyStartGrade 1, 2, 3.
 	public enum eCarRankType
 	{
 		None,
@@ -185,6 +183,7 @@ namespace MyData.Data
 		Campaign,
 	}
 
+	// 0 is a plain stage.
 	public enum eStageType
 	{
 		Boss = 1,
@@ -197,9 +196,11 @@ namespace MyData.Data
 		Boss,
 	}
 
+	// (int) 1..5 index RaceInfo.SubRecord; "None" is ResultReward's default sub type name.
 	public enum eStageClearSubType
 	{
 		NONE,
+		None = NONE,
 		NitroMaxUse,
 		Jump,
 		Drift,
@@ -225,11 +226,36 @@ namespace MyData.Data
 		Multiplay,
 	}
 
+	// RV3_ModeTable IDs (UIEffectLevelUp: 2 grand prix, 3 multiplay, 4 limit).
+	public enum ePlayModeType
+	{
+		WGP = 2,
+		Multi,
+		Limit,
+	}
+
+	// (int) is the result board Animator's "GameType".
 	public enum eMessageBoardType
 	{
 		Campaign,
 		Multi,
 		WGP,
+	}
+	// (int) indexes CarManager's race item level array; MAX is its length.
+	public enum eRaceItemTableID
+	{
+		Missile,
+		EnemyMissile,
+		AI_BossMissile,
+		Dired,
+		Fire,
+		Mine,
+		Rocket,
+		AI_BossRocket,
+		HapaliRocket,
+		IceAttack,
+		ShockAttack,
+		MAX,
 	}
 	#endregion
 
@@ -260,6 +286,7 @@ namespace MyData.Data
 		Normal,
 	}
 
+	// (int) indexes CarDustEffect.goDust.
 	public enum eGroundEffectType
 	{
 		ASPHALT,
@@ -288,26 +315,43 @@ namespace MyData.Data
 	#endregion
 
 	#region User / misc
+	// ISO 3166 alpha-3 names: Enum.Parse of the device country and ToString sent to the server.
 	public enum eNationType
 	{
 		GBR,
 		KOR,
 	}
 
+	// Alpha-2 names, parsed from the iOS locale and cast to eNationType.
+	public enum eNationType2
+	{
+		GB = eNationType.GBR,
+		KR = eNationType.KOR,
+	}
+
 	public enum eNationGroup
 	{
 	}
 
+	// ToString is the suffix of the string tables' assets; SetMyLanguage accepts English and Korean.
 	public enum eLanguageType
 	{
 		EN,
+		KR,
 	}
 
+	// 0: no VIP (uVipSet falls back to the bronze icon).
 	public enum eVipType
 	{
-		Bronze,
+		Bronze = 1,
 		Silver,
 		Gold,
+	}
+
+	// RV3_GlobalWeightTable_INT IDs.
+	public enum ENUM_GWT
+	{
+		WGP_POINT_PER_RACE,
 	}
 
 	public enum eAchieveType
