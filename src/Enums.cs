@@ -107,6 +107,7 @@ public enum eSubUI
 	IG_UI,
 }
 
+// (int) is uPopupShop_Main's tab index.
 public enum eShopMainType
 {
 	Special,
@@ -116,6 +117,7 @@ public enum eShopMainType
 	GemShop,
 }
 
+// (int) is uPopupShop_BPAM's tab index.
 public enum eShopBPAMType
 {
 	BPMarket,
@@ -211,6 +213,7 @@ public enum eTutorialPopupType
 {
 }
 
+// FaceBookMgr keeps it as an int.
 public enum eLoginType
 {
 	DEFAULT,
@@ -218,6 +221,7 @@ public enum eLoginType
 	INVITE,
 }
 
+// FaceBookMgr keeps it as an int; uSocial binds the account with 0.
 public enum eFaceBookPlatformBindType
 {
 	LOGIN,
