@@ -89,7 +89,8 @@ namespace UnityEngine
 		public static bool Tap(string path, string message = "OnClick")
 		{
 			GameObject go = FindPath(path);
-			if (go == null) return false;
+			Collider collider = go != null ? go.GetComponent<Collider>() : null;
+			if (go == null || (collider != null && !collider.enabled)) return false;
 			Tapping?.Invoke(go);
 			go.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
 			return true;
