@@ -22,7 +22,7 @@ public class SocketStream
 	internal const int FLAG_RELIABLE = 1;
 	internal const int FLAG_ACK = 2;
 
-	protected Header header;
+	Header header_;
 	internal int flags_;
 	internal uint seq_;
 	byte[] data_ = new byte[0];
@@ -34,12 +34,12 @@ public class SocketStream
 
 	public SocketStream(NetEvent _type)
 	{
-		header.type = (int)_type;
+		header_.type = (int)_type;
 	}
 
 	public Header GetHeader()
 	{
-		return header;
+		return header_;
 	}
 
 	#region Receive
@@ -47,8 +47,8 @@ public class SocketStream
 	public int SetHeaderFromBuff(ref byte[] _buff)
 	{
 		ReadOnlySpan<byte> span = _buff;
-		header.type = BinaryPrimitives.ReadInt32LittleEndian(span);
-		header.size = BinaryPrimitives.ReadInt32LittleEndian(span.Slice(4));
+		header_.type = BinaryPrimitives.ReadInt32LittleEndian(span);
+		header_.size = BinaryPrimitives.ReadInt32LittleEndian(span.Slice(4));
 		flags_ = BinaryPrimitives.ReadInt32LittleEndian(span.Slice(8));
 		seq_ = BinaryPrimitives.ReadUInt32LittleEndian(span.Slice(12));
 		return HeaderSize;
@@ -58,7 +58,7 @@ public class SocketStream
 	{
 		data_ = new byte[_size];
 		Array.Copy(_buff, _offset, data_, 0, _size);
-		header.size = _size;
+		header_.size = _size;
 	}
 
 	/// <summary>Turns a received raw stream into this packet type.</summary>
@@ -154,12 +154,12 @@ public class SocketStream
 	{
 		write_.Clear();
 		pack();
-		header.size = write_.Count;
+		header_.size = write_.Count;
 
 		byte[] buff = new byte[HeaderSize + write_.Count];
 		Span<byte> span = buff;
-		BinaryPrimitives.WriteInt32LittleEndian(span, header.type);
-		BinaryPrimitives.WriteInt32LittleEndian(span.Slice(4), header.size);
+		BinaryPrimitives.WriteInt32LittleEndian(span, header_.type);
+		BinaryPrimitives.WriteInt32LittleEndian(span.Slice(4), header_.size);
 		BinaryPrimitives.WriteInt32LittleEndian(span.Slice(8), flags_);
 		BinaryPrimitives.WriteUInt32LittleEndian(span.Slice(12), seq_);
 		write_.CopyTo(buff, HeaderSize);
