@@ -107,6 +107,7 @@ public enum eSubUI
 	IG_UI,
 }
 
+// (int) is uPopupShop_Main's tab index.
 public enum eShopMainType
 {
 	Special,
@@ -116,6 +117,7 @@ public enum eShopMainType
 	GemShop,
 }
 
+// (int) is uPopupShop_BPAM's tab index.
 public enum eShopBPAMType
 {
 	BPMarket,
@@ -124,21 +126,35 @@ public enum eShopBPAMType
 #endregion
 
 #region Game
-// (int) of CAMPAIGN, LIMIT, WGP and MULTI is the RV3_ModeTable ID: campaign is row 0 and WGP row 2.
+// (int) is the RV3_ModeTable ID: 0 campaign, 2 WGP, 3 multiplay, 4 limit (uPopupMode_Campaign, uPopupMode_Wgp, UIEffectLevelUp).
+// The campaign's older names are kept as aliases, each where a caller uses it for the campaign: NORMAL and LIMIT and
+// TRIAL get the campaign rule (RaceManager), MAIN gets the battery refill (uTicketCharge), RACE shows the bonus
+// missions (uSubChallengeMain), RANKING the campaign's random reward (uRaceRsult_Potential_Rewards), GP returns to
+// the chapter select (uPopupPause).
 public enum eGameMode
 {
 	CAMPAIGN,
-	LIMIT,
-	WGP,
+	NORMAL = CAMPAIGN,
+	MAIN = CAMPAIGN,
+	RACE = CAMPAIGN,
+	RANKING = CAMPAIGN,
+	GP = CAMPAIGN,
+	WGP = 2,
 	MULTIPLAY,
 	MULTI = MULTIPLAY,
-	NONE,
-	NORMAL,
-	MAIN,
-	GP,
-	RACE,
-	RANKING,
+	LIMIT,
 	TRIAL,
+	NONE,
+}
+
+// (int) 0..3 are looped by uBottomBar; ToString is sent with the upgrade request.
+public enum ePartsType
+{
+	Operation,
+	Oper = Operation,
+	Control,
+	Tire,
+	ClassUp,
 }
 
 // LobbyManager tests GameManager.CurrentRaceMode, an ePlayType, against eRACEMODE.NONE.
@@ -197,6 +213,7 @@ public enum eTutorialPopupType
 {
 }
 
+// FaceBookMgr keeps it as an int.
 public enum eLoginType
 {
 	DEFAULT,
@@ -204,6 +221,7 @@ public enum eLoginType
 	INVITE,
 }
 
+// FaceBookMgr keeps it as an int; uSocial binds the account with 0.
 public enum eFaceBookPlatformBindType
 {
 	LOGIN,
