@@ -114,6 +114,8 @@ namespace UnityEngine
 		public float endWidth { get; set; } = 1f;
 		public void Clear() { }
 	}
+	public partial class ParticleRenderer : Renderer { }
+	public partial class ParticleSystemRenderer : Renderer { }
 	public partial class MeshFilter : Component
 	{
 		public Mesh mesh { get; set; } = new Mesh();
@@ -126,6 +128,7 @@ namespace UnityEngine
 		public float nearClipPlane { get; set; } = 0.1f;
 		public float farClipPlane { get; set; } = 100f;
 		public int ignoreLayers { get; set; }
+		public float aspectRatio { get; set; } = 1f;
 	}
 
 	public partial class ParticleSystem : Component
@@ -280,6 +283,7 @@ namespace UnityEngine
 		public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
 		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName); }
 		public void Rebind() { m_State = 0; }
+		public void Stop() { speed = 0f; }
 		public void Update(float deltaTime) { }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_Hash = m_State, normalizedTime = 1f, length = 0f }; }
 	}

@@ -39,6 +39,8 @@ namespace UnityEngine
 			if (t > 0f) Engine.Schedule(t, () => Destroy(obj));
 			else Engine.MarkDestroy(obj);
 		}
+		public static void DestroyObject(Object obj) { Destroy(obj); }
+		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
 		{

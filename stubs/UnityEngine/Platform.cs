@@ -18,7 +18,7 @@ namespace UnityEngine
 		N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
 		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
 		F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293,
-		RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
+		PageUp = 280, PageDown = 281, RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
 		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Menu = 319
 	}
 	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
@@ -102,6 +102,12 @@ namespace UnityEngine
 	}
 
 	public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
+	public enum NPOTSupport { None = 0, Restricted = 1, Full = 2 }
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
 	public static class SystemInfo
 	{
 		static string s_Id;
@@ -125,6 +131,13 @@ namespace UnityEngine
 		public static int systemMemorySize { get { return 4096; } }
 		public static int graphicsMemorySize { get { return 1024; } }
 		public static string graphicsDeviceName { get { return "None"; } }
+		public static string graphicsDeviceVendor { get { return "None"; } }
+		public static UnityEngine.Rendering.GraphicsDeviceType graphicsDeviceType { get { return UnityEngine.Rendering.GraphicsDeviceType.Null; } }
+		public static bool graphicsMultiThreaded { get { return false; } }
+		public static string processorType { get { return System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture.ToString(); } }
+		public static bool supports3DTextures { get { return false; } }
+		public static NPOTSupport npotSupport { get { return NPOTSupport.Full; } }
+		public static int maxTextureSize { get { return 4096; } }
 		public static int graphicsShaderLevel { get { return 30; } }
 		public static int processorCount { get { return Environment.ProcessorCount; } }
 		public static bool supportsImageEffects { get { return false; } }
@@ -246,4 +259,9 @@ namespace UnityEngine
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 	}
+}
+
+namespace UnityEngine.Rendering
+{
+	public enum GraphicsDeviceType { OpenGLES2 = 8, Null = 4, OpenGLES3 = 11, Vulkan = 21 }
 }
