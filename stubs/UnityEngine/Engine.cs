@@ -315,8 +315,7 @@ namespace UnityEngine
 			foreach (Component c in src.m_Components)
 			{
 				if (c is Transform || c.m_Destroyed) continue;
-				var nc = (Component)Activator.CreateInstance(c.GetType(), true);
-				nc.m_GameObject = go;
+				Component nc = NewComponent(c.GetType(), go);
 				go.m_Components.Add(nc);
 				map[c] = nc;
 			}
@@ -328,6 +327,15 @@ namespace UnityEngine
 				go.transform.m_Children.Add(cc.transform);
 			}
 			return go;
+		}
+
+		/// <summary>Unity binds a component to its object before its constructor runs.</summary>
+		internal static Component NewComponent(Type type, GameObject go)
+		{
+			var c = (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+			c.m_GameObject = go;
+			type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(c, null);
+			return c;
 		}
 
 		static Object CloneAsset(Object original)

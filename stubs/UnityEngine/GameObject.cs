@@ -57,8 +57,7 @@ namespace UnityEngine
 		public Component AddComponent(Type componentType)
 		{
 			if (componentType == typeof(Transform)) return m_Transform;
-			var c = (Component)Activator.CreateInstance(componentType, true);
-			c.m_GameObject = this;
+			Component c = Engine.NewComponent(componentType, this);
 			Serialization.ApplyDefaults(c);
 			m_Components.Add(c);
 			Engine.ComponentAdded(c);
