@@ -4,7 +4,6 @@ using Revolt3;
 using Revolt3.Car;
 using Revolt3.UI;
 using MyData;
-using CarAbility;
 
 using Revolt3.Library;
 

@@ -11,7 +11,8 @@ namespace Revolt3
 	public static partial class Constants
 	{
 		#region Values
-		public const int MaxPlayer = 4;
+		// Cars in a race: uFinish shows up to 8 WGP ranks in MaxPlayer rows, SpeedRule ranks a missing boss 8th.
+		public const int MaxPlayer = 8;
 		public const int EffectCount = 8;
 		public const int Total_Friends_Count = 50;
 		public const string ValueFormat = "{0:#,0}";

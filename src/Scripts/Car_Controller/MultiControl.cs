@@ -1,5 +1,5 @@
 using UnityEngine;
-using Revolt3.Mode.MultiMgr;
+using static Revolt3.Mode.MultiMgr;
 
 namespace Revolt3.Car
 {

@@ -57,7 +57,7 @@ namespace Revolt3.Race.Item
 		public bool GetAIDelay()
 		{
 			Revolt3.Car.CarController _Ctrl = Owner.GetComponentInParent<Revolt3.Car.CarController>();
-			if(_Ctrl.ControlType != Car.CarController.eControlType.Player)
+			if(_Ctrl.ControlType != Car.CarController.Control.LocalPlayer)
 				return true;
 
 			return false;

@@ -124,7 +124,7 @@ namespace Revolt3.Race.Item
 				return false;
 
 			Revolt3.Car.CarController _Ctrl = GetTarget().GetComponent<Revolt3.Car.CarController>();
-			if(_Ctrl.ControlType == Car.CarController.eControlType.Player)
+			if(_Ctrl.ControlType == Car.CarController.Control.LocalPlayer)
 				return true;
 
 			return false;

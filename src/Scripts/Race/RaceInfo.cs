@@ -28,8 +28,8 @@ namespace Revolt3.Race
 		public int RaceRewardBoxCount;
 		public int[] SubRecord = new int[(int)Library.Constants.System.BonusMissionType.MAX];
 		// 경주 순위 체커에 사용되는 정보들
-		public List<Time> LapTimes { get; private set; }
-		public Time TotalTime { get; private set; }
+		public List<float> LapTimes { get; private set; }
+		public float TotalTime { get; private set; }
 
 		private Car.CarController carController_	= null;	// 현재 레이스 중인 카트의 정보
 		private	bool isPlayer = false;
@@ -107,7 +107,7 @@ namespace Revolt3.Race
 
 		private void CheckBonusMission()
 		{
-			if(carController_.ControlType != Car.CarController.eControlType.Player)
+			if(carController_.ControlType != Car.CarController.Control.LocalPlayer)
 				return;
 			
 			// Player만 이미션 갱신

@@ -1,8 +1,7 @@
 using UnityEngine;
 using Revolt3.Race.Item;
 using Revolt3.Race.Skill;
-using Revolt3.User.Data;
-using UISystem.Menu.ViewState;
+using static Revolt3.User.Data;
 
 
 namespace Revolt3.Car

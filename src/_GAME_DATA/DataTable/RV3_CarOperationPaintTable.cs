@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyUtility;
 
 namespace MyData.Data
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Revolt3.Library;
 using Revolt3.Effect;
-using Revolt3.Race.Item.ElectroPulse;
+using static Revolt3.Race.Item.ElectroPulse;
 
 namespace Revolt3.Car
 {

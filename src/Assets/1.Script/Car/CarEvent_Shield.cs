@@ -1,5 +1,5 @@
 using UnityEngine;
-using Revolt3.Race.Item.Shield;
+using static Revolt3.Race.Item.Shield;
 
 namespace Revolt3.Car
 {

@@ -8,7 +8,7 @@ using Revolt3.Race.Item;
 using Revolt3.Race.Skill;
 using Revolt3.Replay;
 using Revolt3.Race;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using Revolt3.Track;
 using Revolt3.AI;
 using Revolt3.Mode;
@@ -2115,7 +2115,7 @@ namespace Revolt3.Car
                         wheelEffects[_Slot].StartSkidTrail();
                         if (AnySkidSoundPlaying() == false)
                         {
-                            wheelEffects[_Slot].PlayAudio();
+                            wheelEffects[_Slot].PlayAudio(false);
                         }
                         return;
                     }
@@ -2862,7 +2862,7 @@ namespace Revolt3.Car
                 }
                 else
                 {
-                    if (_TrackItemScript.Type_ == ItemBoxZone.eTYPE.NormalBox)
+                    if (_TrackItemScript.Type_ == ItemBoxZone.eTYPE.RaceItem)
                     {
                         if (_TrackItemScript.CurrentState == ItemBoxZone.State.BoosterZone)
                         {

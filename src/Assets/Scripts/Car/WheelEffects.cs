@@ -61,7 +61,7 @@ namespace Revolt3.Car {
         }
 
         void Start() {
-            if (GameManager.Instance.CurrentRaceMode == GameManager.RaceMode.MODE_NONE) {
+            if (GameManager.Instance.CurrentRaceMode == ePlayType.None) {
                 enabled = false;
                 return;
             }
@@ -180,23 +180,23 @@ namespace Revolt3.Car {
             if (m_AudioSource != null) {
                 if (IsDrift) {
                     if (groundMaterial_ != null && groundMaterial_.GroundEffectType == eGroundEffectType.ASPHALT) {
-                        int slideSE = (int)SoundMgr.eCarSound.Slide_01;
+                        int slideSE = (int)SoundMgr.eCarSound.Item_Drift_Onroad_1;
                         slideSE += currentIndex;
                         AudioClip playClip = SoundMgr.Instance.Play(m_AudioSource, (SoundMgr.eCarSound)slideSE);
                         soundLoopTime = Time.time + playClip.length;
                     } else {
-                        int slideSE = (int)SoundMgr.eCarSound.GroundDrift_01;
+                        int slideSE = (int)SoundMgr.eCarSound.Item_Drift_Offroad_1;
                         slideSE += currentIndex;
                         AudioClip playClip = SoundMgr.Instance.Play(m_AudioSource, (SoundMgr.eCarSound)slideSE);
                         soundLoopTime = Time.time + playClip.length;
                     }
                 } else {
                     if (groundMaterial_ != null && groundMaterial_.GroundEffectType == eGroundEffectType.ASPHALT) {
-                        int slideSE = (int)SoundMgr.eCarSound.Slide_01;
+                        int slideSE = (int)SoundMgr.eCarSound.Item_Drift_Onroad_1;
                         AudioClip playClip = SoundMgr.Instance.Play(m_AudioSource, (SoundMgr.eCarSound)slideSE);
                         soundLoopTime = Time.time + playClip.length;
                     } else {
-                        int slideSE = (int)SoundMgr.eCarSound.Ground_01;
+                        int slideSE = (int)SoundMgr.eCarSound.Item_Drift_Offroad_1;
                         AudioClip playClip = SoundMgr.Instance.Play(m_AudioSource, (SoundMgr.eCarSound)slideSE);
                         soundLoopTime = Time.time + playClip.length;
                     }

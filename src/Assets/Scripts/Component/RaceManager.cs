@@ -9,7 +9,6 @@ using Revolt3.Effect;
 
 
 using MyData;
-using CarAbility;
 
 namespace Revolt3.Race
 {

@@ -217,7 +217,7 @@ namespace Revolt3.Mode
                 ReplayMgr.Ins.SetRecording(false);
             }
 			if( GameManager.Instance.RaceManager.IsRetire () ) {
-				if( uStage.UI != null ) { uStage.UI.WGPResult(); }
+				if( UISystem.uStage.UI != null ) { UISystem.uStage.UI.WGPResult(); }
 			}
 			else {
 				NetworkManager.Instance.SendWGPRaceEnd( WGPInfo_.Id, _Distance, (int)(MyRaceInfo_.FinishLapTime * 1000), WGPInfo_.SecurityKey, (int)curGpxCarRank, ReceiveWGPRaceEnd );
@@ -250,7 +250,7 @@ namespace Revolt3.Mode
 				Debug.LogError( "ReceiveWGPRaceEnd error: " + _err );
 			}
 
-			if( uStage.UI != null ) { uStage.UI.WGPResult(); }
+			if( UISystem.uStage.UI != null ) { UISystem.uStage.UI.WGPResult(); }
 		}
 
 

@@ -217,7 +217,7 @@ namespace Revolt3.Car
 					    {
 						    {
 							    CarController highR = Singleton<PlayerManager>.Instance.GetPlayer( 1 );
-							    if ( highR.ControlType == CarInfo.Control.User )
+							    if ( highR.ControlType == CarInfo.Control.LocalPlayer )
 								    rate = itemUseData.PowerRocketUserTargetRate;
 							    else if ( highR.gameObject == Owner )
 								    rate = itemUseData.PowerRocketNonTargetRate;

@@ -82,7 +82,7 @@ namespace Revolt3.Race.Item
         {
             // 1位が対象
             CarController target = PlayerManager.Instance.GetPlayer(1);
-            if (target.ControlType == CarController.CONTROL_TYPE.AI)
+            if (target.ControlType == CarController.Control.AI)
             {
                 // 1位がAIなら待たない
                 return true;

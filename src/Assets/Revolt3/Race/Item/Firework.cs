@@ -178,7 +178,7 @@ namespace Revolt3.Race.Item
 
             CarController target = GetTarget().GetComponent<CarController>();
             // ターゲットがAIなら待つ
-            if (target.ControlType==CarController.CONTROL_TYPE.AI)
+            if (target.ControlType==CarController.Control.AI)
             {
                 return true;
             }

@@ -727,7 +727,7 @@ public class CarManager : MonoBehaviour
     //============================================
     private int GetCarPartsJointIndex(RV3_AICarGroupTable v_AICarGroupTable, int v_Slot)
     {
-        int JointIndex = Values.i0;
+        int JointIndex = 0;
         switch (v_Slot)
         {
             case 1: JointIndex = v_AICarGroupTable.AICarPartsJoint1; break;

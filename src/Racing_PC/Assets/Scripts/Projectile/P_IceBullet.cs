@@ -1,5 +1,5 @@
 using Revolt3.Car;
-using Revolt3.Race.Item.IceBullet;
+using static Revolt3.Race.Item.IceBullet;
 using UnityEngine;
 
 namespace Revolt3.Projectile
@@ -138,7 +138,7 @@ namespace Revolt3.Projectile
 
             if (l_Val != null)
             {
-                if (Owner.ControlType == CarController.eControlType.Local)
+                if (Owner.ControlType == CarController.Control.LocalPlayer)
                 {
                     Debug.Log("!!! IceBullet OnTriggerEnter : l_other Name = " + l_Val.name
                                     + " Shield = " + l_Val.IsShield);

@@ -1,5 +1,5 @@
 using Revolt3.Car;
-using Revolt3.Race.Item.PowerRocket;
+using static Revolt3.Race.Item.PowerRocket;
 using UnityEngine;
 
 namespace Revolt3.Projectile

@@ -2,7 +2,7 @@ using Revolt3.Car;
 using Revolt3.Effect;
 using Revolt3.Race.Item;
 
-using Revolt3.Race.Item.Butter;
+using static Revolt3.Race.Item.Butter;
 
 using UnityEngine;
 

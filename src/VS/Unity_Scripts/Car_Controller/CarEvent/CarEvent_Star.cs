@@ -64,7 +64,7 @@ public class CarEvent_Star : MonoBehaviour
     public void PlayDown( Star.TableData _Data )
     {
         this.downData_ = _Data;
-        if( ( controller.ControlType == CarInfo.Control.User ) && ( UISystem.uStage.UI != null ) )
+        if( ( controller.ControlType == CarInfo.Control.LocalPlayer ) && ( UISystem.uStage.UI != null ) )
             UISystem.uStage.UI.DisplayWarningMarker( false );
         StartCoroutine( this.Event_FinishDown() );
     }
@@ -78,7 +78,7 @@ public class CarEvent_Star : MonoBehaviour
 
         if ( controller.UseShield == false )
         {
-            controller.StopMove( downData_.debuffTime );
+            controller.StopMove( downData_.debuffTime, true );
             SoundMgr.Instance.PlayOnce( controller.gameObject, SoundMgr.eItemSound.Roket_Down );
             GameManager.Instance.RaceManager.EffectManager.Play( EffectType.StarExplosion,
                     Vector3.up, Quaternion.identity, this.transform, null );

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Revolt3.Car;
 using MyData.Data;
-using UserData.Data;
 
 namespace Revolt3.Car
 {
