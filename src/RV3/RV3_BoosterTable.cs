@@ -1,5 +1,4 @@
 using System;
-using SQLite;
 
 namespace MyData.Data
 {

@@ -38,6 +38,9 @@ namespace Revolt3
 		{
 			OK							= 0,
 			HTTP_SUCESS					= 0,
+			SUCCESS						= 0,				// the callers' other names of OK
+			Success						= 0,
+			NONE						= 0,
 			HTTP_CONNECT_FAIL			= 1,
 			ERR_HTTP_ERROR				= 3,			// 잘못된 호출입니다.
 			HTTP_TIME_OUT				= 4,

@@ -1,7 +1,6 @@
 using AssetBundles;
 using UnityEngine;
 using Boomlagoon.JSON;
-using RacerData;
 using Revolt3;
 using UISystem;
 using MyData.Data;

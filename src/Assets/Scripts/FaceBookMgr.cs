@@ -6,7 +6,7 @@ using System.Linq;
 using Boomlagoon.JSON;
 using Facebook.Unity;
 using Revolt3;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using UISystem;
 using STR = Revolt3.Constants.STR;
 

@@ -2,13 +2,10 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using PlayFab;
-using PlayFab.ClientModels;
-using LitJson;
 
 using System;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Car;
 using Revolt3.UI;
 using MyData;
@@ -17,12 +14,7 @@ using UISystem;
 using UISystem.Lobby;
 using UISystem.Option;
 using UISystem.Upgrade;
-using UISystem.Partslab;
 using UISystem.Mail;
-using UISystem.Mission;
-using UISystem.Ranking;
-using UISystem.Store;
-using UISystem.Crew;
 
 public class LobbyManager : MonoBehaviour
 {

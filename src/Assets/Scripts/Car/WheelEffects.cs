@@ -61,7 +61,7 @@ namespace Revolt3.Car {
         }
 
         void Start() {
-            if (GameManager.Instance.CurrentRaceMode == GameManager.RaceMode.MODE_NONE) {
+            if (GameManager.Instance.CurrentRaceMode == ePlayType.None) {
                 enabled = false;
                 return;
             }

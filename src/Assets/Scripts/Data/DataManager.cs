@@ -5,7 +5,7 @@ using System;
 using System.IO;
 using Revolt3;
 using AssetBundles;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Object = UnityEngine.Object;
 #if UNITY_EDITOR
 using UnityEditor;

@@ -1795,7 +1795,7 @@ namespace Revolt3.User
         #endregion
 
         #region Upgrade Level
-        public int GetUpgradeLevel(CarTableData _carTable, bool _getTotalLevel)
+        public int GetUpgradeLevel(CarTableData _carTable, bool _getTotalLevel = false)
         {
             int bodyStart = _carTable.BodyTable.BodyStartGrade;
             RV3_CarUpgradeTable upgradeTable = DataManager.GetRV3_CarUpgradeTable(_carTable.JointTable.UpgradeLV);

@@ -73,12 +73,12 @@ namespace Revolt3.Mode
 
 		public class ResultReward
 		{
-			public Data.eRewardType Type;
+			public MyData.Data.eRewardType Type;
 			public int Value;
 
 			public ResultReward( string _Type, int _Value )
 			{
-				Type  = (Data.eRewardType)System.Enum.Parse(typeof(Data.eRewardType), _Type);
+				Type  = (MyData.Data.eRewardType)System.Enum.Parse(typeof(MyData.Data.eRewardType), _Type);
 				Value = _Value;
 			}
 		}
@@ -236,10 +236,10 @@ namespace Revolt3.Mode
 		{
 			State_ = eSTATE.LoadingResource;
 
-			GameManager.Instance.CurrentGameMode = Revolt3.eGameMode.MULTIPLAY;
+			GameManager.Instance.CurrentGameMode = eGameMode.MULTIPLAY;
 
 			this.value_.GameMode_ = eGameMode.MULTIPLAY;
-			this.value_.raceMode_ = Data.ePlayType.Item;
+			this.value_.raceMode_ = MyData.Data.ePlayType.Item;
 			this.value_.trackID_  = this.Info_.TrackID;
 			this.value_.LoadingType = uLobbyToRace.eTYPE.Multi;
 			UISystem.UIManager.Instance.OpenMainUI( eMainUI.MU_LOBBY_TO_RACE ,value_);

@@ -481,7 +481,7 @@ namespace Revolt3
 			NetworkManager.Instance.SendFriendList(0,
 			                                       delegate(NetworkManager.HttpResult _err, JSONObject _json)
 			                                       {
-				if (_err == NetworkManager.HttpResult.eRequestSuccess)
+				if (_err == NetworkManager.HttpResult.OK)
 				{
 					IsInitFriendList = true;
 					Instance.UserData.FromJsonObjectFriendList(_json);

@@ -1,7 +1,6 @@
 using Revolt3;
 using System;
 using System.Collections;
-using DefaultData.Data;
 using MyData.Data;
 using UnityEngine;
 using UnityEngine.SocialPlatforms.Impl;
