@@ -8,7 +8,7 @@ namespace UISystem
 		/// 상단 정보 중 이름/국가 level행
 		/// </summary>
 		[SerializeField]
-		UISystem.MyUITexture labFlag_;
+		MyUITexture labFlag_;
 
 		[SerializeField]
 		UILabel labName_;

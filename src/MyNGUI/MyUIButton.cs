@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>The game's UIButton: turned on and off through enabled / isEnabled.</summary>
+public class MyUIButton : UIButton
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>The game's UICenterOnChild: pages of a scroll view centred with CenterOn, reported through onCenter.</summary>
+public class MyUICenterOnChild : UICenterOnChild
+{
+}

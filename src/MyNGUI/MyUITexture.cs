@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>The game's UITexture: car icons, flags, maps and photos set through mainTexture.</summary>
+public class MyUITexture : UITexture
+{
+}
