@@ -25,7 +25,7 @@ namespace UISystem
         }
 
         [SerializeField]
-        uModeInfo    info_;
+        Mode.Campaign.uModeInfo    info_;
         [SerializeField]
         uTrackInfo   trackInfo_;
         [SerializeField]
@@ -157,7 +157,7 @@ namespace UISystem
 
                     IsRaceStart_ = true;
 
-                    CampaignMgr.Instance.SendCampaignRaceStart(
+                    Revolt3.Mode.CampaignMgr.Instance.SendCampaignRaceStart(
                         campaignValue_.modeTable_.StageID,
                         this.ReceiveCampaignRaceStart);
                 }
@@ -177,7 +177,7 @@ namespace UISystem
 
         private void ReceiveCampaignRaceStart(NetworkManager.HttpResult _err, JSONObject _json)
         {
-            if (_err == NetworkManager.HttpResult.NONE)
+            if (_err == NetworkManager.HttpResult.OK)
             {
                 string _Label = Values.MakeString(Constants.Ananlytics.Label_StagePlay, "_",
                    campaignValue_.modeTable_.ChapterNum.ToString(), "_", campaignValue_.modeTable_.StageNum.ToString());

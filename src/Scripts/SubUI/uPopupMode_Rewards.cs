@@ -89,7 +89,7 @@ namespace UISystem
             int _itemIndex = 0;
             for (int i = 0; i < _wgpReward.Length; ++i)
             {
-                if (_wgpReward[i].RankType == GPMgr.Instance.curGpxCarRank && _wgpReward[i].RaceDayType == _type)
+                if (_wgpReward[i].RankType == Revolt3.Mode.GPMgr.Instance.curGpxCarRank && _wgpReward[i].RaceDayType == _type)
                 {
                     if (_itemIndex >= items_.Count)
                     {

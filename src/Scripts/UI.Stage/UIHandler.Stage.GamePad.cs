@@ -1,6 +1,5 @@
 #define NO_DEBUG
 
-using Revolt3.Data;
 using Revolt3.Library;
 using Revolt3.Library.Audio;
 using Revolt3.Library.Input;

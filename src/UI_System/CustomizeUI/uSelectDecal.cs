@@ -1,6 +1,5 @@
 using UnityEngine;
-using Defines;
-using MyData;
+using Data = MyData.Data;
 using AssetBundles;
 using Revolt3;
 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using Revolt3;
-using MyData;
+using Data = MyData.Data;
 
 namespace UISystem.Customize
 {

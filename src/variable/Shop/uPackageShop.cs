@@ -67,7 +67,7 @@ namespace UISystem.Shop
             if (packageShop_.Count > 1)
             {
                 scrollView_.enabled = true;
-                pageIndicator_.Init(packageShop_.Count);
+                pageIndicator_.Init(packageShop_.Count, 0);
                 pageIndicator_.gameObject.SetActive(true);
 
                 for (int i = 0; i < items_.Count; i++)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using MyData.Data;
-using Revolt3.Constants;
-using Revolt3.User.Data;
+using static Revolt3.Constants;
+using static Revolt3.User.Data;
 
 namespace UISystem.Shop
 {

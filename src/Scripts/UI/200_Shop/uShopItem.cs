@@ -1,7 +1,6 @@
 using MyData.Data;
 using Revolt3;
-using Revolt3.Constants;
-using Revolt3.Network;
+using static Revolt3.Constants;
 using UnityEngine;
 
 namespace UISystem.Shop

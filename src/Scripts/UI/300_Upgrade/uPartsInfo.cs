@@ -1,5 +1,5 @@
 using UnityEngine;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using MyData.Data;
 
 namespace UISystem.Upgrade

@@ -48,7 +48,7 @@ namespace UISystem
       }      
     }
 
-    public virtual void Set(Car.UIState _nowStat, Car.UIState _maxStat)
+    public virtual void Set(Revolt3.Car.UIState _nowStat, Revolt3.Car.UIState _maxStat)
     {
       currentValue_ = GetValue(_nowStat);
       maxValue_ = GetValue(_maxStat);
@@ -77,7 +77,7 @@ namespace UISystem
       unit_.UpdateAnchors();
     }
 
-    protected float GetValue(Car.UIState _state)
+    protected float GetValue(Revolt3.Car.UIState _state)
     {
       if (type_ == StateType.TOP_SPEED)
       {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Car = Revolt3.Car;
 
 namespace UISystem
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Revolt3;
-using MyData;
+using Data = MyData.Data;
 
 namespace UISystem.Lobby
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Revolt3;
 using Revolt3.UI;
-using MyData;
+using Data = MyData.Data;
 using UISystem.UserInfo;
 using UISystem.MyInfo;
 
@@ -21,7 +21,7 @@ namespace UISystem.Lobby
 		[SerializeField] UILabel	labCount_;
 		[SerializeField] MyUITexture carIcon_;
 
-		public void Set(User.Data.Friend _Data)
+		public void Set(Revolt3.User.Data.Friend _Data)
 		{
 			if(!_Data.IsReceiveInfoData) return;
 

@@ -6,7 +6,7 @@ using Revolt3.Car;
 
 namespace UISystem
 {
-	using Library;
+	using Revolt3;
 
 	public class uItemCarInfo_Mode : uItemCarInfo
 	{

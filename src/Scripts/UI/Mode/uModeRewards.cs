@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace UISystem.Mode
 {
-	using Library;
+	using Revolt3;
 
 	public class uModeRewards : MonoBehaviour
 	{

@@ -5,7 +5,6 @@ using MyData.Data;
 
 namespace UISystem.Mode
 {
-	using Library;
 
 	public class uRewardInfo : MonoBehaviour
 	{

@@ -4,7 +4,6 @@ using MyData.Data;
 
 namespace UISystem.Mode
 {
-	using Library;
 
 	public class uRewardItem : MonoBehaviour
 	{

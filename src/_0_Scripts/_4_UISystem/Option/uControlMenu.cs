@@ -58,7 +58,7 @@ namespace UISystem.Option
                 _objItem.localPosition = new Vector3 ( i * 260, 0.0f, 0.0f );
 				_objItem.gameObject.SetActive ( true );
 				item_[i] = _objItem.GetComponent<uControlItem> ();
-                item_[i].Set ( ( User.ControlInfo.TYPE )i, scrollView_, this );
+                item_[i].Set ( ( Revolt3.User.ControlInfo.TYPE )i, scrollView_, this );
 
                 yield return new WaitForEndOfFrame ();
             }
@@ -114,7 +114,7 @@ namespace UISystem.Option
             scrollView_.UpdateScrollbars();
         }
 
-        public void SelectType ( User.ControlInfo.TYPE _type )
+        public void SelectType ( Revolt3.User.ControlInfo.TYPE _type )
 	    {
 		    item_[ ( int )GameManager.Instance.OptionInfo.Control.Type ].Select ( false );
 		    GameManager.Instance.OptionInfo.Control.Type = _type;

@@ -10,7 +10,7 @@ namespace UISystem.SelectMode
 		[SerializeField]
 		UILabel			labChapterStage_;
 
-		User.Data		userData_;
+		Revolt3.User.Data		userData_;
 
 		void Start ()
 		{

@@ -18,7 +18,7 @@ namespace UISystem.SelectMode
         [SerializeField]
         UILabel openCondition;
 
-        User.Data userData_;
+        Revolt3.User.Data userData_;
 
 		private bool TEST_UNLOCK_WGP = false;
         public void Init ()

@@ -16,7 +16,7 @@ namespace UISystem.SelectMode
         [SerializeField]
         UILabel     openCondition;
 
-        User.Data		userData_;
+        Revolt3.User.Data		userData_;
 
         public void Init ()
         {

@@ -73,7 +73,7 @@ namespace UISystem.Shop
             onClick_ = _onClick;
         }
 
-        public void Set ( User.Data.ShopRandomItem _item )
+        public void Set ( Revolt3.User.Data.ShopRandomItem _item )
         {
             int     depth = NGUITools.FindInParents<UIPanel>( gameObject).depth;
             panelSold_.depth = depth + 2;
@@ -107,7 +107,7 @@ namespace UISystem.Shop
             }
         }
 
-        void SetItem ( User.Data.ShopRandomItem _item, RV3_ItemTable _itemTable )
+        void SetItem ( Revolt3.User.Data.ShopRandomItem _item, RV3_ItemTable _itemTable )
         {
             objItem_.SetActive ( true );
             objCar_.SetActive ( false );

@@ -4,7 +4,7 @@ namespace UISystem.Upgrade
 
 	using Revolt3;
 	using Revolt3.UI;
-	using Revolt3.Constants;
+	using static Revolt3.Constants;
 
 	// 업그레이드에서 부품 갯수 체크하는 녀석
 	public class uCollectedPieces : MonoBehaviour
@@ -26,7 +26,7 @@ namespace UISystem.Upgrade
 
 		public void Set()
 		{
-			var isFullUp = GameManager.Instance.UserData.GetUpgradeLevel(GameManager.Instance.UserData.SelectedCarTableData) >= 2;
+			var isFullUp = GameManager.Instance.UserData.GetUpgradeLevel(GameManager.Instance.UserData.SelectedCarTableData, false) >= 2;
 			iconPiece_.cachedGameObject.SetActive(!isFullUp);
 			objFullUpMsg_.SetActive(isFullUp);
 

@@ -4,7 +4,7 @@ namespace UISystem.Upgrade
 
 	using Revolt3;
 	using Revolt3.UI;
-	using Revolt3.Constants;
+	using static Revolt3.Constants;
 
 	public class uUpgradeItem : MonoBehaviour
 	{

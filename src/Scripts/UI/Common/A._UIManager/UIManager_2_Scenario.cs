@@ -1,7 +1,6 @@
 using System.Collections;
 using MyData.Data;
 using Revolt3;
-using ScenarioTutorial;
 using UnityEngine;
 
 namespace UISystem

@@ -4,7 +4,7 @@ using MyData.Data;
 
 namespace UISystem.Mode.Campaign
 {
-	using Library;
+	using Revolt3;
 
 	public class uMission : MonoBehaviour
 	{

@@ -4,7 +4,6 @@ using MyData.Data;
 
 namespace UISystem.Mode.Campaign
 {
-	using Library;
 	using Revolt3;
 	using Revolt3.Car;
 

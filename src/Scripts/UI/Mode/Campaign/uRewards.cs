@@ -4,7 +4,6 @@ using MyData.Data;
 
 namespace UISystem.Mode.Campaign
 {
-	using Library;
 
 	public class uRewards : MonoBehaviour
 	{

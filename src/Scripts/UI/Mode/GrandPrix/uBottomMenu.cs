@@ -4,9 +4,6 @@ using Revolt3.Mode;
 
 namespace UISystem.Mode.GP
 {
-	using Library;
-	using Revolt;
-	using Revolt.Scene;
 	
 	public class uBottomMenu : MonoBehaviour
 	{

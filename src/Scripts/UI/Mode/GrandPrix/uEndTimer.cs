@@ -4,12 +4,11 @@ using Revolt3.Mode;
 
 namespace UISystem.Mode.GP
 {
-	using Library;
 
 	public class uEndTimer : MonoBehaviour
 	{
-		[SerializeField] private uTimer SeasonEndTime_ = null;
-		[SerializeField] private uTimer TodayEndTime_ = null;
+		[SerializeField] private Revolt3.UI.uTimer SeasonEndTime_ = null;
+		[SerializeField] private Revolt3.UI.uTimer TodayEndTime_ = null;
 
         public void Set(MyData.Data.eGPType _mode)
 		{

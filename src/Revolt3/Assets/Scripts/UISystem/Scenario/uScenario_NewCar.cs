@@ -24,7 +24,7 @@ namespace UISystem
         {
             myValue_ = (NewCarValue)_value;
             GameManager.Instance.IsAutoNewCarOff = true;
-            Car.CarTableData carTable = GameManager.Instance.UserData.GetHaveCarTable(myValue_.jointID_);
+            Revolt3.Car.CarTableData carTable = GameManager.Instance.UserData.GetHaveCarTable(myValue_.jointID_);
 
             scenarioData_ = DataManager.GetRV3_ScenarioTable(Constants.ScenarioID_NewCar, 1);
 

@@ -170,7 +170,7 @@ namespace Revolt3.UI.Stage
 				{
 					yield return new WaitForSeconds( 0.1f );
 				}
-				while( l_Player.Nitro.bState[ (int)Revolt3.Race.Skill.NitroSkill.STATE.JUMP ] || l_Player.Nitro.bState[ (int)Revolt3.Race.Skill.NitroSkill.STATE.DRIFT ] );
+				while( l_Player.Nitro.bState[ (int)Revolt3.Race.Skill.NitroSkill.STATE.Jump ] || l_Player.Nitro.bState[ (int)Revolt3.Race.Skill.NitroSkill.STATE.Drift ] );
 
 				UpdateNitroPlus( l_Player.Nitro.CurrentCapacity - beforeCapacity );
 			}

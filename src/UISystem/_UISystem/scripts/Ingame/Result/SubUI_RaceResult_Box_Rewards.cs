@@ -6,9 +6,8 @@ using Boomlagoon.JSON;
 
 using Revolt3;
 using Revolt3.Library;
-using Revolt3.NetworkManager;
+using static Revolt3.NetworkManager;
 using Revolt3.UI;
-using Revolt3.UI.User;
 using Revolt3.UI.Card;
 using Revolt3.Mode;
 

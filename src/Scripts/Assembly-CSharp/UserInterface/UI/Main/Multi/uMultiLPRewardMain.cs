@@ -4,10 +4,9 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using AppDefine;
 using MyData.Data;
 using Revolt3.Mode;
-using Revolt3.NetworkManager;
+using static Revolt3.NetworkManager;
 using Revolt3.UI.Multi;
 using Boomlagoon.JSON;
 using Revolt3;

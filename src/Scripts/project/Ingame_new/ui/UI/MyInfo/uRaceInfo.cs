@@ -1,7 +1,7 @@
 using UnityEngine;
 using Revolt3;
 using MyData.Data;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 
 namespace UISystem.MyInfo
 {

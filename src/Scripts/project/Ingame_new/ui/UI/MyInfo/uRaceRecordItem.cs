@@ -1,11 +1,10 @@
 using UnityEngine;
 using Revolt3;
 using Revolt3.UI;
-using Revolt3.Ingame.Events;
 using MyData.Data;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using Revolt3.User;
-using Revolt3.User.ControlInfo;
+using static Revolt3.User.ControlInfo;
 
 namespace UISystem.MyInfo
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Revolt3;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using STR = Revolt3.Constants.STR;
 
 namespace UISystem.MyInfo

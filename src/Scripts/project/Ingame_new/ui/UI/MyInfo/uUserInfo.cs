@@ -2,8 +2,7 @@ using UnityEngine;
 using Revolt3;
 using Revolt3.UI;
 using MyData.Data;
-using Revolt3.User.Data;
-using Revolt3.UserInfo;
+using static Revolt3.User.Data;
 
 namespace UISystem.MyInfo
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Revolt3;
-using Revolt3.User.Data;
-using Revolt3.User.ControlInfo;
+using static Revolt3.User.Data;
+using static Revolt3.User.ControlInfo;
 using STR = Revolt3.Constants.STR;
 using ResourcePath = Revolt3.Constants.ResourcePath;
 

@@ -4,9 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Revolt3.Mode;
-using Revolt3.NetworkManager;
+using static Revolt3.NetworkManager;
 using Boomlagoon.JSON;
-using AppDefine;
 using MyData.Data;
 using Revolt3;
 using Revolt3.UI.Limit;

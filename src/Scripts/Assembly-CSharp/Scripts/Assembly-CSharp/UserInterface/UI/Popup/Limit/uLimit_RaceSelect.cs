@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using AppDefine;
 using MyData.Data;
 using Revolt3.UI.Limit;
 using Revolt3;
