@@ -73,7 +73,7 @@ public class uGachaBtn : MonoBehaviour {
             GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Month,
             GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Day
             );
-        System.DateTime today = new DateTime(
+        System.DateTime today = new System.DateTime(
             _now.Year,
             _now.Month,
             _now.Day
@@ -110,7 +110,7 @@ public class uGachaBtn : MonoBehaviour {
             GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Month, 
             GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Day
             );
-        System.DateTime today = new DateTime(
+        System.DateTime today = new System.DateTime(
             _now.Year,
             _now.Month,
             _now.Day

@@ -2,7 +2,7 @@ using Revolt3.Mode;
 using Revolt3.Web;
 using UnityEngine;
 using UnityEngine.UI;
-using Constants;
+using static Revolt3.Constants;
 
 namespace Revolt3.UI.Multi
 {

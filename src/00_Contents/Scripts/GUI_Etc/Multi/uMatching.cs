@@ -1,4 +1,4 @@
-using Constants;
+using static Revolt3.Constants;
 using Revolt3.Mode;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using Revolt3.UI;
 using Revolt3.UI.RaceResult;
-using Revolt3.Databox;
 using Revolt3.Mode;
 using Boomlagoon.JSON;
 
@@ -111,7 +110,7 @@ namespace Revolt3.UI.RaceResult
 
         void ReceiveCampaignRaceReStart(NetworkManager.HttpResult _err, JSONObject _json)
         {
-            if (_err == NetworkManager.HttpResult.Success)
+            if (_err == NetworkManager.HttpResult.OK)
             {
                 GameManager.Instance.UserData.FromJsonObjectUserData(_json);
                 GameManager.Instance.UserData.FromJsonObjectBattery(_json);
@@ -166,7 +165,7 @@ namespace Revolt3.UI.RaceResult
         {
             while (true)
             {
-                if (Revolt3.Library.Singleton<UISystem.UIManager>.Instance.CloseSubUI(UISystem.eCloseEffect.None, null))
+                if (Revolt3.Library.Singleton<UISystem.UIManager>.Instance.CloseSubUI(1, null))
                 {
                     break;
                 }

@@ -10,7 +10,7 @@ namespace UISystem.LimitStageSelect
     {
         //****************************************************
         //field
-        [System.SerializeField] UISystem.ChapterSelect.uPathItem pathItem_;
+        [SerializeField] UISystem.ChapterSelect.uPathItem pathItem_;
 
         MyData.Data.RV3_CampaignModeTable Table_;
 

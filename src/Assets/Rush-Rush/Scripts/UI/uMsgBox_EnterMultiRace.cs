@@ -5,7 +5,6 @@ using Revolt3;
 using Revolt3.Mode;
 using Revolt3.Library;
 using MyData.Data;
-using GAME;
 
 namespace UISystem
 {

@@ -1,4 +1,4 @@
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using UISystem;
 using UnityEngine;
 

@@ -1,5 +1,5 @@
 using Revolt3;
-using Revolt3.User.Data;
+using static Revolt3.User.Data;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

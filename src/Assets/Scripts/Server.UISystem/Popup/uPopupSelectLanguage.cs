@@ -82,7 +82,7 @@ namespace UISystem
             yield return StartCoroutine(DataManager.SetMyLanguage_Async((SystemLanguage)_id));
             yield return new WaitForEndOfFrame();
 
-            if (GameManager.Instance.CurrentRaceMode == RaceMode.RR_NONE)
+            if (GameManager.Instance.CurrentRaceMode == ePlayType.None)
             {
                 MainUIBase curMenu = UIManager.Instance.GetCurMainUI();
                 if (curMenu != null && curMenu.GetUIType() == eMainUI.MU_CUSTOMIZE)
@@ -97,7 +97,7 @@ namespace UISystem
             }
             else
             {
-                UIManager.Instance.CloseSubUI(CloseType.Close_Cancel);
+                UIManager.Instance.CloseSubUI();
                 SubUIBase ui = UIManager.Instance.FindSubUI(eSubUI.SU_POPUP_PAUSE);
                 if (ui != null)
                 {

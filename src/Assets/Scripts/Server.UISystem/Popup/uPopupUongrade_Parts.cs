@@ -3,6 +3,7 @@ using System.Collections;
 using UISystem.Upgrade;
 using UnityEngine;
 using Car = Revolt3.Car;
+using UI = Revolt3.UI;
 
 namespace UISystem
 {

@@ -166,7 +166,7 @@ namespace UISystem
 		void ReceiveWGPRaceStart(HttpResult _err, JSONObject _json)
 		{
 
-			if (_err == HttpResult.SUCCESS)
+			if (_err == HttpResult.OK)
 			{
 				AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_WGPMode, Constants.Ananlytics.Label_StagePlay + "_" + GPMgr.Instance.curGpxCarRank.ToString(), Constants.Ananlytics.Value_Count);
 				AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_WGPMode, Constants.Ananlytics.Label_TotalPlay, Constants.Ananlytics.Value_Count);
@@ -203,9 +203,9 @@ namespace UISystem
 
 			switch (GPMgr.Instance.curGpxCarRank)
 			{
-				case MyData.Data.eCarRankType.B:	uiValue = new uRankingMain.Value(Ranking.eTAB_TYPE.B_CLASS); break;
-				case MyData.Data.eCarRankType.C:	uiValue = new uRankingMain.Value(Ranking.eTAB_TYPE.C_CLASS); break;
-				case MyData.Data.eCarRankType.D:	uiValue = new uRankingMain.Value(Ranking.eTAB_TYPE.D_CLASS); break;
+				case MyData.Data.eCarRankType.B:	uiValue = new uRankingMain.Value(Revolt3.UI.Ranking.eTAB_TYPE.B_CLASS); break;
+				case MyData.Data.eCarRankType.C:	uiValue = new uRankingMain.Value(Revolt3.UI.Ranking.eTAB_TYPE.C_CLASS); break;
+				case MyData.Data.eCarRankType.D:	uiValue = new uRankingMain.Value(Revolt3.UI.Ranking.eTAB_TYPE.D_CLASS); break;
 			}
 
 			UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_RANKING, uiValue);
@@ -213,7 +213,7 @@ namespace UISystem
 
 		void ReceiveWGPInfo(HttpResult _err, JSONObject _json)
         {
-            if (_err == HttpResult.SUCCESS)
+            if (_err == HttpResult.OK)
             {
 				GPMgr.Instance.WGPInfo_.FromJsonObject(_json);
 				SetInfo();

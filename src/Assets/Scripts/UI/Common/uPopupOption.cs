@@ -43,7 +43,7 @@ namespace UISystem
 
 		public override IEnumerator OnClose()
 		{
-			if (GameManager.Instance.CurrentRaceMode != eGameMode.NONE)
+			if (GameManager.Instance.CurrentRaceMode != MyData.Data.ePlayType.None)
 			{
 				uStage.UI.ResetControl();
 				PlayerManager.Instance.LocalPlayer.ResetControl();

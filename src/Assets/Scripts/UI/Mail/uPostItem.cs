@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using MyData.Data;
 using Revolt3;
+using User = Revolt3.User;
 
 namespace UISystem.Mail
 {

@@ -44,7 +44,7 @@ namespace UISystem.Mail
 
         void MakeItem()
         {
-            List<User.Data.MailItem> mailList = GameManager.Instance.UserData.mailList_;
+            List<Revolt3.User.Data.MailItem> mailList = GameManager.Instance.UserData.mailList_;
             for (int i = 0; i < mailList.Count; i++)
             {
                 Transform traNewItem = ((GameObject)Instantiate(objPrefab_)).transform;

@@ -4,7 +4,6 @@ using Revolt3.Library;
 
 namespace UISystem.UserInfo
 {
-    using Rank;
     using Revolt3;
 
     public class uCountry : MonoBehaviour

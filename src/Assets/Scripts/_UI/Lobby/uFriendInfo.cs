@@ -39,7 +39,7 @@ public class uFriendInfo : MonoBehaviour
         Debug.Log("친구 정보만 Change!");
     }
 
-    public void Open(User.Data.Friend _Friend)
+    public void Open(Revolt3.User.Data.Friend _Friend)
     {
         labFriendName_.text = _Friend.DescInfo_.nickname;
         

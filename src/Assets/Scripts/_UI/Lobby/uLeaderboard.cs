@@ -50,7 +50,7 @@ public class uLeaderboard : MonoBehaviour
         {
             if (i < items_.Count)
             {
-                User.Data.Friend info = GameManager.Instance.UserData.FriendList[i];
+                Revolt3.User.Data.Friend info = GameManager.Instance.UserData.FriendList[i];
                 items_[i].Init(this);
                 items_[i].Set(i, info.token, info.IsFBFriend, info.DescInfo_.pic_url, info.DescInfo_.nickname, info.DescInfo_.country, info.Level, info.laststage);
                 items_[i].transform.localPosition = new Vector3(0, -55 * i, 0);
@@ -65,7 +65,7 @@ public class uLeaderboard : MonoBehaviour
                 uLeaderboardItem item = copy.GetComponent<uLeaderboardItem>();
                 item.Init(this);
                 item.gameObject.SetActive(true);
-                User.Data.Friend info = GameManager.Instance.UserData.FriendList[i];
+                Revolt3.User.Data.Friend info = GameManager.Instance.UserData.FriendList[i];
                 item.Set(i, info.token, info.IsFBFriend, info.DescInfo_.pic_url, info.DescInfo_.nickname, info.DescInfo_.country, info.Level, info.laststage);
 
                 items_.Add(item);
@@ -140,7 +140,7 @@ public class uLeaderboard : MonoBehaviour
 
     public void OpenFriendInfo(int _index)
     {
-        User.Data.Friend FriendInfo = GameManager.Instance.UserData.FriendList[_index];
+        Revolt3.User.Data.Friend FriendInfo = GameManager.Instance.UserData.FriendList[_index];
         friendInfo_.Open(FriendInfo);
     }
 
@@ -170,7 +170,7 @@ public class uLeaderboard : MonoBehaviour
 
     void Callback_FBFriendList(NetworkManager.HttpResult _err, string _ErrorMsg = "")
     {
-        if (_err == NetworkManager.HttpResult.SUCCESS)
+        if (_err == NetworkManager.HttpResult.OK)
         {
             // 클릭하자마자 일어나버리면 로딩창이 안뜨는데 사실 지금 Block 로딩창 없음.
             // 그렇다고 이 시간만큼 기다렸다가 조회하기엔 좀 그러니까 실제 완료까지 대략 0.5~ 1초 정도 사이일 때는 0.1 시간을 강제로 넣어줌.

@@ -3,8 +3,6 @@ using System.Collections;
 using UISystem.Upgrade;
 using Revolt3;
 using Revolt3.UI;
-using Revolt3.UI.Upgrade;
-using DG.Tweening;
 using MyData.Data;
 using Revolt3.Car;
 
@@ -183,7 +181,7 @@ namespace UISystem
             {
                 var _carBodyTable = _table.BodyTable;
 
-                int cargoIndex = GameManager.Instance.UserData.GetUpgradeLevel(_table);
+                int cargoIndex = GameManager.Instance.UserData.GetUpgradeLevel(_table, false);
                 if (cargoIndex < 2)
                 {
                     _itemCount += CheckUpgradeItem(_carBodyTable.CarKitID, _table.UpgradeTable.CarUpgradeValue);

@@ -5,7 +5,6 @@ using Revolt3;
 using Revolt3.Car;
 
 using MyData.Data;
-using Revolt3.UI.Showroom;
 using Revolt3.UI;
 
 namespace UISystem
@@ -128,7 +127,7 @@ namespace UISystem
 		
 		void CallbackUpload(NetworkManager.HttpResult _err, string _ErrorMsg ="")
 		{
-			if(_err == NetworkManager.HttpResult.SUCCESS)
+			if(_err == NetworkManager.HttpResult.OK)
 			{
 				var value = new uMsgBox_Ok.Value(Constants.STR.FBShare_Success);
 				UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_OK, value);

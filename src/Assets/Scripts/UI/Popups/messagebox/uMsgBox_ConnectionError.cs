@@ -17,7 +17,7 @@ namespace UISystem
 
 		public void OnClick_Ok()
 		{
-            UIManager.Instance.CloseSubUI(eSubUI.SU_MSGBOX_CONNECTION_ERROR);
+            UIManager.Instance.CloseSubUI();
 		}
     }
 }

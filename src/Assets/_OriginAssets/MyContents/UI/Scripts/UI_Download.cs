@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Revolt3;
 using MyData.Data;
-using DefaultData.Data;
 
 namespace UISystem
 {

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using UISystem.Mode.Campaign;
 using Revolt3.Library;
 using Multi;
-using LitJson;
 
 namespace UISystem
 {

@@ -3,7 +3,6 @@ using Revolt3;
 using Revolt3.Library;
 using Revolt3.Mode;
 using MyData.Data;
-using GAME;
 
 namespace Revolt3.UI.Multi
 {	

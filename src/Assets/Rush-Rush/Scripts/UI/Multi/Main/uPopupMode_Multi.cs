@@ -8,7 +8,6 @@ using UISystem.Mode.Campaign;
 using Revolt3.Library;
 using Revolt3.Mode;
 using Multi;
-using LitJson;
 
 namespace UISystem
 {

@@ -1,6 +1,6 @@
 using Revolt3.Cameras;
 using Revolt3.Race;
-using Revolt3.Race.Item.Base;
+using Revolt3.Race.Item;
 using Revolt3.UI;
 using Revolt3.UI.Stage;
 using System;
