@@ -144,7 +144,7 @@ namespace Revolt3.UI.Ranking
 
         public void ReceiveRankingList(NetworkManager.HttpResult _err, int _Index, int _SubIndex, bool bForceUpdate)
         {
-            if (_err == NetworkManager.HttpResult.OK)
+            if (_err == NetworkManager.HttpResult.SUCCESS)
             {
                 Type_ = (eTAB_TYPE)_Index;
                 SubType_ = (eRANK_TYPE)_SubIndex;

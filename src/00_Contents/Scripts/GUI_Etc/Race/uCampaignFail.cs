@@ -110,7 +110,7 @@ namespace Revolt3.UI.RaceResult
 
         void ReceiveCampaignRaceReStart(NetworkManager.HttpResult _err, JSONObject _json)
         {
-            if (_err == NetworkManager.HttpResult.OK)
+            if (_err == NetworkManager.HttpResult.Success)
             {
                 GameManager.Instance.UserData.FromJsonObjectUserData(_json);
                 GameManager.Instance.UserData.FromJsonObjectBattery(_json);

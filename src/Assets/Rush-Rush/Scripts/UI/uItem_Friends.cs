@@ -159,7 +159,7 @@ namespace UISystem
 			{   
 				Debug.Log("!!! Callback_CancelAccept = "+_err);
 
-				if (_err == Revolt3.NetworkManager.HttpResult.OK)
+				if (_err == Revolt3.NetworkManager.HttpResult.SUCCESS)
                 {
 					// 신청 대기하고 있는 친구 리스트에서 해당 친구 삭제
 					Revolt3.GameManager.Instance.UserData.WaitInvateFriendList.Remove(Data);
@@ -193,7 +193,7 @@ namespace UISystem
 			/// </summary>
 			void Callback_AcceptFriend(Revolt3.NetworkManager.HttpResult _err, Boomlagoon.JSON.JSONObject _json)
 			{   
-				if (_err == Revolt3.NetworkManager.HttpResult.OK)
+				if (_err == Revolt3.NetworkManager.HttpResult.SUCCESS)
                 {
 					// 신청 대기하고 있는 친구 리스트에서 해당 친구 삭제
 					Revolt3.GameManager.Instance.UserData.WaitInvateFriendList.Remove(Data);
@@ -246,7 +246,7 @@ namespace UISystem
 			/// </summary>
 			void Callback_DeleteFriend(Revolt3.NetworkManager.HttpResult _err, Boomlagoon.JSON.JSONObject _json)
 			{
-				if (_err == Revolt3.NetworkManager.HttpResult.OK)
+				if (_err == Revolt3.NetworkManager.HttpResult.SUCCESS)
                 {
 					// 친구 리스트에서 해당 친구 삭제
 					Revolt3.GameManager.Instance.UserData.FriendList.Remove(Data);
@@ -302,7 +302,7 @@ namespace UISystem
 			void Callback_AddRequestFriend(Revolt3.NetworkManager.HttpResult _err, Boomlagoon.JSON.JSONObject _json)
             {
                 // 이미 초대 중인건 처리 했으므로 로직 처리 (SUCCESS or ERR_ALREADY_INVITE)
-                if (_err == Revolt3.NetworkManager.HttpResult.OK || _err == Revolt3.NetworkManager.HttpResult.ERR_ALREADY_INVITE)
+                if (_err == Revolt3.NetworkManager.HttpResult.SUCCESS || _err == Revolt3.NetworkManager.HttpResult.ERR_ALREADY_INVITE)
                 {
                     // 검색된 친구 리스트에서 해당 친구 삭제 
                     Revolt3.GameManager.Instance.UserData.SearchFriendList.Remove(Data);

@@ -82,7 +82,7 @@ namespace UISystem
             yield return StartCoroutine(DataManager.SetMyLanguage_Async((SystemLanguage)_id));
             yield return new WaitForEndOfFrame();
 
-            if (GameManager.Instance.CurrentRaceMode == ePlayType.None)
+            if (GameManager.Instance.CurrentRaceMode == RaceMode.RR_NONE)
             {
                 MainUIBase curMenu = UIManager.Instance.GetCurMainUI();
                 if (curMenu != null && curMenu.GetUIType() == eMainUI.MU_CUSTOMIZE)

@@ -166,7 +166,7 @@ namespace UISystem
 		void ReceiveWGPRaceStart(HttpResult _err, JSONObject _json)
 		{
 
-			if (_err == HttpResult.OK)
+			if (_err == HttpResult.SUCCESS)
 			{
 				AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_WGPMode, Constants.Ananlytics.Label_StagePlay + "_" + GPMgr.Instance.curGpxCarRank.ToString(), Constants.Ananlytics.Value_Count);
 				AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_WGPMode, Constants.Ananlytics.Label_TotalPlay, Constants.Ananlytics.Value_Count);
@@ -213,7 +213,7 @@ namespace UISystem
 
 		void ReceiveWGPInfo(HttpResult _err, JSONObject _json)
         {
-            if (_err == HttpResult.OK)
+            if (_err == HttpResult.SUCCESS)
             {
 				GPMgr.Instance.WGPInfo_.FromJsonObject(_json);
 				SetInfo();

@@ -152,7 +152,7 @@ namespace UISystem
 			NetworkManager.Instance.CreateUser(userId, userPassword_.value,
 				myValue_.pid, userName_.value, nationInfo_.MyNation.ToString(), userEmail_.value, (NetworkManager.HttpResult _err) =>
 				{
-					if (_err == NetworkManager.HttpResult.OK)
+					if (_err == NetworkManager.HttpResult.SUCCESS)
 					{
                         AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_Login, Constants.Ananlytics.Label_Ralvanex, Constants.Ananlytics.Value_Count);
 
@@ -178,7 +178,7 @@ namespace UISystem
 			NetworkManager.Instance.PlatformBind(Constants.dorsaren, 1, userEmail_.value, userPassword_.value, userName_.value, 
                                                                       nationInfo_.MyNation.ToString(), (NetworkManager.HttpResult _err, string _errMsg) =>
 			{
-				if (_err == NetworkManager.HttpResult.OK)
+				if (_err == NetworkManager.HttpResult.SUCCESS)
 				{
 					IsClick_Done = false;
 					DataManager.SetMyLanguage(languageInfo_.myLanguage_);

@@ -170,7 +170,7 @@ public class uLeaderboard : MonoBehaviour
 
     void Callback_FBFriendList(NetworkManager.HttpResult _err, string _ErrorMsg = "")
     {
-        if (_err == NetworkManager.HttpResult.OK)
+        if (_err == NetworkManager.HttpResult.SUCCESS)
         {
             // 클릭하자마자 일어나버리면 로딩창이 안뜨는데 사실 지금 Block 로딩창 없음.
             // 그렇다고 이 시간만큼 기다렸다가 조회하기엔 좀 그러니까 실제 완료까지 대략 0.5~ 1초 정도 사이일 때는 0.1 시간을 강제로 넣어줌.

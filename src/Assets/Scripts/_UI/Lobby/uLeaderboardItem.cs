@@ -94,7 +94,7 @@ namespace UISystem.Lobby
 
         void Callback_FriendInfo(NetworkManager.HttpResult _err, JSONObject _json)
         {
-            if (_err == NetworkManager.HttpResult.OK)
+            if (_err == NetworkManager.HttpResult.SUCCESS)
             {
                 GameManager.Instance.UserData.FriendList[index_].FromJsonObjectInfo(_json);
 

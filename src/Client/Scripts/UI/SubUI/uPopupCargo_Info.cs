@@ -93,7 +93,7 @@ namespace UISystem
         bool SetBtn_ClassUp()
         {
             //최고강화단계.
-            int sel_Upgrade = Revolt3.GameManager.Instance.UserData.GetUpgradeLevel(myValue_.carTable_, true);
+            int sel_Upgrade = Revolt3.GameManager.Instance.UserData.GetUpgradeLevel(myValue_.carTable_);
 
             if (sel_Upgrade >= myValue_.carTable_.BodyTable.BodyEndGrade)
             {

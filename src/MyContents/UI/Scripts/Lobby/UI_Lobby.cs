@@ -242,7 +242,7 @@ namespace UISystem
 
 		void CallbackUpload(NetworkManager.HttpResult _err, string _ErrorMsg = "")
 		{
-			if (_err == NetworkManager.HttpResult.OK)
+			if (_err == NetworkManager.HttpResult.SUCCESS)
 			{
 				AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_ShareFB, Constants.Ananlytics.Label_Lobby, Constants.Ananlytics.Value_Count);
 				uMsgBox_Ok.Value myValue = new uMsgBox_Ok.Value(Constants.STR.FBShare_Success, null);

@@ -181,7 +181,7 @@ namespace UISystem
             {
                 var _carBodyTable = _table.BodyTable;
 
-                int cargoIndex = GameManager.Instance.UserData.GetUpgradeLevel(_table, false);
+                int cargoIndex = GameManager.Instance.UserData.GetUpgradeLevel(_table);
                 if (cargoIndex < 2)
                 {
                     _itemCount += CheckUpgradeItem(_carBodyTable.CarKitID, _table.UpgradeTable.CarUpgradeValue);

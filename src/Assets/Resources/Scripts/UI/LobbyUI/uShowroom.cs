@@ -127,7 +127,7 @@ namespace UISystem
 		
 		void CallbackUpload(NetworkManager.HttpResult _err, string _ErrorMsg ="")
 		{
-			if(_err == NetworkManager.HttpResult.OK)
+			if(_err == NetworkManager.HttpResult.SUCCESS)
 			{
 				var value = new uMsgBox_Ok.Value(Constants.STR.FBShare_Success);
 				UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_OK, value);

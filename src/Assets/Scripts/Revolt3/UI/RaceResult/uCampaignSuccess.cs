@@ -118,7 +118,7 @@ namespace Revolt3.UI.RaceResult
 
         private void ReceiveCampaignRaceReStart(NetworkManager.HttpResult _err, JSONObject _json)
         {
-            if(_err == NetworkManager.HttpResult.OK)
+            if(_err == NetworkManager.HttpResult.Success)
             {
                 GameManager.Instance.UserData.FromJsonObjectUserData(_json);
                 GameManager.Instance.UserData.FromJsonObjectBattery(_json);
@@ -219,7 +219,7 @@ namespace Revolt3.UI.RaceResult
 
         private void CallbackUpload(NetworkManager.HttpResult _err, string _ErrorMsg = "")
         {
-            if (_err == NetworkManager.HttpResult.OK)
+            if (_err == NetworkManager.HttpResult.Success)
             {
                 AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_ShareFB,
                     Constants.Ananlytics.Label_InGame, Constants.Ananlytics.Value_Count);

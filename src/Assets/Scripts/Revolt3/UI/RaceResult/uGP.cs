@@ -138,7 +138,7 @@ namespace Revolt3.UI.RaceResult
 
         private void CallbackUpload(NetworkManager.HttpResult _err, string _ErrorMsg = "")
         {
-            if (_err == NetworkManager.HttpResult.OK)
+            if (_err == NetworkManager.HttpResult.Success)
             {
                 uMsgBox_Ok.Value popupValue = new UISystem.uMsgBox_Ok.Value(Constants.STR.FBShare_Success);
                 UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_OK, popupValue);

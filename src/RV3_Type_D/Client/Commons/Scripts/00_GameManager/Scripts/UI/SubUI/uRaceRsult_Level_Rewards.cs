@@ -95,7 +95,7 @@ namespace UISystem
 
 		void CallbackUpload( NetworkManager.HttpResult _err, string _ErrorMsg = "" )
 		{
-			if (_err == NetworkManager.HttpResult.OK) {
+			if (_err == NetworkManager.HttpResult.NONE) {
 				uMsgBox_Ok.Value Value = new uMsgBox_Ok.Value( Constants.STR.FBShare_Success );
 				UIManager.Instance.OpenSubUI( eSubUI.SU_MSGBOX_OK, Value );
 			}
