@@ -50,7 +50,7 @@ public class uLeaderboard : MonoBehaviour
         {
             if (i < items_.Count)
             {
-                User.Data.Friend info = GameManager.Instance.UserData.FriendList[i];
+                Revolt3.User.Data.Friend info = GameManager.Instance.UserData.FriendList[i];
                 items_[i].Init(this);
                 items_[i].Set(i, info.token, info.IsFBFriend, info.DescInfo_.pic_url, info.DescInfo_.nickname, info.DescInfo_.country, info.Level, info.laststage);
                 items_[i].transform.localPosition = new Vector3(0, -55 * i, 0);
@@ -65,7 +65,7 @@ public class uLeaderboard : MonoBehaviour
                 uLeaderboardItem item = copy.GetComponent<uLeaderboardItem>();
                 item.Init(this);
                 item.gameObject.SetActive(true);
-                User.Data.Friend info = GameManager.Instance.UserData.FriendList[i];
+                Revolt3.User.Data.Friend info = GameManager.Instance.UserData.FriendList[i];
                 item.Set(i, info.token, info.IsFBFriend, info.DescInfo_.pic_url, info.DescInfo_.nickname, info.DescInfo_.country, info.Level, info.laststage);
 
                 items_.Add(item);
@@ -140,7 +140,7 @@ public class uLeaderboard : MonoBehaviour
 
     public void OpenFriendInfo(int _index)
     {
-        User.Data.Friend FriendInfo = GameManager.Instance.UserData.FriendList[_index];
+        Revolt3.User.Data.Friend FriendInfo = GameManager.Instance.UserData.FriendList[_index];
         friendInfo_.Open(FriendInfo);
     }
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using MyData.Data;
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 
 using UList = System.Collections.Generic.List<uint> ;
 

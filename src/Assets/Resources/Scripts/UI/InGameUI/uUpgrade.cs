@@ -3,8 +3,6 @@ using System.Collections;
 using UISystem.Upgrade;
 using Revolt3;
 using Revolt3.UI;
-using Revolt3.UI.Upgrade;
-using DG.Tweening;
 using MyData.Data;
 using Revolt3.Car;
 

@@ -5,7 +5,6 @@ using Revolt3;
 using Revolt3.Car;
 
 using MyData.Data;
-using Revolt3.UI.Showroom;
 using Revolt3.UI;
 
 namespace UISystem
