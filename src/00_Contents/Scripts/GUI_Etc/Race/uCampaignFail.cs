@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using Revolt3.UI;
 using Revolt3.UI.RaceResult;
-using Revolt3.Databox;
 using Revolt3.Mode;
 using Boomlagoon.JSON;
 
@@ -166,7 +165,7 @@ namespace Revolt3.UI.RaceResult
         {
             while (true)
             {
-                if (Revolt3.Library.Singleton<UISystem.UIManager>.Instance.CloseSubUI(UISystem.eCloseEffect.None, null))
+                if (Revolt3.Library.Singleton<UISystem.UIManager>.Instance.CloseSubUI(1, null))
                 {
                     break;
                 }

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MyData.Locale;
 using MyData.Data;
-using LitJson;
 using Revolt3;
-using Revolt3.Sound;
 /*
  * 
  * uItemFriends

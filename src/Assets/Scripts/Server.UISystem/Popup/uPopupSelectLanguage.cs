@@ -97,7 +97,7 @@ namespace UISystem
             }
             else
             {
-                UIManager.Instance.CloseSubUI(CloseType.Close_Cancel);
+                UIManager.Instance.CloseSubUI();
                 SubUIBase ui = UIManager.Instance.FindSubUI(eSubUI.SU_POPUP_PAUSE);
                 if (ui != null)
                 {

@@ -203,9 +203,9 @@ namespace UISystem
 
 			switch (GPMgr.Instance.curGpxCarRank)
 			{
-				case MyData.Data.eCarRankType.B:	uiValue = new uRankingMain.Value(Ranking.eTAB_TYPE.B_CLASS); break;
-				case MyData.Data.eCarRankType.C:	uiValue = new uRankingMain.Value(Ranking.eTAB_TYPE.C_CLASS); break;
-				case MyData.Data.eCarRankType.D:	uiValue = new uRankingMain.Value(Ranking.eTAB_TYPE.D_CLASS); break;
+				case MyData.Data.eCarRankType.B:	uiValue = new uRankingMain.Value(Revolt3.UI.Ranking.eTAB_TYPE.B_CLASS); break;
+				case MyData.Data.eCarRankType.C:	uiValue = new uRankingMain.Value(Revolt3.UI.Ranking.eTAB_TYPE.C_CLASS); break;
+				case MyData.Data.eCarRankType.D:	uiValue = new uRankingMain.Value(Revolt3.UI.Ranking.eTAB_TYPE.D_CLASS); break;
 			}
 
 			UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_RANKING, uiValue);

@@ -156,7 +156,7 @@ namespace UISystem
 					{
                         AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_Login, Constants.Ananlytics.Label_Ralvanex, Constants.Ananlytics.Value_Count);
 
-                        PlayerPrefs.SetInt("FirstLogin", 1);
+                        UnityEngine.PlayerPrefs.SetInt("FirstLogin", 1);
 
 						DataManager.SetMyLanguage(languageInfo_.myLanguage_);
 

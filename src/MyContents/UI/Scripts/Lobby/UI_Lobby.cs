@@ -1,10 +1,8 @@
 using Revolt3;
 using System;
 using System.Collections;
-using DefaultData.Data;
 using MyData.Data;
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 
 using UList = System.Collections.Generic.List<uint> ;
 
