@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>The game's UIButton: turned on and off through enabled / isEnabled.</summary>
 public class MyUIButton : UIButton
 {

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>The game's UICenterOnChild: pages of a scroll view centred with CenterOn, reported through onCenter.</summary>
 public class MyUICenterOnChild : UICenterOnChild
 {

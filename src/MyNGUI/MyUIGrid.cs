@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>The game's UIGrid: its cellWidth spaces the items a list places by hand.</summary>
 public class MyUIGrid : UIGrid
 {

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>The game's UITexture: car icons, flags, maps and photos set through mainTexture.</summary>
 public class MyUITexture : UITexture
 {
