@@ -1,5 +1,6 @@
 using System.IO;
 using Revolt3.Player;
+using UISystem;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +29,19 @@ namespace Revolt3.Tests
 			Host.Run(0.2f);
 			Assert.Equal(Scenes.Main, Application.loadedLevelName);
 			Assert.Null(Object.FindObjectOfType<uLogo>());
+			Assert.Empty(Host.Errors);
+		}
+	
+
+		[Fact]
+		public void MainRunsTheManagersAndGameManagerOpensTheLogoScreen()
+		{
+			Boot();
+			Host.Run(3.2f);
+			Assert.Equal(Scenes.Main, Application.loadedLevelName);
+			Assert.NotNull(GameManager.Instance.UserData);
+			Assert.NotNull(GameManager.Instance.RaceManager);
+			Assert.Equal(eMainUI.MU_LOGO_DORSAREN, UIManager.Instance.GetCurMainUI().GetUIType());
 			Assert.Empty(Host.Errors);
 		}
 	}
