@@ -11,16 +11,6 @@ namespace UISystem
 		LOAD,
 		DOWNLOAD,
 	}
-
-	public enum eCloseEffect
-	{
-		None,
-	}
-
-	public enum CloseType
-	{
-		Close_Cancel,
-	}
 }
 
 namespace UISystem.Shop

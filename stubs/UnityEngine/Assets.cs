@@ -96,7 +96,10 @@ namespace UnityEngine
 		public void ClearCache() { }
 	}
 
-	public partial class Font : Object { }
+	public partial class Font : Object
+	{
+		public string[] fontNames { get; set; } = new string[0];
+	}
 
 	public partial class Sprite : Object
 	{

@@ -1,7 +1,6 @@
 #define NO_DEBUG
 
 using Revolt3.Library;
-using Revolt3.Library.Audio;
 using Revolt3.Library.Input;
 using Revolt3.Race.Item;
 using System;
