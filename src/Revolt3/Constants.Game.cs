@@ -1,43 +1,11 @@
-using System.Collections.Generic;
 using MyData.Data;
 using Revolt3.Car;
 
 namespace Revolt3
 {
-	/// <summary>
-	/// The members of Constants that read the game data through DataManager or the user through GameManager,
-	/// so they build together with GameManager, DataManager, User.Data and CarTableData.
-	/// </summary>
+	/// <summary> The members of Constants that read the game data through DataManager or the user through GameManager. </summary>
 	public static partial class Constants
 	{
-		#region Links to the game data
-		public static partial class STR
-		{
-			static partial void ReadText(int _id, ref string _text)
-			{
-				_text = GameManager.GetString(_id);
-			}
-		}
-
-		public static partial class GlobalWeight_INT
-		{
-			static partial void ReadTable(Dictionary<int, int> _values)
-			{
-				RV3_GlobalWeightTable_INT[] rows = DataManager.GetRV3_GlobalWeightTable_INTs();
-				for (int i = 0; rows != null && i < rows.Length; ++i) _values[rows[i].ID] = rows[i].Value;
-			}
-		}
-
-		public static partial class GlobalWeight_REAL
-		{
-			static partial void ReadTable(Dictionary<int, float> _values)
-			{
-				RV3_GlobalWeightTable_REAL[] rows = DataManager.GetRV3_GlobalWeightTable_REALs();
-				for (int i = 0; rows != null && i < rows.Length; ++i) _values[rows[i].ID] = rows[i].Value;
-			}
-		}
-		#endregion
-
 		#region Game data helpers
 		/// <summary> The drawing (gacha) row of _type for the player's level. </summary>
 		public static RV3_DrawingTable GetMyGachaTable(eDrawingType _type)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MyData.Data;
 
 namespace Revolt3
 {
@@ -12,11 +13,9 @@ namespace Revolt3
 			public static void Init()
 			{
 				values_ = new Dictionary<int, int>();
-				ReadTable(values_);
+				RV3_GlobalWeightTable_INT[] rows = DataManager.GetRV3_GlobalWeightTable_INTs();
+				for (int i = 0; rows != null && i < rows.Length; ++i) values_[rows[i].ID] = rows[i].Value;
 			}
-
-			/// <summary> Fills _values from DataManager; implemented in Constants.Game.cs, which builds with DataManager. </summary>
-			static partial void ReadTable(Dictionary<int, int> _values);
 
 			private static int Get(int _id)
 			{
@@ -52,11 +51,9 @@ namespace Revolt3
 			public static void Init()
 			{
 				values_ = new Dictionary<int, float>();
-				ReadTable(values_);
+				RV3_GlobalWeightTable_REAL[] rows = DataManager.GetRV3_GlobalWeightTable_REALs();
+				for (int i = 0; rows != null && i < rows.Length; ++i) values_[rows[i].ID] = rows[i].Value;
 			}
-
-			/// <summary> Fills _values from DataManager; implemented in Constants.Game.cs, which builds with DataManager. </summary>
-			static partial void ReadTable(Dictionary<int, float> _values);
 
 			private static float Get(int _id)
 			{

@@ -309,15 +309,7 @@ namespace Revolt3
 			/// <summary> Paragraph _index (0 to 19) of the personal data collection terms. </summary>
 			public static string GetCollectDesc(int _index) { return Text(21100 + _index); }
 
-			private static string Text(int _id)
-			{
-				string text = string.Empty;
-				ReadText(_id, ref text);
-				return text;
-			}
-
-			/// <summary> GameManager.GetString; implemented in Constants.Game.cs, which builds with GameManager. </summary>
-			static partial void ReadText(int _id, ref string _text);
+			private static string Text(int _id) { return GameManager.GetString(_id); }
 		}
 	}
 }
