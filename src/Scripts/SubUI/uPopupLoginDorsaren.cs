@@ -70,7 +70,7 @@ namespace UISystem
             NetworkManager.Instance.Login(Constants.dorsaren, email_.value, password_.value, 
                 (_err, _ErrorMsg) =>
                 {
-                    if (_err == NetworkManager.HttpResult.OK)
+                    if (_err == NetworkManager.HttpResult.NONE)
                     {
                         AnalyticsManager.Instance.SendEvent(
                             Constants.Ananlytics.Category_Game,

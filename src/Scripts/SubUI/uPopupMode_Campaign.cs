@@ -177,7 +177,7 @@ namespace UISystem
 
         private void ReceiveCampaignRaceStart(NetworkManager.HttpResult _err, JSONObject _json)
         {
-            if (_err == NetworkManager.HttpResult.OK)
+            if (_err == NetworkManager.HttpResult.NONE)
             {
                 string _Label = Values.MakeString(Constants.Ananlytics.Label_StagePlay, "_",
                    campaignValue_.modeTable_.ChapterNum.ToString(), "_", campaignValue_.modeTable_.StageNum.ToString());

@@ -70,7 +70,7 @@ namespace UISystem
 
             FaceBookMgr.Ins.CallOnlyFBLogin((_err, _ErrorMsg) =>
             {
-              if (_err == NetworkManager.HttpResult.OK)
+              if (_err == NetworkManager.HttpResult.Success)
               {
                 facebook_.SetLogin(true);
               }
@@ -111,7 +111,7 @@ namespace UISystem
 
       private void CallBack_PlatformBind(NetworkManager.HttpResult _err, string _ErrorMsg = "")
       {
-        if (_err == NetworkManager.HttpResult.OK)
+        if (_err == NetworkManager.HttpResult.Success)
         {
           Set();
         }
