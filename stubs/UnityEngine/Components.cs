@@ -257,7 +257,8 @@ namespace UnityEngine
 	public partial class Animator : Behaviour
 	{
 		readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
-		int m_State;
+		// The clips are blank: a played state lasts until the frame ends, then the animator is back in its entry state.
+		int m_State, m_PlayedFrame;
 		public float speed { get; set; } = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public bool applyRootMotion { get; set; }
@@ -278,13 +279,17 @@ namespace UnityEngine
 		public void ResetTrigger(string name) { m_Params.Remove(StringToHash(name)); }
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
 		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-		public void Play(string stateName, int layer, float normalizedTime) { m_State = StringToHash(stateName); }
-		public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { m_State = stateNameHash; }
+		public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName), layer, normalizedTime); }
+		public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { m_State = stateNameHash; m_PlayedFrame = Time.frameCount; }
 		public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
 		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName); }
 		public void Rebind() { m_State = 0; }
 		public void Stop() { speed = 0f; }
 		public void Update(float deltaTime) { }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_Hash = m_State, normalizedTime = 1f, length = 0f }; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			if (Time.frameCount > m_PlayedFrame) m_State = 0;
+			return new AnimatorStateInfo { m_Hash = m_State, normalizedTime = 1f, length = 0f };
+		}
 	}
 }
