@@ -201,7 +201,6 @@ namespace UnityEngine
 			s_Invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.time + time, repeat = repeat });
 		}
 		internal static void CancelInvoke(MonoBehaviour owner, string method) { s_Invokes.RemoveAll(e => e.owner == owner && (method == null || e.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string method) { return s_Invokes.Any(e => e.owner == owner && (method == null || e.method == method)); }
 		#endregion
 
 		#region Coroutines
