@@ -18,7 +18,6 @@ public class EventDelegate
 
 	EventDelegate() { }
 	public EventDelegate(Callback call) { m_Callback = call; }
-	public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
 
 	#region Methods
 	/// <summary>Calls the callback, or the parameterless method by name on the target (or, failing that, on another component of its object).</summary>

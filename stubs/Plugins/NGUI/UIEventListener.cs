@@ -9,11 +9,6 @@ public class UIEventListener : MonoBehaviour
 	public VoidDelegate onClick;
 	public BoolDelegate onHover;
 
-	public static UIEventListener Get(GameObject go)
-	{
-		UIEventListener listener = go.GetComponent<UIEventListener>();
-		return listener != null ? listener : go.AddComponent<UIEventListener>();
-	}
 
 	void OnClick() { if (onClick != null) onClick(gameObject); }
 	void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
