@@ -197,15 +197,16 @@ namespace MyData.Data
 	}
 
 	// (int) 1..5 index RaceInfo.SubRecord; "None" is ResultReward's default sub type name.
+	// The index of RaceInfo.SubRecord (BonusMissionType): NativeServiceMgr reads [1] jump, [4] perfect race, [5] nitro.
 	public enum eStageClearSubType
 	{
 		NONE,
 		None = NONE,
-		NitroMaxUse,
 		Jump,
 		Drift,
 		NearMiss,
 		PerfectRace,
+		NitroMaxUse,
 	}
 
 	public enum eMultiplayType
