@@ -1,6 +1,7 @@
 // The start's part of the scenes: what each scene of the game held, created in code as Unity would load it.
 using System.IO;
 using System.Reflection;
+using Revolt3.GameServer;
 using Revolt3.UI;
 using UnityEngine;
 
@@ -11,13 +12,20 @@ namespace Revolt3.Player
 		public const string Logo = "Logo";
 		public const string Main = "Main";
 
-		/// <summary>Points the engine stand-in at this machine's folders and registers the game's scenes.</summary>
-		public static void Register(string dataPath = null)
+		static Server s_Server;
+
+		/// <summary>Points the engine stand-in at this machine's folders and the game's server, and registers the game's scenes.
+		/// The server is REVOLT3_SERVER's, else the stand-in started here on a free loopback port (once a process).</summary>
+		public static void Register(string dataPath = null, string server = null)
 		{
 			string root = RepoRoot();
 			Host.Reset();
 			Host.ResourcesPath = Path.Combine(root, "Resources");
-			Host.PersistentDataPath = dataPath ?? System.Environment.GetEnvironmentVariable("REVOLT3_DATA") ?? Path.Combine(root, "PlayerData");
+			// As on the device, persistentDataPath is the files/ folder of the app's own folder.
+			Host.PersistentDataPath = Path.Combine(dataPath ?? System.Environment.GetEnvironmentVariable("REVOLT3_DATA") ?? Path.Combine(root, "PlayerData"), "files");
+			server = server ?? System.Environment.GetEnvironmentVariable("REVOLT3_SERVER");
+			if (server == null) server = (s_Server ??= new Server(Path.Combine(root, "Data"))).Url;
+			Host.Settings["server"] = server;
 			Host.RegisterScene(Logo, BuildLogo);
 			Host.RegisterScene(Main, BuildMain);
 		}
@@ -40,8 +48,10 @@ namespace Revolt3.Player
 			Set(userData.AddComponent<EncryptedPlayerPrefs>(), "SECRET_KEY", Setting("REVOLT3_SECRET_KEY", "Rv3Local"));
 			userData.AddComponent<User.Data>();
 			var network = Child(game, "NetworkManager");
-			string server = Setting("REVOLT3_SERVER", "http://127.0.0.1:7780");
-			Set(network.AddComponent<NetworkManager>(), "url", new[] { server, server, server, server, server });
+			string server = Host.Settings["server"];
+			var networkManager = network.AddComponent<NetworkManager>();
+			Set(networkManager, "url", new[] { server, server, server, server, server });
+			networkManager.connectServer_ = true;
 			network.AddComponent<NetEventHandler>();
 			foreach (System.Type manager in new[] { typeof(MyData.Data.DataManager), typeof(ResourceManager), typeof(LobbyManager), typeof(AnalyticsManager),
 				typeof(QualityManager), typeof(CoroutineMgr), typeof(LocalizingManager), typeof(CameraManager), typeof(LightManager),
@@ -57,10 +67,17 @@ namespace Revolt3.Player
 			var uiManager = ui.AddComponent<UISystem.UIManager>();
 			Set(uiManager, "uiCamera_", camera.AddComponent<UICamera>());
 			Set(uiManager, "mainUIRoot_", Child(ui, "MainUIRoot").transform);
+			var subUIRoot = Child(ui, "SubUIRoot");
+			subUIRoot.AddComponent<UIPanel>();
+			Set(uiManager, "m_SubUIRootList", new System.Collections.Generic.List<Transform> { subUIRoot.transform });
 			Set(uiManager, "toolTipUIRoot_", Child(ui, "ToolTipUIRoot").transform);
 			Set(uiManager, "screenOutPanel_", Child(ui, "ScreenOutPanel").transform);
 			Set(uiManager, "subUIBg_", Child(ui, "SubUIBg").AddComponent<UISprite>());
 			Set(uiManager, "outputText_", Child(ui, "OutputText").AddComponent<OutputText>());
+			var waiting = Child(ui, "Waiting");
+			var ring = Child(waiting, "Ring");
+			ring.SetActive(false);
+			Set(waiting.AddComponent<UISystem.uWating>(), "ring_", ring);
 			var blind = Child(ui, "Blind");
 			Set(blind.AddComponent<UISystem.uBlind>(), "img_", Child(blind, "Img").AddComponent<UISprite>());
 

@@ -28,6 +28,8 @@ namespace UnityEngine
 		public static readonly List<string> Log = new List<string>();
 		public static readonly List<string> Errors = new List<string>();
 		public static TextWriter Output { get; set; } = Console.Out;
+		/// <summary>Values the start sets for a view's serialized string written "$name" (what the live build held, such as the server's URL).</summary>
+		public static readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
 
 		public static void RegisterScene(string name, Action build) { s_Scenes.Add((name, build)); }
 

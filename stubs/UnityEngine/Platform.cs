@@ -137,7 +137,11 @@ namespace UnityEngine
 		}
 
 		public string url { get; }
-		public bool isDone { get { return m_Task.IsCompleted; } }
+		// A request takes a network round trip of game time; past that, game time being simulated, it is answered
+		// (asking blocks until the answer is in).
+		const float RoundTrip = 0.1f;
+		readonly float m_Sent = Time.time;
+		public bool isDone { get { if (Time.time < m_Sent + RoundTrip) return false; Wait(); return true; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get; private set; }
 		public byte[] bytes { get { Wait(); return m_Bytes; } }

@@ -54,7 +54,8 @@ namespace UnityEngine
 	{
 		public static string persistentDataPath { get { Directory.CreateDirectory(Host.PersistentDataPath); return Path.GetFullPath(Host.PersistentDataPath).TrimEnd('/'); } }
 		public static string dataPath { get { return Path.GetFullPath(Host.ResourcesPath); } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		// The game runs as its Android build.
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static string loadedLevelName { get { return Scenes.s_Active.name; } }
@@ -103,6 +104,7 @@ namespace UnityEngine
 	{
 		readonly byte[] m_Bytes;
 		public TextAsset() : this(new byte[0]) { }
+		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
 		internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
 		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
 	}

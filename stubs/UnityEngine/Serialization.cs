@@ -168,17 +168,18 @@ namespace UnityEngine
 				FieldInfo f = null;
 				for (Type t = type; t != null && f == null; t = t.BaseType)
 					f = t.GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null) { f.SetValue(target, Convert(p.Value, f.FieldType, root, p.Name, f.GetValue(target))); continue; }
+				if (f != null) { f.SetValue(target, Convert(p.Value, f.FieldType, root, p.Name, f.GetValue(target), (target as Component)?.transform)); continue; }
 				PropertyInfo prop = type.GetProperty(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (prop != null && prop.CanWrite) { prop.SetValue(target, Convert(p.Value, prop.PropertyType, root, p.Name, null)); continue; }
 				throw new InvalidOperationException("view: " + type.Name + " has no field " + p.Name);
 			}
 		}
 
-		static object Convert(JsonElement v, Type type, Transform root, string fieldName, object current)
+		// A count of references makes children of the component's own object (self), named <field>_<i>.
+		static object Convert(JsonElement v, Type type, Transform root, string fieldName, object current, Transform self = null)
 		{
 			if (v.ValueKind == JsonValueKind.Null) return null;
-			if (type == typeof(string)) return v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
+			if (type == typeof(string)) return v.ValueKind != JsonValueKind.String ? v.GetRawText() : v.GetString().StartsWith("$") && Host.Settings.TryGetValue(v.GetString().Substring(1), out string setting) ? setting : v.GetString();
 			if (type == typeof(bool)) return v.GetBoolean();
 			if (type.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(type, v.GetString()) : Enum.ToObject(type, v.GetInt64());
 			if (type.IsPrimitive || type == typeof(decimal)) return System.Convert.ChangeType(v.GetDouble(), type, CultureInfo.InvariantCulture);
@@ -192,7 +193,7 @@ namespace UnityEngine
 				Type elem = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
 				var items = new List<object>();
 				if (v.ValueKind == JsonValueKind.Number)
-					for (int i = 0; i < v.GetInt32(); i++) items.Add(Resolve(root, fieldName + "_" + i, elem, fieldName + "_" + i));
+					for (int i = 0; i < v.GetInt32(); i++) items.Add(Resolve(self ?? root, fieldName + "_" + i, elem, fieldName + "_" + i));
 				else
 					foreach (JsonElement item in v.EnumerateArray()) items.Add(Convert(item, elem, root, fieldName, null));
 				if (type.IsArray)

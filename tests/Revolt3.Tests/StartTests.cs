@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using Revolt3.Player;
 using UISystem;
 using UnityEngine;
@@ -10,12 +11,34 @@ namespace Revolt3.Tests
 {
 	public class StartTests
 	{
-		public static void Boot()
+		/// <summary>Starts the game as the start does, with its data in _data (a new folder unless given), against _server
+		/// (else the server stand-in); returns the data folder.</summary>
+		public static string Boot(string _data = null, string _server = null)
 		{
-			string data = Path.Combine(Path.GetTempPath(), "revolt3-tests-" + Path.GetRandomFileName());
-			Scenes.Register(data);
+			_data = _data ?? Path.Combine(Path.GetTempPath(), "revolt3-tests-" + Path.GetRandomFileName());
+			// A new process would start with NetworkManager's first-instance flag clear.
+			typeof(NetworkManager).GetField("init", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+			Scenes.Register(_data, _server);
 			Host.Output = null;
 			Host.LoadFirstScene();
+			return _data;
+		}
+
+		/// <summary>Taps the child at _path of the popup on top, as the start's tap command does.</summary>
+		public static bool TapInSubUI(string _path)
+		{
+			Transform t = UISystem.UIManager.Instance.GetCurSubUI().transform.Find(_path);
+			string path = t.name;
+			for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
+			return Host.Tap(path);
+		}
+
+		/// <summary>Runs frames until _done holds, for at most _seconds of game time.</summary>
+		public static bool RunUntil(System.Func<bool> _done, float _seconds = 30f)
+		{
+			float until = Time.time + _seconds;
+			while (!_done() && Time.time < until) Host.Step();
+			return _done();
 		}
 
 		[Fact]

@@ -1,7 +1,10 @@
-// Stand-in for the game's AssetBundleManager (AssetBundles namespace): a bundle is the folder of the same name, less ".dat",
-// under Resources/; its assets load through Resources.Load and its levels through the engine's scene loading.
+// Stand-in for the game's AssetBundleManager (AssetBundles namespace): a bundle that the patch step downloaded is a zip of its
+// text assets (<asset>.txt) in BaseDownloadingURL; any other bundle is the folder of the same name, less ".dat", under Resources/.
+// Assets load through Resources.Load and levels through the engine's scene loading.
 using System;
 using System.Collections;
+using System.IO;
+using System.IO.Compression;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -31,6 +34,15 @@ namespace AssetBundles
 
 		public static UnityEngine.Object LoadAsset(string _assetBundleName, string _assetName, Type _type)
 		{
+			string file = BaseDownloadingURL + _assetBundleName;
+			if (BaseDownloadingURL != null && File.Exists(file))
+			{
+				using ZipArchive zip = ZipFile.OpenRead(file);
+				ZipArchiveEntry entry = zip.GetEntry(_assetName + ".txt");
+				if (entry == null) return null;
+				using var reader = new StreamReader(entry.Open());
+				return new TextAsset(reader.ReadToEnd()) { name = _assetName };
+			}
 			string folder = _assetBundleName.EndsWith(".dat") ? _assetBundleName.Substring(0, _assetBundleName.Length - 4) : _assetBundleName;
 			return Resources.Load(folder + "/" + _assetName, _type);
 		}
