@@ -78,6 +78,15 @@ namespace Revolt3.Player
 			var ring = Child(waiting, "Ring");
 			ring.SetActive(false);
 			Set(waiting.AddComponent<UISystem.uWating>(), "ring_", ring);
+			var exitMenu = Child(ui, "ExitMenu");
+			var exitNormal = Child(exitMenu, "MenuNormal");
+			var exit = exitMenu.AddComponent<UISystem.uExitMenu>();
+			Button(exitNormal, "BtnContinue", exit.OnClick_Continue);
+			Button(exitNormal, "BtnExit", exit.OnClick_Exit);
+			Set(exit, "objMenuNormal_", exitNormal);
+			var exitMoreGames = Child(exitMenu, "MenuMoreGames");
+			exitMoreGames.SetActive(false);
+			Set(exit, "objMenuMoreGames_", exitMoreGames);
 			var blind = Child(ui, "Blind");
 			Set(blind.AddComponent<UISystem.uBlind>(), "img_", Child(blind, "Img").AddComponent<UISprite>());
 
@@ -99,6 +108,12 @@ namespace Revolt3.Player
 			var go = new GameObject(name);
 			go.transform.SetParent(parent.transform, false);
 			return go;
+		}
+
+		/// <summary>A child button wired to _onClick, as the scene's NGUI buttons were.</summary>
+		static void Button(GameObject parent, string name, EventDelegate.Callback _onClick)
+		{
+			Child(parent, name).AddComponent<UIButton>().onClick.Add(new EventDelegate(_onClick));
 		}
 
 		static string Setting(string name, string fallback) { return System.Environment.GetEnvironmentVariable(name) ?? fallback; }

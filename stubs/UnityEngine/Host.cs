@@ -43,6 +43,7 @@ namespace UnityEngine
 			Time.Reset();
 			Resources.s_Cache.Clear();
 			PlayerPrefs.s_Values = null;
+			Input.s_Held.Clear();
 			Log.Clear(); Errors.Clear();
 			QuitRequested = false;
 		}
@@ -97,6 +98,14 @@ namespace UnityEngine
 			go.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
 			return true;
 		}
+		/// <summary>Presses a device key for one frame (the back key is Escape on Android).</summary>
+		public static void PressKey(KeyCode key)
+		{
+			Input.s_Held.Add(key);
+			Step();
+			Input.s_Held.Remove(key);
+		}
+
 		/// <summary>Lets a UI stand-in (NGUI's UICamera) see the object a tap goes to before the message is sent.</summary>
 		public static event Action<GameObject> Tapping;
 

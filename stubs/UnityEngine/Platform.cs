@@ -18,7 +18,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
 		public static Vector3 acceleration { get { return new Vector3(0f, 0f, -1f); } }
 		public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return false; }
