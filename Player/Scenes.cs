@@ -1,5 +1,6 @@
 // The start's part of the scenes: what each scene of the game held, created in code as Unity would load it.
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Revolt3.GameServer;
 using Revolt3.UI;
@@ -24,7 +25,7 @@ namespace Revolt3.Player
 			// As on the device, persistentDataPath is the files/ folder of the app's own folder.
 			Host.PersistentDataPath = Path.Combine(dataPath ?? System.Environment.GetEnvironmentVariable("REVOLT3_DATA") ?? Path.Combine(root, "PlayerData"), "files");
 			server = server ?? System.Environment.GetEnvironmentVariable("REVOLT3_SERVER");
-			if (server == null) server = (s_Server ??= new Server(Path.Combine(root, "Data"))).Url;
+			if (server == null) server = (s_Server ??= new Server(Path.Combine(root, "Data"), Setting("REVOLT3_SERVER_DATA", Path.Combine(root, "ServerData")))).Url;
 			Host.Settings["server"] = server;
 			Host.RegisterScene(Logo, BuildLogo);
 			Host.RegisterScene(Main, BuildMain);
@@ -57,6 +58,8 @@ namespace Revolt3.Player
 				typeof(QualityManager), typeof(CoroutineMgr), typeof(LocalizingManager), typeof(CameraManager), typeof(LightManager),
 				typeof(MapManager), typeof(CarManager), typeof(NativeServiceMgr), typeof(FaceBookMgr), typeof(AdsManager) })
 				Child(game, manager.Name).AddComponent(manager);
+			// The Google Play Games leaderboard ids, one per board.
+			game.GetComponentInChildren<NativeServiceMgr>(true).leaderboardID_ = System.Enum.GetNames(typeof(NativeServiceMgr.eLeaderboardType)).Where(n => n != "Max").ToArray();
 			Set(Child(game, "IABMgr").AddComponent<IABMgr>(), "objIAB_Aos_", Resources.Load<GameObject>("Scene/Main/IAB_Aos"));
 			game.AddComponent<GameManager>();
 
@@ -78,6 +81,11 @@ namespace Revolt3.Player
 			var ring = Child(waiting, "Ring");
 			ring.SetActive(false);
 			Set(waiting.AddComponent<UISystem.uWating>(), "ring_", ring);
+			var topMsg = Child(ui, "TopMsg");
+			var topMsgBoxes = Child(topMsg, "Boxes");
+			var topMsgScript = topMsg.AddComponent<UISystem.uTopMsg>();
+			Set(topMsgScript, "twPos_", topMsgBoxes.AddComponent<TweenPosition>());
+			Set(topMsgScript, "objPrefab_", Resources.Load<GameObject>("Scene/Main/TopMsgBox"));
 			var exitMenu = Child(ui, "ExitMenu");
 			var exitNormal = Child(exitMenu, "MenuNormal");
 			var exit = exitMenu.AddComponent<UISystem.uExitMenu>();

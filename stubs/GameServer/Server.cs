@@ -1,9 +1,11 @@
-// Stand-in for the game's servers: one HTTP server on the loopback address. Its patch part serves the files that
-// PatchManager downloads (PatchFiles); the game server and the room server join it here.
+// Stand-in for the game's servers: one HTTP server on the loopback address. GET serves the files that PatchManager
+// downloads (PatchFiles); POST <url>/<Method> is a game request, answered by GameRequests.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace Revolt3.GameServer
@@ -12,14 +14,17 @@ namespace Revolt3.GameServer
 	{
 		readonly HttpListener m_Listener = new HttpListener();
 		readonly PatchFiles m_Patch;
+		readonly GameRequests m_Game;
 
 		/// <summary>The base URL the game's NetworkManager and PatchManager point at.</summary>
 		public string Url { get; }
 
-		/// <summary>Starts the server on a free loopback port, with the game data of _dataFolder (schema and rows as SQL, String/ texts).</summary>
-		public Server(string _dataFolder)
+		/// <summary>Starts the server on a free loopback port, with the game data of _dataFolder (schema and rows as SQL, String/ texts),
+		/// keeping its account records in _storeFolder.</summary>
+		public Server(string _dataFolder, string _storeFolder)
 		{
 			m_Patch = new PatchFiles(_dataFolder);
+			m_Game = new GameRequests(m_Patch.DbPath, _storeFolder);
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -46,7 +51,8 @@ namespace Revolt3.GameServer
 			HttpListenerResponse response = _context.Response;
 			try
 			{
-				byte[] body = m_Patch.Get(_context.Request.Url.AbsolutePath);
+				HttpListenerRequest request = _context.Request;
+				byte[] body = request.HttpMethod == "POST" ? Encoding.UTF8.GetBytes(m_Game.Answer(request.Url.AbsolutePath, Form(request))) : m_Patch.Get(request.Url.AbsolutePath);
 				if (body == null) response.StatusCode = 404;
 				else response.OutputStream.Write(body, 0, body.Length);
 			}
@@ -56,6 +62,19 @@ namespace Revolt3.GameServer
 				response.StatusCode = 500;
 			}
 			finally { response.Close(); }
+		}
+
+		static Dictionary<string, string> Form(HttpListenerRequest _request)
+		{
+			var form = new Dictionary<string, string>();
+			using var reader = new StreamReader(_request.InputStream, Encoding.UTF8);
+			foreach (string pair in reader.ReadToEnd().Split('&', StringSplitOptions.RemoveEmptyEntries))
+			{
+				int eq = pair.IndexOf('=');
+				string key = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
+				form[key] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
+			}
+			return form;
 		}
 
 		public void Dispose() { m_Listener.Close(); }

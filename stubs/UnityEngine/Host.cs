@@ -98,6 +98,17 @@ namespace UnityEngine
 			go.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
 			return true;
 		}
+		/// <summary>Types _text into the input field (NGUI's UIInput: a string "value") of the active object at the path.</summary>
+		public static bool Type(string path, string _text)
+		{
+			GameObject go = FindPath(path);
+			PropertyInfo value = null;
+			Component input = go == null ? null : go.m_Components.FirstOrDefault(c => (value = c.GetType().GetProperty("value", typeof(string))) != null);
+			if (input == null) return false;
+			value.SetValue(input, _text);
+			return true;
+		}
+
 		/// <summary>Presses a device key for one frame (the back key is Escape on Android).</summary>
 		public static void PressKey(KeyCode key)
 		{
@@ -135,7 +146,7 @@ namespace UnityEngine
 					{
 						if (c is Transform || (c is Behaviour b && !b.enabled)) continue;
 						string part = c.GetType().Name;
-						foreach (string member in new[] { "text", "spriteName" })
+						foreach (string member in new[] { "text", "spriteName", "value" })
 						{
 							PropertyInfo prop = c.GetType().GetProperty(member, BindingFlags.Instance | BindingFlags.Public);
 							if (prop != null && prop.PropertyType == typeof(string)) part += " " + member + "=\"" + prop.GetValue(c) + "\"";

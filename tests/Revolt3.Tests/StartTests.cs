@@ -11,6 +11,9 @@ namespace Revolt3.Tests
 {
 	public class StartTests
 	{
+		// The game server stand-in keeps its accounts in a folder of the test run's own.
+		static StartTests() { System.Environment.SetEnvironmentVariable("REVOLT3_SERVER_DATA", Path.Combine(Path.GetTempPath(), "revolt3-tests-server-" + Path.GetRandomFileName())); }
+
 		/// <summary>Starts the game as the start does, with its data in _data (a new folder unless given), against _server
 		/// (else the server stand-in); returns the data folder.</summary>
 		public static string Boot(string _data = null, string _server = null)
