@@ -41,9 +41,22 @@ namespace Revolt3.Player
 			return 0;
 		}
 
+		/// <summary>The command, its object path (in double quotes where it holds a space) and the rest of the line.</summary>
+		static string[] Words(string line)
+		{
+			string[] words = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length < 2) return words;
+			string rest = words[1].TrimStart();
+			int end = rest.StartsWith('"') ? rest.IndexOf('"', 1) : rest.IndexOf(' ');
+			if (end < 0) return new[] { words[0], rest.Trim('"') };
+			string path = rest.StartsWith('"') ? rest.Substring(1, end - 1) : rest.Substring(0, end);
+			string tail = rest.Substring(end + 1).Trim();
+			return tail.Length > 0 ? new[] { words[0], path, tail } : new[] { words[0], path };
+		}
+
 		static void Command(string line)
 		{
-			string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+			string[] words = Words(line);
 			if (words.Length == 0) return;
 			switch (words[0])
 			{

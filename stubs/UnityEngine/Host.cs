@@ -120,14 +120,27 @@ namespace UnityEngine
 		/// <summary>Lets a UI stand-in (NGUI's UICamera) see the object a tap goes to before the message is sent.</summary>
 		public static event Action<GameObject> Tapping;
 
+		/// <summary>The active object at the path; where siblings share a name, the first whose subtree holds the rest of it.</summary>
 		public static GameObject FindPath(string path)
 		{
 			string[] parts = path.Trim('/').Split('/');
 			foreach (GameObject root in Engine.s_Roots.ToArray())
 			{
 				if (root.name != parts[0] || !root.activeInHierarchy) continue;
-				Transform t = parts.Length == 1 ? root.transform : root.transform.Find(string.Join("/", parts.Skip(1)));
-				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+				Transform t = FindPath(root.transform, parts, 1);
+				if (t != null) return t.gameObject;
+			}
+			return null;
+		}
+
+		static Transform FindPath(Transform t, string[] parts, int i)
+		{
+			if (i == parts.Length) return t;
+			foreach (Transform child in t)
+			{
+				if (child.name != parts[i] || !child.gameObject.activeInHierarchy) continue;
+				Transform found = FindPath(child, parts, i + 1);
+				if (found != null) return found;
 			}
 			return null;
 		}

@@ -28,12 +28,17 @@ namespace Revolt3.Tests
 		}
 
 		/// <summary>Taps the child at _path of the popup on top, as the start's tap command does.</summary>
-		public static bool TapInSubUI(string _path)
+		public static bool TapInSubUI(string _path) { return Host.Tap(PathInSubUI(_path)); }
+
+		/// <summary>Types into the input field at _path of the popup on top, as the start's type command does.</summary>
+		public static bool TypeInSubUI(string _path, string _text) { return Host.Type(PathInSubUI(_path), _text); }
+
+		static string PathInSubUI(string _path)
 		{
 			Transform t = UISystem.UIManager.Instance.GetCurSubUI().transform.Find(_path);
 			string path = t.name;
 			for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
-			return Host.Tap(path);
+			return path;
 		}
 
 		/// <summary>Runs frames until _done holds, for at most _seconds of game time.</summary>

@@ -1,0 +1,136 @@
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using MyData.Data;
+using Revolt3.UI;
+using UISystem;
+using UnityEngine;
+using Xunit;
+using static Revolt3.Tests.StartTests;
+
+namespace Revolt3.Tests
+{
+	public class LoginTests
+	{
+		static string s_Downloaded;
+
+		/// <summary>A new device at the sign-in popup: a first start's downloads, the tutorial race done.</summary>
+		public static string SignIn()
+		{
+			s_Downloaded ??= PatchTests.FirstStart();
+			string data = Path.Combine(Path.GetTempPath(), "revolt3-tests-" + Path.GetRandomFileName());
+			foreach (string file in Directory.GetFiles(s_Downloaded, "*", SearchOption.AllDirectories))
+			{
+				string copy = Path.Combine(data, Path.GetRelativePath(s_Downloaded, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(copy));
+				File.Copy(file, copy);
+			}
+			Boot(data);
+			PlayerPrefs.SetInt("tutorial_clear", 1);
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_LOGIN_SNS)));
+			Host.Run(0.5f);
+			return data;
+		}
+
+		public static bool MainUIIs(eMainUI _ui) { return UIManager.Instance.GetCurMainUI() != null && UIManager.Instance.GetCurMainUI().GetUIType() == _ui; }
+
+		public static bool SubUIIs(eSubUI _ui) { return UIManager.Instance.GetCurSubUI() != null && UIManager.Instance.GetCurSubUI().GetUIType() == _ui; }
+
+		/// <summary>Waits for the popup, then taps the child at _path in it.</summary>
+		static void Tap(eSubUI _popup, string _path)
+		{
+			Assert.True(RunUntil(() => SubUIIs(_popup)), _popup.ToString());
+			Host.Run(0.5f);
+			Assert.True(TapInSubUI(_path), _path);
+		}
+
+		/// <summary>Waits for the lobby to open and set itself up.</summary>
+		public static void InLobby()
+		{
+			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_LOBBY)));
+			Host.Run(1f);
+		}
+
+		public static string LobbyLabel(string _path) { return UIManager.Instance.GetCurMainUI().transform.Find("objUI_/" + _path).GetComponent<UILabel>().text; }
+
+		/// <summary>The game server's record of the account with that nickname.</summary>
+		static JsonElement Account(string _nickname)
+		{
+			string store = Path.Combine(System.Environment.GetEnvironmentVariable("REVOLT3_SERVER_DATA"), "accounts.json");
+			using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(store));
+			return doc.RootElement.GetProperty("Accounts").EnumerateArray().Single(a => a.GetProperty("Nickname").GetString() == _nickname).Clone();
+		}
+
+		/// <summary>The lobby shows the server record's nickname and money, and the record's selected car.</summary>
+		static void AssertLobbyShows(JsonElement _account)
+		{
+			Assert.Equal(_account.GetProperty("Nickname").GetString(), LobbyLabel("topBar/profile_/labName_"));
+			Assert.Equal(_account.GetProperty("Gold").GetInt32().ToString("#,0"), LobbyLabel("topBar/moneyBar_/labCoin_"));
+			Assert.Equal(_account.GetProperty("Gem").GetInt32().ToString("#,0"), LobbyLabel("topBar/moneyBar_/labGem_"));
+			RV3_CarJointTable joint = DataManager.GetRV3_CarJointTable(_account.GetProperty("SelectCar").GetInt32());
+			Assert.Equal(GameManager.GetString(DataManager.GetRV3_CarBodyTable(joint.BodyID).CarBodyName), LobbyLabel("carInfo/labName_"));
+			Assert.NotNull(UIMainCar.Ins.MyCar);
+		}
+
+		[Fact]
+		public void GuestLoginReachesTheLobbyAndARestartLogsInAgain()
+		{
+			string data = SignIn();
+			Assert.True(TapInSubUI("selectLogin_/guestLoginBtn_"));
+			Tap(eSubUI.SU_MSGBOX_YESNO, "BtnYes");
+			InLobby();
+			string nickname = LobbyLabel("topBar/profile_/labName_");
+			Assert.StartsWith("Guest#", nickname);
+			AssertLobbyShows(Account(nickname));
+			Assert.Empty(Host.Errors);
+
+			Boot(data);
+			InLobby();
+			Assert.Equal(nickname, LobbyLabel("topBar/profile_/labName_"));
+			Assert.Empty(Host.Errors);
+		}
+
+		/// <summary>On a new device, signs in with a Dorsaren e-mail and password.</summary>
+		static void DorsarenLogin(string _email, string _password)
+		{
+			SignIn();
+			Assert.True(TapInSubUI("selectLogin_/dorsarenLoginBtn"));
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_LOGIN_DORSAREN)));
+			Assert.True(TypeInSubUI("email_", _email));
+			Assert.True(TypeInSubUI("password_", _password));
+			Tap(eSubUI.SU_POPUP_LOGIN_DORSAREN, "BtnLogin");
+		}
+
+		[Fact]
+		public void ADorsarenAccountIsRegisteredAndAWrongPasswordGetsTheServersError()
+		{
+			DorsarenLogin("racer@example.com", "secret12");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_PROFILE_REGISTRATION)));
+			Assert.True(TypeInSubUI("userName_", "Racer"));
+			Assert.True(TypeInSubUI("goPassword_/userPassword_", "secret12"));
+			Tap(eSubUI.SU_POPUP_PROFILE_REGISTRATION, "BtnYes");
+			InLobby();
+			AssertLobbyShows(Account("Racer"));
+
+			DorsarenLogin("racer@example.com", "wrong123");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_MSGBOX_OK)));
+			string message = UIManager.Instance.GetCurSubUI().transform.Find("labMsg_").GetComponent<UILabel>().text;
+			Assert.Equal(Constants.STR.Invalid_Password, message);
+			Assert.Equal(eMainUI.MU_LOADLOBBY, UIManager.Instance.GetCurMainUI().GetUIType());
+		}
+
+		[Fact]
+		public void AFacebookLoginReachesTheLobby()
+		{
+			SignIn();
+			Assert.True(TapInSubUI("selectLogin_/facebookLoginBtn_"));
+			// A new Facebook player registers: the name comes from Facebook, the e-mail (none shared) is typed.
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_PROFILE_REGISTRATION)));
+			Assert.True(TypeInSubUI("userEmail_", "player@example.com"));
+			Tap(eSubUI.SU_POPUP_PROFILE_REGISTRATION, "BtnYes");
+			InLobby();
+			AssertLobbyShows(Account(LobbyLabel("topBar/profile_/labName_")));
+			Assert.Empty(Host.Errors);
+		}
+	}
+}
