@@ -44,6 +44,24 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI(_path), _path);
 		}
 
+		/// <summary>A new guest in the lobby, the first entry's popups (daily reward, guides) closed as a user closes them.</summary>
+		public static string GuestInLobby()
+		{
+			string data = SignIn();
+			Assert.True(TapInSubUI("selectLogin_/guestLoginBtn_"));
+			Tap(eSubUI.SU_MSGBOX_YESNO, "BtnYes");
+			InLobby();
+			for (int i = 0; i < 10 && UIManager.Instance.GetCurSubUI() != null; i++)
+			{
+				Transform popup = UIManager.Instance.GetCurSubUI().transform;
+				string button = new[] { "BtnClose", "BtnYes", "BtnOk" }.First(b => popup.Find(b) != null);
+				Assert.True(TapInSubUI(button));
+				Host.Run(3f);
+			}
+			Assert.Null(UIManager.Instance.GetCurSubUI());
+			return data;
+		}
+
 		/// <summary>Waits for the lobby to open and set itself up.</summary>
 		public static void InLobby()
 		{
