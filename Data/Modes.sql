@@ -17,6 +17,7 @@ INSERT INTO RV3_GlobalWeightTable_INT VALUES(10, 'SecondLotteryCost', 10, 'Gem p
 INSERT INTO RV3_GlobalWeightTable_INT VALUES(11, 'StageCount', 3, 'Stages per campaign chapter');
 INSERT INTO RV3_GlobalWeightTable_INT VALUES(12, 'ThirdLotteryCost', 20, 'Gem price of the 3rd potential-reward pick');
 INSERT INTO RV3_GlobalWeightTable_INT VALUES(13, 'VipMaxLevel', 9, 'Highest VIP level (RV3_VIPTable has 0..9)');
+INSERT INTO RV3_GlobalWeightTable_INT VALUES(14, 'NewAccountItemSet', 12, 'RV3_ItemSET id of the welcome gift a new account starts with (the game server reads it)');
 
 -- RV3_GlobalWeightTable_REAL: ID, Desc, Value, Description (ids in Constants.GlobalWeight_REAL)
 INSERT INTO RV3_GlobalWeightTable_REAL VALUES(1, 'AIItemUseDelay', 1.0, 'Seconds an AI waits before using a picked item');
@@ -292,7 +293,7 @@ INSERT INTO RV3_ShopTable VALUES(4, 'Monthly', 15051, 'icon_shop_monthly', 3, 0,
 INSERT INTO RV3_ShopTable VALUES(5, 'BPShop', 15052, 'icon_shop_bp', 4, 2, 10, 5, 0, 6, 12, 18, 0);
 INSERT INTO RV3_ShopTable VALUES(6, 'AfterMarket', 15053, 'icon_shop_aftermarket', 5, 1, 1000, 5, 0, 12, 0, 0, 0);
 
--- RV3_ItemSET: ID (ShopGoods.GoodsCount of package, coin-pack, BP and aftermarket goods), Coin, (ItemID, ItemCount) x8, String1..3
+-- RV3_ItemSET: ID (ShopGoods.GoodsCount of package, coin-pack, BP and aftermarket goods; 12 = the new account's welcome gift, GlobalWeight_INT 14), Coin, (ItemID, ItemCount) x8, String1..3
 INSERT INTO RV3_ItemSET VALUES(1, 5000, 11001, 10, 12001, 10, 13001, 10, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 15054, 15055, 15056);
 INSERT INTO RV3_ItemSET VALUES(2, 20000, 11002, 10, 12002, 10, 13002, 10, 14001, 5, 0, 0, 0, 0, 0, 0, 0, 0, 15057, 15058, 15059);
 INSERT INTO RV3_ItemSET VALUES(3, 10000, 22001, 20, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 15060, 15061, 15062);
@@ -304,6 +305,7 @@ INSERT INTO RV3_ItemSET VALUES(8, 0, 13002, 3, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 
 INSERT INTO RV3_ItemSET VALUES(9, 0, 14001, 3, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 15076, 15077, 15078);
 INSERT INTO RV3_ItemSET VALUES(10, 0, 15001, 3, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 15079, 15080, 15078);
 INSERT INTO RV3_ItemSET VALUES(11, 0, 23001, 5, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 15081, 15082, 15078);
+INSERT INTO RV3_ItemSET VALUES(12, 10000, 11001, 10, 12001, 10, 13001, 10, 21001, 20, 22001, 20, 0, 0, 0, 0, 0, 0, 0, 0, 0);
 
 -- RV3_ShopGoodsTable: ID, Desc, ShopType, GoodsType, GoodsCount (gems/coins/days, or the ItemSET id of package, coin-pack, BP and aftermarket goods), GoodsPriceType, GoodsPrice (cash: US cents), VIPPoint, MonthlyTerm, GoodsNew, GoodsBest, GoodsAddRate, GoodsDiscountRate, GoodsAndroidID ("0" unless cash), GoodsIOSID, GoodsSlot (1.. per shop), GoodsIcon, GoodsSubIcon
 INSERT INTO RV3_ShopGoodsTable VALUES(101, 'Gem 60', 0, 0, 60, 4, 99, 1, 0, 0, 0, 0.0, 0.0, 'revolt3_gem_01', 'revolt3_gem_01', 1, 0, 0);

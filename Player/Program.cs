@@ -1,5 +1,5 @@
 // The start: loads the first scene and runs frames at real-time pace until the game quits.
-// Standard input is the touchscreen stand-in: tap <object path> [<message>], type <object path> <text>, look, key back, wait <seconds>, quit.
+// Standard input is the touchscreen stand-in: tap <object path> [<message>], type <object path> <text>, drag <object path> <dx> <dy>, look, key back, wait <seconds>, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -66,11 +66,16 @@ namespace Revolt3.Player
 				case "type":
 					if (words.Length < 2 || !Host.Type(words[1], words.Length > 2 ? words[2] : "")) Console.WriteLine("no input field: " + (words.Length > 1 ? words[1] : ""));
 					break;
+				case "drag":
+					string[] delta = words.Length > 2 ? words[2].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+					if (delta.Length != 2 || !Host.Drag(words[1], new Vector2(float.Parse(delta[0], CultureInfo.InvariantCulture), float.Parse(delta[1], CultureInfo.InvariantCulture))))
+						Console.WriteLine("drag <path> <dx> <dy> on an active object");
+					break;
 				case "look": Console.Write(Host.Look()); break;
 				case "key" when words.Length > 1 && words[1] == "back": Host.PressKey(KeyCode.Escape); break;
 				case "wait": Host.Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f); break;
 				case "quit": Application.Quit(); break;
-				default: Console.WriteLine("commands: tap <path> [<message>] | type <path> <text> | look | key back | wait <seconds> | quit"); break;
+				default: Console.WriteLine("commands: tap <path> [<message>] | type <path> <text> | drag <path> <dx> <dy> | look | key back | wait <seconds> | quit"); break;
 			}
 		}
 	}

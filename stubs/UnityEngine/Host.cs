@@ -109,6 +109,17 @@ namespace UnityEngine
 			return true;
 		}
 
+		/// <summary>Drags a finger by _delta pixels on the active object at the path: NGUI's OnPress(true), OnDrag(delta), OnPress(false).</summary>
+		public static bool Drag(string path, Vector2 _delta)
+		{
+			GameObject go = FindPath(path);
+			if (go == null) return false;
+			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnDrag", _delta, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			return true;
+		}
+
 		/// <summary>Presses a device key for one frame (the back key is Escape on Android).</summary>
 		public static void PressKey(KeyCode key)
 		{

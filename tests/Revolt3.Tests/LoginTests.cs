@@ -37,29 +37,48 @@ namespace Revolt3.Tests
 		public static bool SubUIIs(eSubUI _ui) { return UIManager.Instance.GetCurSubUI() != null && UIManager.Instance.GetCurSubUI().GetUIType() == _ui; }
 
 		/// <summary>Waits for the popup, then taps the child at _path in it.</summary>
-		static void Tap(eSubUI _popup, string _path)
+		public static void Tap(eSubUI _popup, string _path)
 		{
 			Assert.True(RunUntil(() => SubUIIs(_popup)), _popup.ToString());
 			Host.Run(0.5f);
 			Assert.True(TapInSubUI(_path), _path);
 		}
 
-		/// <summary>A new guest in the lobby, the first entry's popups (daily reward, guides) closed as a user closes them.</summary>
+		/// <summary>A new guest in the lobby, the first entry's popups (daily reward, guides) closed as a user closes them,
+		/// and the new car that the welcome gift's pieces make left unselected in the showroom.</summary>
 		public static string GuestInLobby()
+		{
+			string data = GuestInShowroom();
+			Assert.True(TapInMainUI("carStat_/objBtnYesOrNo_/BtnNo"));
+			InLobby();
+			ClosePopups();
+			Assert.Null(UIManager.Instance.GetCurSubUI());
+			return data;
+		}
+
+		/// <summary>A new guest, the first entry's popups closed, in the showroom of the new car that the welcome gift's pieces make.</summary>
+		public static string GuestInShowroom()
 		{
 			string data = SignIn();
 			Assert.True(TapInSubUI("selectLogin_/guestLoginBtn_"));
 			Tap(eSubUI.SU_MSGBOX_YESNO, "BtnYes");
 			InLobby();
+			ClosePopups();
+			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_SHOWROOM) && UIManager.Instance.GetCurMainUI().transform.Find("carStat_/objBtnYesOrNo_").gameObject.activeInHierarchy));
+			return data;
+		}
+
+		/// <summary>Closes the popups on top as a user closes them; one without a button (an effect) closes by itself.</summary>
+		public static void ClosePopups()
+		{
 			for (int i = 0; i < 10 && UIManager.Instance.GetCurSubUI() != null; i++)
 			{
 				Transform popup = UIManager.Instance.GetCurSubUI().transform;
-				string button = new[] { "BtnClose", "BtnYes", "BtnOk" }.First(b => popup.Find(b) != null);
-				Assert.True(TapInSubUI(button));
+				string button = new[] { "BtnClose", "BtnYes", "BtnOk" }.FirstOrDefault(b => popup.Find(b) != null);
+				if (button != null)
+					Assert.True(TapInSubUI(button));
 				Host.Run(3f);
 			}
-			Assert.Null(UIManager.Instance.GetCurSubUI());
-			return data;
 		}
 
 		/// <summary>Waits for the lobby to open and set itself up.</summary>
@@ -72,7 +91,7 @@ namespace Revolt3.Tests
 		public static string LobbyLabel(string _path) { return UIManager.Instance.GetCurMainUI().transform.Find("objUI_/" + _path).GetComponent<UILabel>().text; }
 
 		/// <summary>The game server's record of the account with that nickname.</summary>
-		static JsonElement Account(string _nickname)
+		public static JsonElement Account(string _nickname)
 		{
 			string store = Path.Combine(System.Environment.GetEnvironmentVariable("REVOLT3_SERVER_DATA"), "accounts.json");
 			using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(store));

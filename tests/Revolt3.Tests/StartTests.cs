@@ -33,9 +33,17 @@ namespace Revolt3.Tests
 		/// <summary>Types into the input field at _path of the popup on top, as the start's type command does.</summary>
 		public static bool TypeInSubUI(string _path, string _text) { return Host.Type(PathInSubUI(_path), _text); }
 
-		static string PathInSubUI(string _path)
+		/// <summary>Taps the child at _path of the screen (main UI) shown, as the start's tap command does.</summary>
+		public static bool TapInMainUI(string _path) { return Host.Tap(PathIn(UISystem.UIManager.Instance.GetCurMainUI().transform, _path)); }
+
+		/// <summary>Drags a finger by _delta on the child at _path of the screen (main UI) shown, as the start's drag command does.</summary>
+		public static bool DragInMainUI(string _path, Vector2 _delta) { return Host.Drag(PathIn(UISystem.UIManager.Instance.GetCurMainUI().transform, _path), _delta); }
+
+		static string PathInSubUI(string _path) { return PathIn(UISystem.UIManager.Instance.GetCurSubUI().transform, _path); }
+
+		static string PathIn(Transform _screen, string _path)
 		{
-			Transform t = UISystem.UIManager.Instance.GetCurSubUI().transform.Find(_path);
+			Transform t = _screen.Find(_path);
 			string path = t.name;
 			for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
 			return path;

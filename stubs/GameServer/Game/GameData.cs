@@ -108,6 +108,7 @@ namespace Revolt3.GameServer
 		public int MailSaveMax { get { return GlobalInt(8); } }
 		public int SecondLotteryCost { get { return GlobalInt(10); } }
 		public int ThirdLotteryCost { get { return GlobalInt(12); } }
+		public int NewAccountItemSet { get { return GlobalInt(14); } }
 		#endregion
 	}
 

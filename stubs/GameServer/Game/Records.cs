@@ -26,6 +26,8 @@ namespace Revolt3.GameServer
 			Row joint = m_Data.Rows("RV3_CarJointTable").FirstOrDefault() ?? throw Fail(Err.ResourceCarJoint);
 			Car car = NewCar(account, joint);
 			account.SelectCar = car.JointId;
+			if (m_Data.NewAccountItemSet > 0)
+				GrantItemSet(account, m_Data.NewAccountItemSet);
 			for (int type = Names.Battery; type <= Names.Token; ++type)
 				account.Batteries[type] = new Battery { Count = MaxBattery(account, type), Tick = Now };
 			m_Store.Accounts.Add(account);
