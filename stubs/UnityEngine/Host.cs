@@ -120,7 +120,7 @@ namespace UnityEngine
 		/// <summary>Lets a UI stand-in (NGUI's UICamera) see the object a tap goes to before the message is sent.</summary>
 		public static event Action<GameObject> Tapping;
 
-		/// <summary>The active object at the path; where siblings share a name, the first whose subtree holds the rest of it.</summary>
+		/// <summary>The active object at the path; where siblings share a name, the first whose subtree holds the rest of it (or the one name[n] picks).</summary>
 		public static GameObject FindPath(string path)
 		{
 			string[] parts = path.Trim('/').Split('/');
@@ -142,7 +142,16 @@ namespace UnityEngine
 				Transform found = FindPath(child, parts, i + 1);
 				if (found != null) return found;
 			}
-			return null;
+			return Nth(t, parts[i]) is Transform nth ? FindPath(nth, parts, i + 1) : null;
+		}
+
+		/// <summary>A part written name[n] (no child being named so) is the n-th (from 0) active child of that name, as in a list.</summary>
+		static Transform Nth(Transform t, string part)
+		{
+			int open = part.LastIndexOf('[');
+			if (open <= 0 || !part.EndsWith("]") || !int.TryParse(part.Substring(open + 1, part.Length - open - 2), out int n)) return null;
+			string name = part.Substring(0, open);
+			return t.Cast<Transform>().Where(c => c.name == name && c.gameObject.activeInHierarchy).Skip(n).FirstOrDefault();
 		}
 
 		/// <summary>What the screen shows: each active object with its components, label texts and sprite names.</summary>
