@@ -314,20 +314,20 @@ INSERT INTO RV3_CarDecalTable VALUES(3011, 'icon_decal_monster_01', 'Decal_Monst
 INSERT INTO RV3_CarDecalTable VALUES(3012, 'icon_decal_monster_02', 'Decal_Monster_02', 2, 1, 3000);
 INSERT INTO RV3_CarDecalTable VALUES(3013, 'icon_decal_monster_03', 'Decal_Monster_03', 3, 2, 50);
 
--- RV3_ItemTable: materials (1<type>00<grade>: Iron 1, Plastic 2, Gum 3, Carbon 4, Titanium 5) and one piece per car (MaterialType 0, CarConnect = joint id)
-INSERT INTO RV3_ItemTable VALUES(11001, 1, 1111, 1211, 'icon_iron_01', 1, 0, 1, 10101, 5, 0, 4, 0, 0, 0, 10);
-INSERT INTO RV3_ItemTable VALUES(11002, 1, 1112, 1212, 'icon_iron_02', 2, 0, 1, 20101, 5, 0, 4, 0, 0, 0, 20);
-INSERT INTO RV3_ItemTable VALUES(12001, 2, 1121, 1221, 'icon_plastic_01', 1, 0, 1, 10101, 5, 0, 4, 0, 0, 0, 10);
-INSERT INTO RV3_ItemTable VALUES(12002, 2, 1122, 1222, 'icon_plastic_02', 2, 0, 1, 20101, 5, 0, 4, 0, 0, 0, 20);
-INSERT INTO RV3_ItemTable VALUES(13001, 3, 1131, 1231, 'icon_rubber_01', 1, 0, 1, 10101, 5, 0, 4, 0, 0, 0, 10);
-INSERT INTO RV3_ItemTable VALUES(13002, 3, 1132, 1232, 'icon_rubber_02', 2, 0, 1, 20101, 5, 0, 4, 0, 0, 0, 20);
-INSERT INTO RV3_ItemTable VALUES(14001, 4, 1141, 1241, 'icon_carbon_01', 1, 0, 1, 10101, 5, 0, 4, 0, 0, 0, 30);
-INSERT INTO RV3_ItemTable VALUES(14002, 4, 1142, 1242, 'icon_carbon_02', 2, 0, 1, 20101, 5, 0, 4, 0, 0, 0, 60);
-INSERT INTO RV3_ItemTable VALUES(15001, 5, 1151, 1251, 'icon_titanium_01', 1, 0, 1, 10101, 5, 0, 4, 0, 0, 0, 30);
-INSERT INTO RV3_ItemTable VALUES(15002, 5, 1152, 1252, 'icon_titanium_02', 2, 0, 1, 20101, 5, 0, 4, 0, 0, 0, 60);
+-- RV3_ItemTable: materials (1<type>00<grade>: Iron 1, Plastic 2, Gum 3, Carbon 4, Titanium 5) and one piece per car (MaterialType 0, CarConnect = joint id); a Drawing condition (4) names the drawing group (RV3_DrawingTable RandomGroupID/FixRandomGroupID): 1 grade-1 materials, 2 grade-2 materials, 3 pieces
+INSERT INTO RV3_ItemTable VALUES(11001, 1, 1111, 1211, 'icon_iron_01', 1, 0, 1, 10101, 5, 0, 4, 1, 0, 0, 10);
+INSERT INTO RV3_ItemTable VALUES(11002, 1, 1112, 1212, 'icon_iron_02', 2, 0, 1, 20101, 5, 0, 4, 2, 0, 0, 20);
+INSERT INTO RV3_ItemTable VALUES(12001, 2, 1121, 1221, 'icon_plastic_01', 1, 0, 1, 10101, 5, 0, 4, 1, 0, 0, 10);
+INSERT INTO RV3_ItemTable VALUES(12002, 2, 1122, 1222, 'icon_plastic_02', 2, 0, 1, 20101, 5, 0, 4, 2, 0, 0, 20);
+INSERT INTO RV3_ItemTable VALUES(13001, 3, 1131, 1231, 'icon_rubber_01', 1, 0, 1, 10101, 5, 0, 4, 1, 0, 0, 10);
+INSERT INTO RV3_ItemTable VALUES(13002, 3, 1132, 1232, 'icon_rubber_02', 2, 0, 1, 20101, 5, 0, 4, 2, 0, 0, 20);
+INSERT INTO RV3_ItemTable VALUES(14001, 4, 1141, 1241, 'icon_carbon_01', 1, 0, 1, 10101, 5, 0, 4, 1, 0, 0, 30);
+INSERT INTO RV3_ItemTable VALUES(14002, 4, 1142, 1242, 'icon_carbon_02', 2, 0, 1, 20101, 5, 0, 4, 2, 0, 0, 60);
+INSERT INTO RV3_ItemTable VALUES(15001, 5, 1151, 1251, 'icon_titanium_01', 1, 0, 1, 10101, 5, 0, 4, 1, 0, 0, 30);
+INSERT INTO RV3_ItemTable VALUES(15002, 5, 1152, 1252, 'icon_titanium_02', 2, 0, 1, 20101, 5, 0, 4, 2, 0, 0, 60);
 INSERT INTO RV3_ItemTable VALUES(21001, 0, 1301, 1311, 'icon_piece_onroad', 1, 1001, 1, 10103, 6, 0, 0, 0, 0, 0, 100);
-INSERT INTO RV3_ItemTable VALUES(22001, 0, 1302, 1312, 'icon_piece_buggy', 1, 2001, 2, 31001, 5, 0, 4, 0, 0, 0, 200);
-INSERT INTO RV3_ItemTable VALUES(23001, 0, 1303, 1313, 'icon_piece_monster', 2, 3001, 1, 20103, 4, 0, 3, 0, 0, 0, 300);
+INSERT INTO RV3_ItemTable VALUES(22001, 0, 1302, 1312, 'icon_piece_buggy', 1, 2001, 2, 31001, 5, 0, 4, 3, 0, 0, 200);
+INSERT INTO RV3_ItemTable VALUES(23001, 0, 1303, 1313, 'icon_piece_monster', 2, 3001, 1, 20103, 4, 3, 3, 0, 0, 0, 300);
 
 -- RV3_TrackTable: tracks: 1 Onroad (Mart), 2 Offroad (Mountain); minimap <Map>_<Length>, real map bounds for the minimap
 INSERT INTO RV3_TrackTable VALUES(1, 'Mart Short', 0, 1, 0, 0, 'track_mart_short', 256.0, 256.0, -150.0, 150.0, 150.0, -150.0);

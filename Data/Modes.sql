@@ -277,12 +277,12 @@ INSERT INTO RV3_EventChallangeTable VALUES(1, 0, 15043, 15044, 0, 0, 1, 1, 10101
 INSERT INTO RV3_EventChallangeTable VALUES(2, 0, 15045, 15046, 0, 0, 1, 1, 10103, 5, 13001, 5, 1, 0, 2000);
 INSERT INTO RV3_EventChallangeTable VALUES(3, 0, 15047, 15034, 0, 0, 10, 1, 0, 3, 0, 100, 0, 0, 0);
 
--- RV3_DrawingTable: ID, Desc, DrawingType, StartLevel, EndLevel, RandomGroupID, FixRandomGroupID, FreeDrawingTime (minutes), FreeDrawingDailyCount, BasicDrawingPriceType, BaiscDrawingPrice, BundleDrawingPriceType, BundleDrawingCount, BundleDrawingPrice
+-- RV3_DrawingTable: ID, Desc, DrawingType, StartLevel, EndLevel, RandomGroupID (every card), FixRandomGroupID (a bundle's last card; groups: RV3_ItemTable Drawing DetailCondition), FreeDrawingTime (minutes), FreeDrawingDailyCount, BasicDrawingPriceType, BaiscDrawingPrice, BundleDrawingPriceType, BundleDrawingCount, BundleDrawingPrice
 INSERT INTO RV3_DrawingTable VALUES(1, 'Normal Lv1-10', 1, 1, 10, 1, 0, 240, 5, 1, 1000, 1, 10, 9000);
-INSERT INTO RV3_DrawingTable VALUES(2, 'Normal Lv11-99', 1, 11, 99, 2, 0, 240, 5, 1, 2000, 1, 10, 18000);
-INSERT INTO RV3_DrawingTable VALUES(3, 'Premium Lv1-10', 2, 1, 10, 3, 4, 1440, 1, 2, 30, 2, 10, 270);
-INSERT INTO RV3_DrawingTable VALUES(4, 'Premium Lv11-99', 2, 11, 99, 5, 6, 1440, 1, 2, 40, 2, 10, 360);
-INSERT INTO RV3_DrawingTable VALUES(5, 'VIP', 3, 1, 99, 7, 8, 0, 0, 2, 100, 2, 10, 900);
+INSERT INTO RV3_DrawingTable VALUES(2, 'Normal Lv11-99', 1, 11, 99, 1, 0, 240, 5, 1, 2000, 1, 10, 18000);
+INSERT INTO RV3_DrawingTable VALUES(3, 'Premium Lv1-10', 2, 1, 10, 2, 3, 1440, 1, 2, 30, 2, 10, 270);
+INSERT INTO RV3_DrawingTable VALUES(4, 'Premium Lv11-99', 2, 11, 99, 2, 3, 1440, 1, 2, 40, 2, 10, 360);
+INSERT INTO RV3_DrawingTable VALUES(5, 'VIP', 3, 1, 99, 2, 3, 0, 0, 2, 100, 2, 10, 900);
 
 -- RV3_ShopTable: ID, Desc, ShopName, ShopIcon, ShopType, ShopRefreshType, ShopRefreshPrice, ShopRefreshCount, ShopRefreshTime1..4 (hours), ShopSaleEvent
 INSERT INTO RV3_ShopTable VALUES(1, 'GemShop', 15048, 'icon_shop_gem', 0, 0, 0, 0, 0, 0, 0, 0, 0);
@@ -305,15 +305,15 @@ INSERT INTO RV3_ItemSET VALUES(9, 0, 14001, 3, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 
 INSERT INTO RV3_ItemSET VALUES(10, 0, 15001, 3, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 15079, 15080, 15078);
 INSERT INTO RV3_ItemSET VALUES(11, 0, 23001, 5, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 15081, 15082, 15078);
 
--- RV3_ShopGoodsTable: ID, Desc, ShopType, GoodsType, GoodsCount (gems/coins/days, or the ItemSET id of package, coin-pack, BP and aftermarket goods), GoodsPriceType, GoodsPrice (cash: US cents), VIPPoint, MonthlyTerm, GoodsNew, GoodsBest, GoodsAddRate, GoodsDiscountRate, GoodsAndroidID ("0" unless cash), GoodsIOSID, GoodsSlot (1.. per shop), GoodsIcon, GoodsSubIcon
+-- RV3_ShopGoodsTable: ID, Desc, ShopType, GoodsType, GoodsCount (gems/coins/days, or the ItemSET id of package, coin-pack, BP and aftermarket goods), GoodsPriceType, GoodsPrice (cash: US cents), VIPPoint (VIP exp of a purchase: cash goods by price, coins one a gem paid), MonthlyTerm, GoodsNew, GoodsBest, GoodsAddRate, GoodsDiscountRate, GoodsAndroidID ("0" unless cash), GoodsIOSID, GoodsSlot (1.. per shop), GoodsIcon, GoodsSubIcon
 INSERT INTO RV3_ShopGoodsTable VALUES(101, 'Gem 60', 0, 0, 60, 4, 99, 1, 0, 0, 0, 0.0, 0.0, 'revolt3_gem_01', 'revolt3_gem_01', 1, 0, 0);
 INSERT INTO RV3_ShopGoodsTable VALUES(102, 'Gem 330', 0, 0, 330, 4, 499, 5, 0, 0, 0, 10.0, 0.0, 'revolt3_gem_02', 'revolt3_gem_02', 2, 0, 0);
 INSERT INTO RV3_ShopGoodsTable VALUES(103, 'Gem 700', 0, 0, 700, 4, 999, 10, 0, 0, 1, 15.0, 0.0, 'revolt3_gem_03', 'revolt3_gem_03', 3, 0, 0);
 INSERT INTO RV3_ShopGoodsTable VALUES(104, 'Gem 1500', 0, 0, 1500, 4, 1999, 20, 0, 1, 0, 20.0, 0.0, 'revolt3_gem_04', 'revolt3_gem_04', 4, 0, 0);
-INSERT INTO RV3_ShopGoodsTable VALUES(201, 'Coin 1000', 1, 0, 1000, 2, 10, 0, 0, 0, 0, 0.0, 0.0, '0', '0', 1, 0, 0);
-INSERT INTO RV3_ShopGoodsTable VALUES(202, 'Coin 5500', 1, 0, 5500, 2, 50, 0, 0, 0, 0, 10.0, 0.0, '0', '0', 2, 0, 0);
-INSERT INTO RV3_ShopGoodsTable VALUES(203, 'Coin 12000', 1, 0, 12000, 2, 100, 0, 0, 0, 1, 20.0, 0.0, '0', '0', 3, 0, 0);
-INSERT INTO RV3_ShopGoodsTable VALUES(204, 'Coin 30000', 1, 0, 30000, 2, 250, 0, 0, 1, 0, 20.0, 0.0, '0', '0', 4, 0, 0);
+INSERT INTO RV3_ShopGoodsTable VALUES(201, 'Coin 1000', 1, 0, 1000, 2, 10, 10, 0, 0, 0, 0.0, 0.0, '0', '0', 1, 0, 0);
+INSERT INTO RV3_ShopGoodsTable VALUES(202, 'Coin 5500', 1, 0, 5500, 2, 50, 50, 0, 0, 0, 10.0, 0.0, '0', '0', 2, 0, 0);
+INSERT INTO RV3_ShopGoodsTable VALUES(203, 'Coin 12000', 1, 0, 12000, 2, 100, 100, 0, 0, 1, 20.0, 0.0, '0', '0', 3, 0, 0);
+INSERT INTO RV3_ShopGoodsTable VALUES(204, 'Coin 30000', 1, 0, 30000, 2, 250, 250, 0, 1, 0, 20.0, 0.0, '0', '0', 4, 0, 0);
 INSERT INTO RV3_ShopGoodsTable VALUES(301, 'Starter package', 2, 0, 1, 4, 299, 3, 0, 1, 0, 0.0, 50.0, 'revolt3_package_01', 'revolt3_package_01', 1, 0, 0);
 INSERT INTO RV3_ShopGoodsTable VALUES(302, 'Racer package', 2, 0, 2, 4, 999, 10, 0, 0, 1, 0.0, 30.0, 'revolt3_package_02', 'revolt3_package_02', 2, 0, 0);
 INSERT INTO RV3_ShopGoodsTable VALUES(303, 'Buggy package', 2, 0, 3, 4, 1999, 20, 0, 0, 0, 0.0, 20.0, 'revolt3_package_03', 'revolt3_package_03', 3, 0, 0);

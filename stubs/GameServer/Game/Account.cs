@@ -42,7 +42,7 @@ namespace Revolt3.GameServer
 		public int Gold;
 		public int Gem;
 		public int Bp;
-		public int VipExp;
+		public int VipExp;											// all of it, from VIP 1
 		public int Level = 1;
 		public int Exp;												// within the level
 		public int TotalCoin;

@@ -139,14 +139,20 @@ namespace Revolt3.GameServer
 		#endregion
 
 		#region Money, levels, rewards
+		/// <summary>The highest level whose exp from VIP 1 (where every account starts, as User.Data floors it) the account has.</summary>
 		int VipLevel(Account _account)
 		{
 			int level = 1;
 			foreach (Row row in m_Data.Rows("RV3_VIPTable"))
-				if (row.I("VIPTotalExp") <= _account.VipExp && row.I("VIPLevel") > level)
+				if (VipStart(row.I("VIPLevel")) <= _account.VipExp && row.I("VIPLevel") > level)
 					level = row.I("VIPLevel");
 			return level;
 		}
+
+		int VipStart(int _level) { return m_Data.Vip(_level).I("VIPTotalExp") - m_Data.Vip(1).I("VIPTotalExp"); }
+
+		/// <summary>vip_exp as the client shows it: the exp within the level, against the level's VIPNextExp.</summary>
+		int VipExpInLevel(Account _account) { return _account.VipExp - VipStart(VipLevel(_account)); }
 
 		/// <summary>Takes a price in a cost type (eCostType); Cash is never paid here.</summary>
 		void Pay(Account _account, int _costType, int _price)
@@ -245,7 +251,7 @@ namespace Revolt3.GameServer
 				["gem"] = _account.Gem,
 				["bp"] = _account.Bp,
 				["vip_level"] = VipLevel(_account),
-				["vip_exp"] = _account.VipExp,
+				["vip_exp"] = VipExpInLevel(_account),
 				["selectCar"] = _account.SelectCar,
 				["ver"] = _account.Ver,
 				["username"] = _account.Nickname,
@@ -290,7 +296,7 @@ namespace Revolt3.GameServer
 				["gem"] = _account.Gem,
 				["bp"] = _account.Bp,
 				["vip_level"] = VipLevel(_account),
-				["vip_exp"] = _account.VipExp,
+				["vip_exp"] = VipExpInLevel(_account),
 				["total_coin"] = _account.TotalCoin,
 			};
 		}

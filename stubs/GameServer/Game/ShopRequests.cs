@@ -266,8 +266,10 @@ namespace Revolt3.GameServer
 		#region Draws
 		/// <summary>
 		/// Gacha(id, bundle, free): a draw from RV3_DrawingTable id (bundle: BundleDrawingCount cards; free: the daily free draw);
-		/// bundle 2 draws a mailed VIP card instead (id = the mail's index). Cards come from the items a draw can give
-		/// (RV3_ItemTable GetCondition Drawing), as many of each as the draw's type (1 normal, 2 premium, 3 VIP).
+		/// bundle 2 draws a mailed VIP card instead (id = the mail's index), from the drawing of the card's type for the
+		/// player's level. Cards come from the drawing's RandomGroupID, and a bundle's last card from its FixRandomGroupID
+		/// when it has one; a group holds the items whose Drawing condition (RV3_ItemTable GetCondition 4) names it as
+		/// DetailCondition. A card gives as many of its item as the draw's type (1 normal, 2 premium, 3 VIP).
 		/// </summary>
 		JsonObject Gacha(Account _account)
 		{
@@ -277,7 +279,7 @@ namespace Revolt3.GameServer
 			{
 				Mail mail = _account.Mails.FirstOrDefault(m => m.Index == id && IsVipCard(m.RewardType)) ?? throw Fail(Err.LogicError);
 				_account.Mails.Remove(mail);
-				json["reward"] = Draw(_account, mail.RewardType - Names.VipCard1 + 1, Math.Max(1, mail.Qty));
+				json["reward"] = Draw(_account, DrawingFor(_account, mail.RewardType - Names.VipCard1 + 1), Math.Max(1, mail.Qty), false);
 				json["message_read"] = new JsonArray(new JsonObject { ["index"] = mail.Index });
 			}
 			else
@@ -295,29 +297,41 @@ namespace Revolt3.GameServer
 						price = (int)Math.Round(price * (100 - m_Data.Vip(VipLevel(_account)).F("PremiumDrawingOff")) / 100);
 					Pay(_account, bundle == 1 ? table.I("BundleDrawingPriceType") : table.I("BasicDrawingPriceType"), price);
 				}
-				json["reward"] = Draw(_account, type, bundle == 1 ? Math.Max(1, table.I("BundleDrawingCount")) : 1);
+				json["reward"] = Draw(_account, table, bundle == 1 ? Math.Max(1, table.I("BundleDrawingCount")) : 1, bundle == 1);
 			}
 			AddWallet(json, _account);
 			json["free_gacha"] = FreeGachaJson(_account);
 			return json;
 		}
 
-		JsonArray Draw(Account _account, int _drawingType, int _cards)
+		/// <summary>The drawing of a type for the player's level (as Constants.GetMyGachaTable picks it).</summary>
+		Row DrawingFor(Account _account, int _drawingType)
 		{
-			List<Row> pool = m_Data.Rows("RV3_ItemTable").Where(r => Enumerable.Range(1, 4).Any(i => r.I("GetCondition" + i) == 4)).ToList();
-			if (pool.Count == 0)
-				pool = m_Data.Rows("RV3_ItemTable").ToList();
-			if (pool.Count == 0)
-				throw Fail(Err.ResourceDrawing);
+			List<Row> rows = m_Data.Rows("RV3_DrawingTable").Where(r => r.I("DrawingType") == _drawingType).ToList();
+			return rows.FirstOrDefault(r => r.I("StartLevel") <= _account.Level && _account.Level <= r.I("EndLevel"))
+				?? rows.Where(r => r.I("EndLevel") < _account.Level).OrderBy(r => r.I("EndLevel")).LastOrDefault()
+				?? throw Fail(Err.ResourceDrawing);
+		}
+
+		JsonArray Draw(Account _account, Row _table, int _cards, bool _bundle)
+		{
+			int qty = Math.Max(1, _table.I("DrawingType"));
 			var reward = new JsonArray();
 			for (int i = 0; i < _cards; ++i)
 			{
+				int group = _bundle && i == _cards - 1 && _table.I("FixRandomGroupID") != 0 ? _table.I("FixRandomGroupID") : _table.I("RandomGroupID");
+				List<Row> pool = DrawingGroup(group);
 				Row item = pool[m_Random.Next(pool.Count)];
-				int qty = Math.Max(1, _drawingType);
 				Grant(_account, Names.Item, item.I("ID"), qty);
 				reward.Add(new JsonObject { ["type"] = Names.Name(Names.RewardType, Names.Item), ["value"] = qty, ["id"] = item.I("ID") });
 			}
 			return reward;
+		}
+
+		List<Row> DrawingGroup(int _group)
+		{
+			List<Row> pool = m_Data.Rows("RV3_ItemTable").Where(r => Enumerable.Range(1, 4).Any(i => r.I("GetCondition" + i) == 4 && r.I("DetailCondition" + i) == _group)).ToList();
+			return pool.Count > 0 ? pool : throw Fail(Err.ResourceDrawing);
 		}
 
 		FreeDraw FreeDrawOf(Account _account, int _drawingType)
