@@ -61,6 +61,10 @@ namespace Revolt3.Player
 			// The Google Play Games leaderboard ids, one per board.
 			game.GetComponentInChildren<NativeServiceMgr>(true).leaderboardID_ = System.Enum.GetNames(typeof(NativeServiceMgr.eLeaderboardType)).Where(n => n != "Max").ToArray();
 			Set(Child(game, "IABMgr").AddComponent<IABMgr>(), "objIAB_Aos_", Resources.Load<GameObject>("Scene/Main/IAB_Aos"));
+			// The reward videos come from Unity Ads (AdsUnity is the one AdsBase with a plug-in behind it).
+			var ads = game.GetComponentInChildren<AdsManager>(true);
+			Set(ads, "m_AdsType", AdsManager.ADS_TYPE.UNITY);
+			Set(ads, "m_Unity", ads.gameObject.AddComponent<AdsUnity>());
 			game.AddComponent<GameManager>();
 
 			var ui = Root("UIRoot");

@@ -37,7 +37,7 @@ namespace Revolt3.Tests
 		public static bool SubUIIs(eSubUI _ui) { return UIManager.Instance.GetCurSubUI() != null && UIManager.Instance.GetCurSubUI().GetUIType() == _ui; }
 
 		/// <summary>Waits for the popup, then taps the child at _path in it.</summary>
-		static void Tap(eSubUI _popup, string _path)
+		public static void Tap(eSubUI _popup, string _path)
 		{
 			Assert.True(RunUntil(() => SubUIIs(_popup)), _popup.ToString());
 			Host.Run(0.5f);
@@ -51,6 +51,23 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI("selectLogin_/guestLoginBtn_"));
 			Tap(eSubUI.SU_MSGBOX_YESNO, "BtnYes");
 			InLobby();
+			CloseFirstEntryPopups();
+			return data;
+		}
+
+		/// <summary>A new Dorsaren player (with the account bonus) in the lobby, the first entry's popups closed; returns the nickname.</summary>
+		public static string DorsarenInLobby()
+		{
+			string name = "Racer" + new System.Random().Next(100000, 1000000);
+			DorsarenLogin(name.ToLowerInvariant() + "@example.com", "secret12");
+			DorsarenRegisters(name, "secret12");
+			CloseFirstEntryPopups();
+			return name;
+		}
+
+		/// <summary>Closes the lobby's first-entry popups (daily reward, guides) as a user closes them.</summary>
+		static void CloseFirstEntryPopups()
+		{
 			for (int i = 0; i < 10 && UIManager.Instance.GetCurSubUI() != null; i++)
 			{
 				Transform popup = UIManager.Instance.GetCurSubUI().transform;
@@ -59,7 +76,6 @@ namespace Revolt3.Tests
 				Host.Run(3f);
 			}
 			Assert.Null(UIManager.Instance.GetCurSubUI());
-			return data;
 		}
 
 		/// <summary>Waits for the lobby to open and set itself up.</summary>
@@ -72,7 +88,7 @@ namespace Revolt3.Tests
 		public static string LobbyLabel(string _path) { return UIManager.Instance.GetCurMainUI().transform.Find("objUI_/" + _path).GetComponent<UILabel>().text; }
 
 		/// <summary>The game server's record of the account with that nickname.</summary>
-		static JsonElement Account(string _nickname)
+		public static JsonElement Account(string _nickname)
 		{
 			string store = Path.Combine(System.Environment.GetEnvironmentVariable("REVOLT3_SERVER_DATA"), "accounts.json");
 			using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(store));
@@ -119,15 +135,21 @@ namespace Revolt3.Tests
 			Tap(eSubUI.SU_POPUP_LOGIN_DORSAREN, "BtnLogin");
 		}
 
+		/// <summary>A new Dorsaren account's registration: the nickname and the password again.</summary>
+		static void DorsarenRegisters(string _name, string _password)
+		{
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_PROFILE_REGISTRATION)));
+			Assert.True(TypeInSubUI("userName_", _name));
+			Assert.True(TypeInSubUI("goPassword_/userPassword_", _password));
+			Tap(eSubUI.SU_POPUP_PROFILE_REGISTRATION, "BtnYes");
+			InLobby();
+		}
+
 		[Fact]
 		public void ADorsarenAccountIsRegisteredAndAWrongPasswordGetsTheServersError()
 		{
 			DorsarenLogin("racer@example.com", "secret12");
-			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_PROFILE_REGISTRATION)));
-			Assert.True(TypeInSubUI("userName_", "Racer"));
-			Assert.True(TypeInSubUI("goPassword_/userPassword_", "secret12"));
-			Tap(eSubUI.SU_POPUP_PROFILE_REGISTRATION, "BtnYes");
-			InLobby();
+			DorsarenRegisters("Racer", "secret12");
 			AssertLobbyShows(Account("Racer"));
 
 			DorsarenLogin("racer@example.com", "wrong123");

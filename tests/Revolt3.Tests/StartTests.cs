@@ -21,6 +21,9 @@ namespace Revolt3.Tests
 			_data = _data ?? Path.Combine(Path.GetTempPath(), "revolt3-tests-" + Path.GetRandomFileName());
 			// A new process would start with NetworkManager's first-instance flag clear.
 			typeof(NetworkManager).GetField("init", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+			// ... and with no coroutine players of CoroutineMgr's (a scene's objects) yet.
+			foreach (string players in new[] { "playerSet", "playerObjSet" })
+				((System.Collections.IDictionary)typeof(CoroutineMgr).GetField(players, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
 			Scenes.Register(_data, _server);
 			Host.Output = null;
 			Host.LoadFirstScene();
@@ -33,11 +36,13 @@ namespace Revolt3.Tests
 		/// <summary>Types into the input field at _path of the popup on top, as the start's type command does.</summary>
 		public static bool TypeInSubUI(string _path, string _text) { return Host.Type(PathInSubUI(_path), _text); }
 
-		static string PathInSubUI(string _path)
+		static string PathInSubUI(string _path) { return PathOf(UISystem.UIManager.Instance.GetCurSubUI().transform) + "/" + _path; }
+
+		/// <summary>The object's path from its root, as the start's commands take it.</summary>
+		public static string PathOf(Transform _t)
 		{
-			Transform t = UISystem.UIManager.Instance.GetCurSubUI().transform.Find(_path);
-			string path = t.name;
-			for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
+			string path = _t.name;
+			for (Transform p = _t.parent; p != null; p = p.parent) path = p.name + "/" + path;
 			return path;
 		}
 
