@@ -49,10 +49,7 @@ namespace Revolt3.Tests
 		public static string GuestInLobby()
 		{
 			string data = GuestInShowroom();
-			Assert.True(TapInMainUI("carStat_/objBtnYesOrNo_/BtnNo"));
-			InLobby();
-			ClosePopups();
-			Assert.Null(UIManager.Instance.GetCurSubUI());
+			LeaveNewCarShowroom();
 			return data;
 		}
 
@@ -63,9 +60,33 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI("selectLogin_/guestLoginBtn_"));
 			Tap(eSubUI.SU_MSGBOX_YESNO, "BtnYes");
 			InLobby();
+			ToNewCarShowroom();
+			return data;
+		}
+
+		/// <summary>A new Dorsaren player (with the account bonus) in the lobby, as GuestInLobby leaves a guest; returns the nickname.</summary>
+		public static string DorsarenInLobby()
+		{
+			string name = "Racer" + new System.Random().Next(100000, 1000000);
+			DorsarenLogin(name.ToLowerInvariant() + "@example.com", "secret12");
+			DorsarenRegisters(name, "secret12");
+			ToNewCarShowroom();
+			LeaveNewCarShowroom();
+			return name;
+		}
+
+		static void ToNewCarShowroom()
+		{
 			ClosePopups();
 			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_SHOWROOM) && UIManager.Instance.GetCurMainUI().transform.Find("carStat_/objBtnYesOrNo_").gameObject.activeInHierarchy));
-			return data;
+		}
+
+		static void LeaveNewCarShowroom()
+		{
+			Assert.True(TapInMainUI("carStat_/objBtnYesOrNo_/BtnNo"));
+			InLobby();
+			ClosePopups();
+			Assert.Null(UIManager.Instance.GetCurSubUI());
 		}
 
 		/// <summary>Closes the popups on top as a user closes them; one without a button (an effect) closes by itself.</summary>
@@ -138,15 +159,21 @@ namespace Revolt3.Tests
 			Tap(eSubUI.SU_POPUP_LOGIN_DORSAREN, "BtnLogin");
 		}
 
+		/// <summary>A new Dorsaren account's registration: the nickname and the password again.</summary>
+		static void DorsarenRegisters(string _name, string _password)
+		{
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_PROFILE_REGISTRATION)));
+			Assert.True(TypeInSubUI("userName_", _name));
+			Assert.True(TypeInSubUI("goPassword_/userPassword_", _password));
+			Tap(eSubUI.SU_POPUP_PROFILE_REGISTRATION, "BtnYes");
+			InLobby();
+		}
+
 		[Fact]
 		public void ADorsarenAccountIsRegisteredAndAWrongPasswordGetsTheServersError()
 		{
 			DorsarenLogin("racer@example.com", "secret12");
-			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_PROFILE_REGISTRATION)));
-			Assert.True(TypeInSubUI("userName_", "Racer"));
-			Assert.True(TypeInSubUI("goPassword_/userPassword_", "secret12"));
-			Tap(eSubUI.SU_POPUP_PROFILE_REGISTRATION, "BtnYes");
-			InLobby();
+			DorsarenRegisters("Racer", "secret12");
 			AssertLobbyShows(Account("Racer"));
 
 			DorsarenLogin("racer@example.com", "wrong123");
