@@ -1,5 +1,5 @@
 // The start: loads the first scene and runs frames at real-time pace until the game quits.
-// Standard input is the touchscreen stand-in: tap <object path> [<message>], type <object path> <text>, look, key back, wait <seconds>, quit.
+// Standard input is the touchscreen stand-in: tap <object path> [<message>], type <object path> <text>, drag <object path> <0..1>, look, key back, wait <seconds>, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -66,11 +66,14 @@ namespace Revolt3.Player
 				case "type":
 					if (words.Length < 2 || !Host.Type(words[1], words.Length > 2 ? words[2] : "")) Console.WriteLine("no input field: " + (words.Length > 1 ? words[1] : ""));
 					break;
+				case "drag":
+					if (words.Length < 3 || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float to) || !Host.Drag(words[1], to)) Console.WriteLine("no slider: " + (words.Length > 1 ? words[1] : ""));
+					break;
 				case "look": Console.Write(Host.Look()); break;
 				case "key" when words.Length > 1 && words[1] == "back": Host.PressKey(KeyCode.Escape); break;
 				case "wait": Host.Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f); break;
 				case "quit": Application.Quit(); break;
-				default: Console.WriteLine("commands: tap <path> [<message>] | type <path> <text> | look | key back | wait <seconds> | quit"); break;
+				default: Console.WriteLine("commands: tap <path> [<message>] | type <path> <text> | drag <path> <0..1> | look | key back | wait <seconds> | quit"); break;
 			}
 		}
 	}

@@ -1,5 +1,5 @@
 // The engine stand-in's own entry points (not a Unity API): settings, scenes the start registers,
-// the frame loop, and the touchscreen stand-in (tap, look).
+// the frame loop, and the touchscreen stand-in (tap, type, drag, look).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,6 +43,7 @@ namespace UnityEngine
 			Time.Reset();
 			Resources.s_Cache.Clear();
 			PlayerPrefs.s_Values = null;
+			SystemInfo.s_Id = null;
 			Input.s_Held.Clear();
 			Log.Clear(); Errors.Clear();
 			QuitRequested = false;
@@ -99,13 +100,19 @@ namespace UnityEngine
 			return true;
 		}
 		/// <summary>Types _text into the input field (NGUI's UIInput: a string "value") of the active object at the path.</summary>
-		public static bool Type(string path, string _text)
+		public static bool Type(string path, string _text) { return SetValue(path, _text); }
+
+		/// <summary>Drags the slider (NGUI's UISlider: a float "value") of the active object at the path to _value (0 to 1).</summary>
+		public static bool Drag(string path, float _value) { return SetValue(path, _value); }
+
+		/// <summary>Sets the "value" of type T of the first component that has one on the active object at the path.</summary>
+		static bool SetValue<T>(string path, T _value)
 		{
 			GameObject go = FindPath(path);
 			PropertyInfo value = null;
-			Component input = go == null ? null : go.m_Components.FirstOrDefault(c => (value = c.GetType().GetProperty("value", typeof(string))) != null);
-			if (input == null) return false;
-			value.SetValue(input, _text);
+			Component widget = go == null ? null : go.m_Components.FirstOrDefault(c => (value = c.GetType().GetProperty("value", typeof(T))) != null);
+			if (widget == null) return false;
+			value.SetValue(widget, _value);
 			return true;
 		}
 
@@ -120,7 +127,8 @@ namespace UnityEngine
 		/// <summary>Lets a UI stand-in (NGUI's UICamera) see the object a tap goes to before the message is sent.</summary>
 		public static event Action<GameObject> Tapping;
 
-		/// <summary>The active object at the path; where siblings share a name, the first whose subtree holds the rest of it.</summary>
+		/// <summary>The active object at the path; where siblings share a name, the first whose subtree holds the rest of it,
+		/// or the n-th of them (from 0) where the part is written name[n].</summary>
 		public static GameObject FindPath(string path)
 		{
 			string[] parts = path.Trim('/').Split('/');
@@ -136,16 +144,22 @@ namespace UnityEngine
 		static Transform FindPath(Transform t, string[] parts, int i)
 		{
 			if (i == parts.Length) return t;
+			string name = parts[i];
+			int nth = -1;
+			int open = name.LastIndexOf('[');
+			if (open > 0 && name.EndsWith("]") && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out nth)) name = name.Substring(0, open);
+			else nth = -1;
 			foreach (Transform child in t)
 			{
-				if (child.name != parts[i] || !child.gameObject.activeInHierarchy) continue;
+				if (child.name != name || !child.gameObject.activeInHierarchy) continue;
+				if (nth > 0) { nth--; continue; }
 				Transform found = FindPath(child, parts, i + 1);
-				if (found != null) return found;
+				if (found != null || nth == 0) return found;
 			}
 			return null;
 		}
 
-		/// <summary>What the screen shows: each active object with its components, label texts and sprite names.</summary>
+		/// <summary>What the screen shows: each active object with its components, label texts, sprite names, input and slider values.</summary>
 		public static string Look()
 		{
 			var sb = new StringBuilder();
@@ -163,6 +177,7 @@ namespace UnityEngine
 						{
 							PropertyInfo prop = c.GetType().GetProperty(member, BindingFlags.Instance | BindingFlags.Public);
 							if (prop != null && prop.PropertyType == typeof(string)) part += " " + member + "=\"" + prop.GetValue(c) + "\"";
+							else if (prop != null && prop.PropertyType == typeof(float)) part += " " + member + "=" + ((float)prop.GetValue(c)).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
 						}
 						parts.Add(part);
 					}

@@ -40,7 +40,7 @@ namespace UnityEngine
 	}
 	public static class SystemInfo
 	{
-		static string s_Id;
+		internal static string s_Id;		// the device id of this data folder (Host.Reset forgets it)
 		public static string deviceUniqueIdentifier
 		{
 			get

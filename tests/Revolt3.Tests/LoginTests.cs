@@ -51,6 +51,13 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI("selectLogin_/guestLoginBtn_"));
 			Tap(eSubUI.SU_MSGBOX_YESNO, "BtnYes");
 			InLobby();
+			CloseStartPopups();
+			return data;
+		}
+
+		/// <summary>Closes the popups of the lobby's first entry (daily reward, guides) as a user closes them.</summary>
+		public static void CloseStartPopups()
+		{
 			for (int i = 0; i < 10 && UIManager.Instance.GetCurSubUI() != null; i++)
 			{
 				Transform popup = UIManager.Instance.GetCurSubUI().transform;
@@ -59,7 +66,6 @@ namespace Revolt3.Tests
 				Host.Run(3f);
 			}
 			Assert.Null(UIManager.Instance.GetCurSubUI());
-			return data;
 		}
 
 		/// <summary>Waits for the lobby to open and set itself up.</summary>

@@ -9,15 +9,6 @@ namespace Revolt3.GameServer
 	{
 		public ulong NextUuid = 1;
 		public List<Account> Accounts = new List<Account>();
-		public Dictionary<string, Coupon> Coupons = new Dictionary<string, Coupon>();	// code (upper case) -> reward
-	}
-
-	/// <summary>A coupon's reward: an eRewardType name, the item id for Item, the quantity.</summary>
-	sealed class Coupon
-	{
-		public string RewardType = string.Empty;
-		public int ItemId;
-		public int Qty;
 	}
 
 	/// <summary>One player's record. Times are in the game's clock (DateClass.Now: UTC-5).</summary>
@@ -70,7 +61,7 @@ namespace Revolt3.GameServer
 		public Dictionary<int, Mission> Events = new Dictionary<int, Mission>();		// RV3_EventChallangeTable id
 		public int AttendanceDays;
 		public DateTime AttendanceDay;
-		public List<string> UsedCoupons = new List<string>();
+		public List<string> UsedCoupons = new List<string>();			// codes (upper case)
 		public List<int> MoreGames = new List<int>();
 		public AdCount AdCoin = new AdCount();
 		public AdCount AdGem = new AdCount();

@@ -1,4 +1,4 @@
-// Part of the game server stand-in: free-reward ads, more-games rewards (RV3_ADTable), event items and coupons.
+// Part of the game server stand-in: free-reward ads, more-games rewards (RV3_ADTable), event items and coupons (RV3_GiftTable).
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -60,17 +60,22 @@ namespace Revolt3.GameServer
 			return new JsonObject { ["msgcount"] = _account.Mails.Count };
 		}
 
-		/// <summary>EventCoupon(coupon): a coupon of the store's list (accounts.json "Coupons"), once per account; its reward is mailed.</summary>
+		/// <summary>EventCoupon(coupon): a coupon of RV3_GiftTable (its code in any case), once per account; its reward is mailed.</summary>
 		JsonObject Coupon(Account _account)
 		{
 			string code = Str("coupon").Trim().ToUpperInvariant();
-			if (!m_Store.Coupons.TryGetValue(code, out Coupon coupon))
-				throw Fail(Err.NotCoupon);
+			Row coupon = m_Data.Rows("RV3_GiftTable").FirstOrDefault(r => r.S("Code").Length > 0 && r.S("Code").ToUpperInvariant() == code) ?? throw Fail(Err.NotCoupon);
 			if (_account.UsedCoupons.Contains(code))
 				throw Fail(Err.UsedCoupon);
 			_account.UsedCoupons.Add(code);
-			SendMail(_account, 2, "20286", "20286", Names.Value(Names.RewardType, coupon.RewardType), coupon.ItemId, coupon.Qty);
+			SendGift(_account, coupon);
 			return new JsonObject { ["msgcount"] = _account.Mails.Count };
+		}
+
+		/// <summary>A RV3_GiftTable row's reward as an event mail.</summary>
+		void SendGift(Account _account, Row _gift)
+		{
+			SendMail(_account, 2, "20286", "20286", _gift.I("RewardType"), _gift.I("RewardItemID"), _gift.I("RewardCount"));
 		}
 	}
 }

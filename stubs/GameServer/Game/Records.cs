@@ -28,6 +28,8 @@ namespace Revolt3.GameServer
 			account.SelectCar = car.JointId;
 			for (int type = Names.Battery; type <= Names.Token; ++type)
 				account.Batteries[type] = new Battery { Count = MaxBattery(account, type), Tick = Now };
+			foreach (Row gift in m_Data.Rows("RV3_GiftTable").Where(r => r.S("Code").Length == 0))
+				SendGift(account, gift);
 			m_Store.Accounts.Add(account);
 			return account;
 		}

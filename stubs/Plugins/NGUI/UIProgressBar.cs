@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIProgressBar, UISlider and UIScrollBar: a 0..1 value over a background and a foreground widget;
-// a scroll bar also keeps the visible share (barSize) and moves its scroll view when its value is set.
+// a change of the value runs onChange; a scroll bar also keeps the visible share (barSize) and moves its scroll view when its value is set.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIProgressBar : MonoBehaviour
@@ -8,6 +9,7 @@ public class UIProgressBar : MonoBehaviour
 	public UIWidget foregroundWidget;
 	public UIWidget backgroundWidget;
 	[SerializeField] float m_Value = 1f;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
 	#endregion
 
 	#region Properties
@@ -25,7 +27,12 @@ public class UIProgressBar : MonoBehaviour
 	}
 	#endregion
 
-	internal virtual void SetValue(float v, bool notify) { m_Value = Mathf.Clamp01(v); }
+	internal virtual void SetValue(float v, bool notify)
+	{
+		float before = m_Value;
+		m_Value = Mathf.Clamp01(v);
+		if (notify && m_Value != before) EventDelegate.Execute(onChange);
+	}
 }
 
 public class UISlider : UIProgressBar { }

@@ -1,0 +1,168 @@
+using System.Globalization;
+using System.Linq;
+using MyData.Data;
+using Revolt3.User;
+using UISystem;
+using UnityEngine;
+using Xunit;
+using static Revolt3.Tests.LoginTests;
+using static Revolt3.Tests.StartTests;
+
+namespace Revolt3.Tests
+{
+	public class LobbyPopupTests
+	{
+		#region Helpers
+		/// <summary>Taps the lobby child at _path (under objUI_), then waits for the popup it opens.</summary>
+		static void OpenFromLobby(string _path, eSubUI _popup)
+		{
+			Assert.True(Host.Tap("UIRoot/MainUIRoot/" + UIManager.Instance.GetCurMainUI().name + "/objUI_/" + _path), _path);
+			WaitFor(_popup);
+		}
+
+		/// <summary>Taps the child at _path of the popup on top (a part written name[n] is the n-th of that name), then waits for _next on top.</summary>
+		static void Tap(string _path, eSubUI _next)
+		{
+			Assert.True(Host.Tap(PopupPath(_path)), _path);
+			WaitFor(_next);
+		}
+
+		/// <summary>Waits for _popup on top (SU_NONE: no popup left), and lets it open.</summary>
+		static void WaitFor(eSubUI _popup)
+		{
+			Assert.True(RunUntil(() => _popup == eSubUI.SU_NONE ? UIManager.Instance.GetCurSubUI() == null : SubUIIs(_popup)), _popup.ToString());
+			Host.Run(0.5f);
+		}
+
+		static string PopupPath(string _path)
+		{
+			Transform popup = UIManager.Instance.GetCurSubUI().transform;
+			return "UIRoot/" + popup.parent.name + "/" + popup.name + "/" + _path;
+		}
+
+		static T InPopup<T>(string _path) where T : Component { return UIManager.Instance.GetCurSubUI().transform.Find(_path).GetComponent<T>(); }
+
+		static string PopupLabel(string _path) { return InPopup<UILabel>(_path).text; }
+		#endregion
+
+		[Fact]
+		public void OptionsSetVolumesPushLanguageAndControlsKeptAcrossARestartAndTheAboutMenuLeadsBack()
+		{
+			string data = GuestInLobby();
+			string english = LobbyLabel("carInfo/labName_");
+			OpenFromLobby("topBar/btnOption", eSubUI.SU_POPUP_OPTION);
+			Assert.True(Host.Drag(PopupPath("optionMenu_/audioSet_/sliderMusicVolume_"), 0.3f));
+			Assert.True(Host.Drag(PopupPath("optionMenu_/audioSet_/sliderEffectsVolume_"), 0.6f));
+			Tap("optionMenu_/btnNotify_", eSubUI.SU_POPUP_OPTION);
+			Assert.Equal(GameManager.GetString(Constants.STR.ControllerOff), PopupLabel("optionMenu_/btnNotify_/labMsg_"));
+			Assert.False(GCM.GetNotificationsEnabled());
+
+			Tap("topMenu__1", eSubUI.SU_POPUP_OPTION);
+			Tap("controlMenu_/panelScroll_/objPrefab_(Clone)[" + (int)ControlInfo.TYPE.TiltA + "]", eSubUI.SU_POPUP_OPTION);
+			Assert.Equal(ControlInfo.TYPE.TiltA, GameManager.Instance.OptionInfo.Control.Type);
+			Tap("topMenu__3", eSubUI.SU_POPUP_OPTION);
+			Tap("helpMenu_/item__1", eSubUI.SU_POPUP_OPTION);
+			Assert.Equal(Constants.STR.CarUpgrade, PopupLabel("helpMenu_/helpValue_/labTitle_"));
+
+			Tap("topMenu__2", eSubUI.SU_POPUP_OPTION);
+			Tap("aboutMenu_/grid_/btnPolicy", eSubUI.SU_POPUP_AGREEMENT);
+			Tap("agreement_/BtnOk", eSubUI.SU_POPUP_OPTION);
+			Assert.True(Host.Tap(PopupPath("aboutMenu_/grid_/btnCredits")));
+			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_CREDIT)));
+			Host.Run(1f);
+			Assert.True(Host.Tap("UIRoot/MainUIRoot/MU_CREDIT(Clone)/BtnClose"));
+			InLobby();
+
+			OpenFromLobby("topBar/btnOption", eSubUI.SU_POPUP_OPTION);
+			Tap("optionMenu_/btnLanguage", eSubUI.SU_POPUP_SELECT_LANGUAGE);
+			Assert.Equal("한국어", PopupLabel("grid_/objPrefab_(Clone)/btn2/labBtn"));
+			Assert.True(TapInSubUI("grid_/objPrefab_(Clone)/btn2"));
+			InLobby();
+			string korean = LobbyLabel("carInfo/labName_");
+			Assert.NotEqual(english, korean);
+			Assert.Equal(GameManager.GetString(GameManager.Instance.UserData.SelectedCarTableData.BodyTable.CarBodyName), korean);
+
+			Boot(data);
+			InLobby();
+			Assert.Equal(korean, LobbyLabel("carInfo/labName_"));
+			Assert.Equal(0.3f, SoundMgr.Instance.bgmVolume);
+			Assert.Equal(0.6f, SoundMgr.Instance.soundVolume);
+			Assert.Equal(ControlInfo.TYPE.TiltA, GameManager.Instance.OptionInfo.Control.Type);
+			Assert.Empty(Host.Errors);
+		}
+
+		/// <summary>Sends a coupon code from the coupon popup and answers the message box it brings; returns its message.</summary>
+		static string SendCoupon(string _code)
+		{
+			Assert.True(TypeInSubUI("inputCode_", _code));
+			Tap("BtnOk", eSubUI.SU_MSGBOX_OK);
+			string message = PopupLabel("labMsg_");
+			Tap("BtnOk", eSubUI.SU_POPUP_COUPON);
+			return message;
+		}
+
+		[Fact]
+		public void OnAKoreanPhoneACouponFromTheAboutMenuIsMailedOnceAndAnUnknownCodeIsRefused()
+		{
+			string data = GuestInLobby();
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try
+			{
+				// The about menu offers coupons in Korea (GameManager.myNation, from the phone's locale).
+				CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
+				Boot(data);
+				InLobby();
+				CloseStartPopups();
+			}
+			finally { CultureInfo.CurrentCulture = culture; }
+			int mails = GameManager.Instance.UserData.newMailCount_;
+			OpenFromLobby("topBar/btnOption", eSubUI.SU_POPUP_OPTION);
+			Tap("topMenu__2", eSubUI.SU_POPUP_OPTION);
+			Tap("aboutMenu_/grid_/btnCoupon", eSubUI.SU_POPUP_COUPON);
+
+			Assert.Equal(GameManager.GetEnumString("ERR_NOT_COUPON"), SendCoupon("NOSUCHCODE"));
+			Assert.Equal(Constants.STR.VP_ReceiveEventItem_Success_Msg, SendCoupon("revolt3"));
+			Assert.Equal(Constants.STR.VP_ReceiveEventItem_Success_Msg, SendCoupon("RACER"));
+			Assert.Equal(GameManager.GetEnumString("ERR_USED_COUPON"), SendCoupon("REVOLT3"));
+			Assert.Equal(mails + 2, GameManager.Instance.UserData.newMailCount_);
+			Assert.Empty(Host.Errors);
+		}
+
+		[Fact]
+		public void TheProfileChangesTheNicknameBindsDorsarenAndFacebookAndLogsOut()
+		{
+			GuestInLobby();
+			OpenFromLobby("topBar/profile_", eSubUI.SU_POPUP_MYINFO);
+			Tap("userInfo_/btnNickname", eSubUI.SU_POPUP_NAMESETTING);
+			// An empty name offers only Cancel.
+			Assert.True(TypeInSubUI("inputName", "Speedy"));
+			Assert.True(TypeInSubUI("inputName", ""));
+			Assert.False(Host.Tap(PopupPath("objSaveBtn_")));
+			Assert.True(TypeInSubUI("inputName", "Speedy"));
+			Tap("objSaveBtn_", eSubUI.SU_POPUP_MYINFO);
+			Host.Run(1f);
+			Assert.Equal("Speedy", LobbyLabel("topBar/profile_/labName_"));
+
+			Tap("social_/ralvanex_", eSubUI.SU_MSGBOX_OK_SUB);
+			Tap("BtnOk", eSubUI.SU_POPUP_PROFILE_REGISTRATION);
+			Assert.True(TypeInSubUI("userName_", "SpeedyRacer"));
+			Assert.True(TypeInSubUI("userEmail_", "speedy@example.com"));
+			Assert.True(TypeInSubUI("goPassword_/userPassword_", "secret12"));
+			Tap("BtnYes", eSubUI.SU_POPUP_MYINFO);
+			Assert.Equal(Constants.STR.Social_LoggedIn, PopupLabel("social_/ralvanex_/labMsgLogin_"));
+			Tap("social_/facebook_", eSubUI.SU_MSGBOX_OK);
+			Tap("BtnOk", eSubUI.SU_POPUP_MYINFO);
+			// FaceBookMgr drops uSocial's callback (its friend-list request takes the callback slot), so the profile shows the bind when opened again.
+			Assert.True(RunUntil(() => FaceBookMgr.IsLoggedIn));
+			Tap("BtnClose", eSubUI.SU_NONE);
+			OpenFromLobby("topBar/profile_", eSubUI.SU_POPUP_MYINFO);
+			Assert.Equal(Constants.STR.Social_LoggedIn, PopupLabel("social_/facebook_/labMsgLogin_"));
+			Assert.Equal("SpeedyRacer", LobbyLabel("topBar/profile_/labName_"));
+
+			Assert.True(TapInSubUI("userInfo_/btnLogout"));
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_LOGIN_SNS)));
+			Assert.Equal(eMainUI.MU_LOADLOBBY, UIManager.Instance.GetCurMainUI().GetUIType());
+			Assert.Empty(Host.Errors);
+		}
+	}
+}
