@@ -1,7 +1,9 @@
 using System.Globalization;
 using System.Linq;
 using MyData.Data;
+using Boomlagoon.JSON;
 using Revolt3.User;
+using Revolt3.Web;
 using UISystem;
 using UnityEngine;
 using Xunit;
@@ -43,6 +45,25 @@ namespace Revolt3.Tests
 		static T InPopup<T>(string _path) where T : Component { return UIManager.Instance.GetCurSubUI().transform.Find(_path).GetComponent<T>(); }
 
 		static string PopupLabel(string _path) { return InPopup<UILabel>(_path).text; }
+
+		/// <summary>Sends a game request as the game's client does (HttpController, with the session's token) and waits for the answer.</summary>
+		static JSONObject Request(HttpRequest _request)
+		{
+			int err = -1;
+			JSONObject answer = null;
+			HttpController.Instance.Send(_request, new Listener((_err, _json) => { err = _err; answer = _json; }), false);
+			Assert.True(RunUntil(() => err >= 0));
+			Assert.Equal(0, err);
+			return answer;
+		}
+
+		/// <summary>Stands in for a campaign race won on the stage (race play is a job of its own): the race's start and end requests.</summary>
+		static void WinRace(int _stageId)
+		{
+			var http = new HttpBase();
+			Request(http.RaceStart(_stageId, 0, 0, 0));
+			Request(http.RaceEnd(_stageId, new SingleParam[0], 60000, 1, true, false, 1000f));
+		}
 		#endregion
 
 		[Fact]
@@ -163,6 +184,74 @@ namespace Revolt3.Tests
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_LOGIN_SNS)));
 			Assert.Equal(eMainUI.MU_LOADLOBBY, UIManager.Instance.GetCurMainUI().GetUIType());
 			Assert.Empty(Host.Errors);
+		}
+
+		static int Coins() { return int.Parse(LobbyLabel("topBar/moneyBar_/labCoin_"), NumberStyles.AllowThousands, CultureInfo.InvariantCulture); }
+
+		[Fact]
+		public void ANewAccountsWelcomeMailIsAcceptedOneByOneAndAllAtOnceButTheGiftCardStaysForTheDraw()
+		{
+			GuestInLobby();
+			OpenFromLobby("topBar/btnNotice", eSubUI.SU_POPUP_MAIL);
+			const string grid = "stashMenu_/scrollView_/grid_/";
+			Assert.Equal(string.Format(Constants.STR.Mail_Delete_Day, 30), PopupLabel(grid + "PostItem 0/labRemainTime_"));
+			Assert.Equal("X 1,000", PopupLabel(grid + "PostItem 0/labRewardCount_"));
+			int coins = Coins();
+			int iron = GameManager.Instance.UserData.Inven.TryGetValue(11001, out User.Data.Item item) ? item.Count : 0;
+
+			Tap(grid + "PostItem 0/btnAccept", eSubUI.SU_POPUP_MAIL);
+			Assert.True(RunUntil(() => GameObject.Find(PopupPath(grid + "PostItem 0")) == null));
+			Host.Run(1f);
+			Assert.Equal(coins + 1000, Coins());
+
+			Tap("stashMenu_/btnAcceptAll", eSubUI.SU_POPUP_MAIL);
+			Assert.True(RunUntil(() => GameObject.Find(PopupPath(grid + "PostItem 1")) == null));
+			Assert.Equal(iron + 5, GameManager.Instance.UserData.Inven[11001].Count);
+			// A VIP gift card is drawn from its own accept button (the exclusive-items result), so accepting all leaves it.
+			Assert.Equal("icon-VipCard1", InPopup<UISprite>(grid + "PostItem 2/iconVipReward_").spriteName);
+			Assert.Equal(1, GameManager.Instance.UserData.newMailCount_);
+			Assert.Empty(Host.Errors);
+		}
+
+		[Fact]
+		public void TheDayOpensWithItsAttendanceRewardAndFinishedEventChallengesAreClaimedOneAndAll()
+		{
+			SignIn();
+			Assert.True(TapInSubUI("selectLogin_/guestLoginBtn_"));
+			WaitFor(eSubUI.SU_MSGBOX_YESNO);
+			Assert.True(TapInSubUI("BtnYes"));
+			InLobby();
+			WaitFor(eSubUI.SU_POPUP_DAILYREWARD);
+			Assert.Equal("1", PopupLabel("label_CheckNum"));
+			WaitFor(eSubUI.SU_POPUP_DAILYREWARD_RESULT);
+			RV3_AttendanceTable day1 = DataManager.GetRV3_AttendanceTables()[0];
+			Assert.Contains(((int)day1.RewardValue).ToString("N0"), PopupLabel("msg_"));
+			CloseStartPopups();
+
+			WinRace(10101);
+			WinRace(10103);
+			int gems = GameManager.Instance.UserData.Gem;
+			OpenFromLobby("topBar/btnChallenge", eSubUI.SU_POPUP_DAILYMISSION);
+			Tap("menu__1", eSubUI.SU_POPUP_DAILYMISSION);
+			const string items = "eventMenu_/scrollView_/grid_/objPrefab_(Clone)";
+			// The third challenge (ten races) is not finished: its claim button takes no tap.
+			Assert.False(Host.Tap(PopupPath(items + "[2]/btnSuccess_")));
+			Tap(items + "[0]/btnSuccess_", eSubUI.SU_POPUP_DAILYMISSION);
+			Assert.True(RunUntil(() => InPopup<Transform>(items + "/objCompletion_").gameObject.activeSelf));
+			Tap("eventMenu_/btnAcceptAll", eSubUI.SU_POPUP_DAILYMISSION);
+			Assert.True(RunUntil(() => GameManager.Instance.UserData.newChallengeCount_ == 0));
+			Assert.Equal(2, GameObject.Find(PopupPath("eventMenu_/scrollView_/grid_")).GetComponentsInChildren<Transform>().Count(t => t.name == "objCompletion_" && t.gameObject.activeSelf));
+			RV3_EventChallangeTable first = DataManager.GetRV3_EventChallangeTable(1);
+			Assert.Equal(gems + first.RewardCount1, GameManager.Instance.UserData.Gem);
+			Assert.Empty(Host.Errors);
+		}
+
+		[Fact]
+		public void Scratch()
+		{
+			GuestInLobby();
+			OpenFromLobby("topBar/btnNotice", eSubUI.SU_POPUP_MAIL);
+			System.IO.File.WriteAllText("/tmp/wt10log.txt", Host.Look() + string.Join("\n", Host.Errors));
 		}
 	}
 }
