@@ -18,9 +18,11 @@ namespace Revolt3.Tests
 		/// <summary>Taps the lobby child at _path (under objUI_), then waits for the popup it opens.</summary>
 		static void OpenFromLobby(string _path, eSubUI _popup)
 		{
-			Assert.True(Host.Tap("UIRoot/MainUIRoot/" + UIManager.Instance.GetCurMainUI().name + "/objUI_/" + _path), _path);
+			Assert.True(Host.Tap(LobbyPath(_path)), _path);
 			WaitFor(_popup);
 		}
+
+		static string LobbyPath(string _path) { return "UIRoot/MainUIRoot/" + UIManager.Instance.GetCurMainUI().name + "/objUI_/" + _path; }
 
 		/// <summary>Taps the child at _path of the popup on top (a part written name[n] is the n-th of that name), then waits for _next on top.</summary>
 		static void Tap(string _path, eSubUI _next)
@@ -63,6 +65,17 @@ namespace Revolt3.Tests
 			var http = new HttpBase();
 			Request(http.RaceStart(_stageId, 0, 0, 0));
 			Request(http.RaceEnd(_stageId, new SingleParam[0], 60000, 1, true, false, 1000f));
+		}
+
+		/// <summary>Stands in for a class D grand prix race finished in _lapTime ms: the race's info, start and end requests.</summary>
+		static void FinishGrandPrixRace(int _lapTime)
+		{
+			var http = new HttpBase();
+			JSONObject info = Request(http.IGPInfo(eCarRankType.D.ToString()));
+			int stage = (int)info.GetObject("gpmode").GetNumber("id");
+			string key = info.GetString("key");
+			Request(http.IGPStart(stage, 0, key));
+			Request(http.IGPRaceEnd(stage, 1000f, _lapTime, key, (int)eCarRankType.D));
 		}
 		#endregion
 
@@ -243,6 +256,114 @@ namespace Revolt3.Tests
 			Assert.Equal(2, GameObject.Find(PopupPath("eventMenu_/scrollView_/grid_")).GetComponentsInChildren<Transform>().Count(t => t.name == "objCompletion_" && t.gameObject.activeSelf));
 			RV3_EventChallangeTable first = DataManager.GetRV3_EventChallangeTable(1);
 			Assert.Equal(gems + first.RewardCount1, GameManager.Instance.UserData.Gem);
+			Assert.Empty(Host.Errors);
+		}
+
+		/// <summary>From the lobby's friends panel, searches a player by nickname; the search tab is on top after it.</summary>
+		static void SearchFriend(string _nickname)
+		{
+			OpenFromLobby("leaderboard/btnSearch", eSubUI.SU_POPUP_FRIEND);
+			Tap("topMenu_1", eSubUI.SU_POPUP_FRIEND);
+			Tap("SearchReady/btnDorsaren", eSubUI.SU_POPUP_FRIEND);
+			Assert.True(TypeInSubUI("SearchBar/NewSearchFirend", _nickname));
+			Assert.True(TapInSubUI("SearchBar/btnSearch"));
+			Host.Run(1f);
+		}
+
+		/// <summary>A new player on a new device, who invites _nickname to be friends.</summary>
+		static void InviteFriend(string _nickname)
+		{
+			GuestInLobby();
+			SearchFriend(_nickname);
+			Tap("ScrollView/item/btnSearch", eSubUI.SU_POPUP_FRIEND);
+			Assert.True(RunUntil(() => GameObject.Find(PopupPath("ScrollView/item")) == null));
+		}
+
+		[Fact]
+		public void FriendsAreSearchedInvitedAcceptedOneAndAllShownInTheLobbyAndDeleted()
+		{
+			string data = GuestInLobby();
+			string me = LobbyLabel("topBar/profile_/labName_");
+			InviteFriend(me);
+			string first = LobbyLabel("topBar/profile_/labName_");
+			// An unknown name finds nobody.
+			SearchFriend("NoSuchRacer");
+			WaitFor(eSubUI.SU_MSGBOX_OK);
+			Assert.Equal(GameManager.GetEnumString("ERR_USER_SEARCH_NOT_FOUND"), PopupLabel("labMsg_"));
+			InviteFriend(me);
+			string second = LobbyLabel("topBar/profile_/labName_");
+
+			Boot(data);
+			InLobby();
+			CloseStartPopups();
+			OpenFromLobby("leaderboard/btnSearch", eSubUI.SU_POPUP_FRIEND);
+			Tap("topMenu_2", eSubUI.SU_POPUP_FRIEND);
+			Assert.True(RunUntil(() => GameObject.Find(PopupPath("ScrollView/item(Clone)")) != null));
+			string[] names = { PopupLabel("ScrollView/item/Info/Label_Name"), PopupLabel("ScrollView/item(Clone)/Info/Label_Name") };
+			Assert.Equal(new[] { first, second }.OrderBy(n => n), names.OrderBy(n => n));
+			Tap("ScrollView/item/btnWait/btnAccept", eSubUI.SU_POPUP_FRIEND);
+			Assert.True(RunUntil(() => GameObject.Find(PopupPath("ScrollView/item(Clone)")) == null));
+			Tap("AllAcceptBtn", eSubUI.SU_POPUP_FRIEND);
+			Assert.True(RunUntil(() => GameObject.Find(PopupPath("ScrollView/item")) == null));
+			Tap("topMenu_1", eSubUI.SU_POPUP_FRIEND);
+			Tap("SearchReady/btnDorsaren", eSubUI.SU_POPUP_FRIEND);
+			Assert.True(TypeInSubUI("SearchBar/NewSearchFirend", first));
+			Tap("SearchBar/btnSearch", eSubUI.SU_MSGBOX_OK);
+			Assert.Equal(GameManager.GetEnumString("ERR_ALREADY_FRIEND"), PopupLabel("labMsg_"));
+			Tap("BtnOk", eSubUI.SU_POPUP_FRIEND);
+			Tap("topMenu_0", eSubUI.SU_POPUP_FRIEND);
+			Assert.Equal(names, new[] { PopupLabel("ScrollView/item/Info/Label_Name"), PopupLabel("ScrollView/item(Clone)/Info/Label_Name") });
+			Tap("ScrollView/item(Clone)/btnFriend/btnDelete", eSubUI.SU_MSGBOX_YESNO);
+			Tap("BtnYes", eSubUI.SU_POPUP_FRIEND);
+			Assert.True(RunUntil(() => GameObject.Find(PopupPath("ScrollView/item(Clone)")) == null));
+			Assert.Equal(names[0], PopupLabel("ScrollView/item/Info/Label_Name"));
+
+			// Facebook friends to invite: the Facebook stand-in has none.
+			Tap("topMenu_1", eSubUI.SU_POPUP_FRIEND);
+			Tap("FaceBookBtn", eSubUI.SU_MSGBOX_YESNO);
+			Tap("BtnYes", eSubUI.SU_POPUP_INVITE_FB_FRIEND);
+			Assert.Null(GameObject.Find(PopupPath("ScrollView/Trans_Parent/item")));
+			Tap("BtnClose", eSubUI.SU_POPUP_FRIEND);
+			Tap("BtnClose", eSubUI.SU_NONE);
+
+			Boot(data);
+			InLobby();
+			CloseStartPopups();
+			Assert.Equal(string.Format(Constants.STR.Friends_Total, 1, Constants.Total_Friends_Count), LobbyLabel("leaderboard/labFriendCount_"));
+			Assert.True(Host.Tap(LobbyPath("leaderboard/btnOpen")));
+			Assert.True(Host.Tap(LobbyPath("leaderboard/scrollView_/item")));
+			Assert.True(RunUntil(() => GameObject.Find(LobbyPath("leaderboard/friendInfo_/panel")) != null));
+			Assert.Equal(names[0], LobbyLabel("leaderboard/friendInfo_/panel/labFriendName_"));
+			System.IO.File.WriteAllText("/tmp/wt10log.txt", Host.Look() + string.Join("\n", Host.Errors));
+			Assert.Empty(Host.Errors);
+		}
+
+		[Fact]
+		public void TheRankingListsTodaysTimesAndTheSeasonsPointsByClass()
+		{
+			GuestInLobby();
+			string slower = LobbyLabel("topBar/profile_/labName_");
+			FinishGrandPrixRace(70000);
+			GuestInLobby();
+			string faster = LobbyLabel("topBar/profile_/labName_");
+			FinishGrandPrixRace(65000);
+
+			// As the grand prix popup's leaderboard button opens it, on the class of its race.
+			UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_RANKING, new uRankingMain.Value(Revolt3.UI.Ranking.eTAB_TYPE.D_CLASS));
+			WaitFor(eSubUI.SU_POPUP_RANKING);
+			const string rows = "top/rankListMain/Panel_List/List/";
+			Assert.True(RunUntil(() => PopupLabel(rows + "Slot01/UserName/Label_Name") == faster));
+			Assert.Equal(slower, PopupLabel(rows + "Slot02/UserName/Label_Name"));
+			Assert.Equal("01:05.00", PopupLabel(rows + "Slot01/Label_LapTime"));
+			Assert.Equal(Constants.STR.WGPRank_D, PopupLabel("top/rankSelectBtn/labSelected_"));
+			Assert.Equal(Constants.STR.TODAY_RANKING, PopupLabel("top/Label_LearderboardTitle"));
+
+			Tap("top/tabSeason", eSubUI.SU_POPUP_RANKING);
+			Assert.True(RunUntil(() => PopupLabel("top/Label_LearderboardTitle") == Constants.STR.SEASON_RANKING));
+			Assert.Equal(RV3Tools.WGPPointPerRace().ToString("N0"), PopupLabel(rows + "Slot02/Label_LP"));
+			Tap("top/tabB", eSubUI.SU_POPUP_RANKING);
+			Assert.True(RunUntil(() => GameObject.Find(PopupPath(rows + "Slot01")) == null));
+			Assert.Equal(Constants.STR.WGPRank_B, PopupLabel("top/rankSelectBtn/labSelected_"));
 			Assert.Empty(Host.Errors);
 		}
 
