@@ -56,11 +56,16 @@ namespace Revolt3.Player
 			network.AddComponent<NetEventHandler>();
 			foreach (System.Type manager in new[] { typeof(MyData.Data.DataManager), typeof(ResourceManager), typeof(LobbyManager), typeof(AnalyticsManager),
 				typeof(QualityManager), typeof(CoroutineMgr), typeof(LocalizingManager), typeof(CameraManager), typeof(LightManager),
-				typeof(MapManager), typeof(CarManager), typeof(NativeServiceMgr), typeof(FaceBookMgr), typeof(AdsManager) })
+				typeof(MapManager), typeof(CarManager), typeof(NativeServiceMgr), typeof(FaceBookMgr) })
 				Child(game, manager.Name).AddComponent(manager);
 			// The Google Play Games leaderboard ids, one per board.
 			game.GetComponentInChildren<NativeServiceMgr>(true).leaderboardID_ = System.Enum.GetNames(typeof(NativeServiceMgr.eLeaderboardType)).Where(n => n != "Max").ToArray();
 			Set(Child(game, "IABMgr").AddComponent<IABMgr>(), "objIAB_Aos_", Resources.Load<GameObject>("Scene/Main/IAB_Aos"));
+			// The reward videos came from Unity Ads.
+			var ads = Child(game, nameof(AdsManager));
+			var adsManager = ads.AddComponent<AdsManager>();
+			Set(adsManager, "m_AdsType", AdsManager.ADS_TYPE.UNITY);
+			Set(adsManager, "m_Unity", ads.AddComponent<AdsUnity>());
 			game.AddComponent<GameManager>();
 
 			var ui = Root("UIRoot");

@@ -44,6 +44,7 @@ namespace UnityEngine
 			Resources.s_Cache.Clear();
 			PlayerPrefs.s_Values = null;
 			SystemInfo.s_Id = null;
+			Resetting?.Invoke();
 			Input.s_Held.Clear();
 			Log.Clear(); Errors.Clear();
 			QuitRequested = false;
@@ -123,6 +124,9 @@ namespace UnityEngine
 			Step();
 			Input.s_Held.Remove(key);
 		}
+
+		/// <summary>Lets a plug-in stand-in forget what it keeps for the running app (Facebook's session) when the host is reset.</summary>
+		public static event Action Resetting;
 
 		/// <summary>Lets a UI stand-in (NGUI's UICamera) see the object a tap goes to before the message is sent.</summary>
 		public static event Action<GameObject> Tapping;

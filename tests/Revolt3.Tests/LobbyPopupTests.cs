@@ -334,7 +334,6 @@ namespace Revolt3.Tests
 			Assert.True(Host.Tap(LobbyPath("leaderboard/scrollView_/item")));
 			Assert.True(RunUntil(() => GameObject.Find(LobbyPath("leaderboard/friendInfo_/panel")) != null));
 			Assert.Equal(names[0], LobbyLabel("leaderboard/friendInfo_/panel/labFriendName_"));
-			System.IO.File.WriteAllText("/tmp/wt10log.txt", Host.Look() + string.Join("\n", Host.Errors));
 			Assert.Empty(Host.Errors);
 		}
 
@@ -367,12 +366,66 @@ namespace Revolt3.Tests
 			Assert.Empty(Host.Errors);
 		}
 
+		/// <summary>Sends OnClick to the lobby's button at _path, which the lobby keeps hidden (uTopBar.Awake hides the free-watch
+		/// menu and the more-games corner), as a tap on it would.</summary>
+		static void ClickHidden(string _path)
+		{
+			UIManager.Instance.GetCurMainUI().transform.Find("objUI_/" + _path).gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+		}
+
+		/// <summary>Presses and releases the device's back key (a button works on its release).</summary>
+		static void PressBack()
+		{
+			Host.PressKey(KeyCode.Escape);
+			Host.Run(0.1f);
+		}
+
 		[Fact]
-		public void Scratch()
+		public void NoAdIsEverReadyMoreGamesPayOnceASharePostsTheScreenAndTheBackKeyAsksBeforeExit()
 		{
 			GuestInLobby();
-			OpenFromLobby("topBar/btnNotice", eSubUI.SU_POPUP_MAIL);
-			System.IO.File.WriteAllText("/tmp/wt10log.txt", Host.Look() + string.Join("\n", Host.Errors));
+			int coins = Coins();
+			ClickHidden("topBar/freeWatch_/objMenu_/btnFreeCoinVideo");
+			ClickHidden("topBar/freeWatch_/objMenu_/btnFreeGemVideo");
+			Host.Run(1f);
+			Assert.Null(UIManager.Instance.GetCurSubUI());
+			Assert.Equal(coins, Coins());
+			Assert.Equal(0, GameManager.Instance.UserData.AdsInfo_.rewardCoinCount);
+
+			int gems = GameManager.Instance.UserData.Gem;
+			ClickHidden("topBar/with_moregames/btnMoreGames");
+			WaitFor(eSubUI.SU_POPUP_MOREGAMES);
+			RV3_ADTable[] games = DataManager.GetRV3_ADTables();
+			Assert.Equal(GameManager.GetString(games[1].StringID), PopupLabel("grid_/Game 1/labName_"));
+			Tap("grid_/Game 0", eSubUI.SU_POPUP_MOREGAMES);
+			Assert.True(RunUntil(() => GameManager.Instance.UserData.Gem == gems + games[0].RewardGem));
+			Tap("grid_/Game 0", eSubUI.SU_POPUP_MOREGAMES);
+			Host.Run(1f);
+			Assert.Equal(gems + games[0].RewardGem, GameManager.Instance.UserData.Gem);
+			Tap("BtnClose", eSubUI.SU_NONE);
+
+			// A guest's first share binds Facebook; the share after it posts the screen.
+			Assert.True(Host.Tap(LobbyPath("btnShowroom")));
+			string share = "UIRoot/MainUIRoot/MU_LOBBY(Clone)/objShowroom_/btnShare";
+			Assert.True(Host.Tap(share));
+			WaitFor(eSubUI.SU_MSGBOX_YESNO);
+			Tap("BtnYes", eSubUI.SU_NONE);
+			Assert.True(RunUntil(() => FaceBookMgr.IsLoggedIn));
+			Assert.True(Host.Tap(share));
+			WaitFor(eSubUI.SU_MSGBOX_OK);
+			Assert.Equal(Constants.STR.FBShare_Success, PopupLabel("labMsg_"));
+			Tap("BtnOk", eSubUI.SU_NONE);
+			Assert.True(Host.Tap("UIRoot/MainUIRoot/MU_LOBBY(Clone)/objShowroom_/btnBack"));
+
+			PressBack();
+			Assert.True(uExitMenu.Instance.activeSelf);
+			Assert.True(Host.Tap("UIRoot/ExitMenu/MenuNormal/BtnContinue"));
+			Assert.False(uExitMenu.Instance.activeSelf);
+			Assert.True(MainUIIs(eMainUI.MU_LOBBY));
+			PressBack();
+			Assert.True(Host.Tap("UIRoot/ExitMenu/MenuNormal/BtnExit"));
+			Assert.True(Host.QuitRequested);
+			Assert.Empty(Host.Errors);
 		}
 	}
 }

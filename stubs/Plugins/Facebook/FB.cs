@@ -46,6 +46,9 @@ namespace Facebook.Unity
 
 	public class AccessToken
 	{
+		// A new start of the host is a new app process: no one is signed in yet.
+		static AccessToken() { Host.Resetting += () => CurrentAccessToken = null; }
+
 		public static AccessToken CurrentAccessToken { get; internal set; }
 		public string TokenString { get; internal set; }
 		public string UserId { get; internal set; }
