@@ -99,6 +99,8 @@ namespace Revolt3.Tests
 			Assert.Equal(Constants.STR.CarUpgrade, PopupLabel("helpMenu_/helpValue_/labTitle_"));
 
 			Tap("topMenu__2", eSubUI.SU_POPUP_OPTION);
+			Tap("aboutMenu_/grid_/btnFeedback", eSubUI.SU_POPUP_OPTION);
+			Assert.Contains(Host.Log, l => l.StartsWith("[Host] OpenURL https://www.facebook.com/"));
 			Tap("aboutMenu_/grid_/btnPolicy", eSubUI.SU_POPUP_AGREEMENT);
 			Tap("agreement_/BtnOk", eSubUI.SU_POPUP_OPTION);
 			Assert.True(Host.Tap(PopupPath("aboutMenu_/grid_/btnCredits")));
