@@ -1,9 +1,10 @@
 // The start: loads the first scene and runs frames at real-time pace until the game quits.
-// Standard input is the touchscreen stand-in: tap <object path> [<message>], type <object path> <text>, drag <object path> <dx> <dy>, look, key back, wait <seconds>, quit.
+// Standard input is the touchscreen stand-in: tap <object path> [<message>], type <object path> <text>, drag <object path> <dx> <dy> | <0..1>, look, key back, wait <seconds>, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 
@@ -67,15 +68,17 @@ namespace Revolt3.Player
 					if (words.Length < 2 || !Host.Type(words[1], words.Length > 2 ? words[2] : "")) Console.WriteLine("no input field: " + (words.Length > 1 ? words[1] : ""));
 					break;
 				case "drag":
-					string[] delta = words.Length > 2 ? words[2].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
-					if (delta.Length != 2 || !Host.Drag(words[1], new Vector2(float.Parse(delta[0], CultureInfo.InvariantCulture), float.Parse(delta[1], CultureInfo.InvariantCulture))))
-						Console.WriteLine("drag <path> <dx> <dy> on an active object");
+					string[] numbers = words.Length > 2 ? words[2].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+					float[] values = numbers.Select(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
+					// two numbers drag a finger by (dx, dy); one moves a slider to that value
+					bool dragged = values.Length == 2 ? Host.Drag(words[1], new Vector2(values[0], values[1])) : values.Length == 1 && Host.Drag(words[1], values[0]);
+					if (!dragged) Console.WriteLine("drag <path> <dx> <dy> | <0..1> on an active object");
 					break;
 				case "look": Console.Write(Host.Look()); break;
 				case "key" when words.Length > 1 && words[1] == "back": Host.PressKey(KeyCode.Escape); break;
 				case "wait": Host.Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f); break;
 				case "quit": Application.Quit(); break;
-				default: Console.WriteLine("commands: tap <path> [<message>] | type <path> <text> | drag <path> <dx> <dy> | look | key back | wait <seconds> | quit"); break;
+				default: Console.WriteLine("commands: tap <path> [<message>] | type <path> <text> | drag <path> <dx> <dy> | <0..1> | look | key back | wait <seconds> | quit"); break;
 			}
 		}
 	}

@@ -1,5 +1,5 @@
 // The engine stand-in's own entry points (not a Unity API): settings, scenes the start registers,
-// the frame loop, and the touchscreen stand-in (tap, look).
+// the frame loop, and the touchscreen stand-in (tap, type, drag, look).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,6 +43,8 @@ namespace UnityEngine
 			Time.Reset();
 			Resources.s_Cache.Clear();
 			PlayerPrefs.s_Values = null;
+			SystemInfo.s_Id = null;
+			Resetting?.Invoke();
 			Input.s_Held.Clear();
 			Log.Clear(); Errors.Clear();
 			QuitRequested = false;
@@ -99,13 +101,19 @@ namespace UnityEngine
 			return true;
 		}
 		/// <summary>Types _text into the input field (NGUI's UIInput: a string "value") of the active object at the path.</summary>
-		public static bool Type(string path, string _text)
+		public static bool Type(string path, string _text) { return SetValue(path, _text); }
+
+		/// <summary>Drags the slider (NGUI's UISlider: a float "value") of the active object at the path to _value (0 to 1).</summary>
+		public static bool Drag(string path, float _value) { return SetValue(path, _value); }
+
+		/// <summary>Sets the "value" of type T of the first component that has one on the active object at the path.</summary>
+		static bool SetValue<T>(string path, T _value)
 		{
 			GameObject go = FindPath(path);
 			PropertyInfo value = null;
-			Component input = go == null ? null : go.m_Components.FirstOrDefault(c => (value = c.GetType().GetProperty("value", typeof(string))) != null);
-			if (input == null) return false;
-			value.SetValue(input, _text);
+			Component widget = go == null ? null : go.m_Components.FirstOrDefault(c => (value = c.GetType().GetProperty("value", typeof(T))) != null);
+			if (widget == null) return false;
+			value.SetValue(widget, _value);
 			return true;
 		}
 
@@ -127,6 +135,9 @@ namespace UnityEngine
 			Step();
 			Input.s_Held.Remove(key);
 		}
+
+		/// <summary>Lets a plug-in stand-in forget what it keeps for the running app (Facebook's session) when the host is reset.</summary>
+		public static event Action Resetting;
 
 		/// <summary>Lets a UI stand-in (NGUI's UICamera) see the object a tap goes to before the message is sent.</summary>
 		public static event Action<GameObject> Tapping;
@@ -165,7 +176,7 @@ namespace UnityEngine
 			return t.Cast<Transform>().Where(c => c.name == name && c.gameObject.activeInHierarchy).Skip(n).FirstOrDefault();
 		}
 
-		/// <summary>What the screen shows: each active object with its components, label texts and sprite names.</summary>
+		/// <summary>What the screen shows: each active object with its components, label texts, sprite names, input and slider values.</summary>
 		public static string Look()
 		{
 			var sb = new StringBuilder();
@@ -183,6 +194,7 @@ namespace UnityEngine
 						{
 							PropertyInfo prop = c.GetType().GetProperty(member, BindingFlags.Instance | BindingFlags.Public);
 							if (prop != null && prop.PropertyType == typeof(string)) part += " " + member + "=\"" + prop.GetValue(c) + "\"";
+							else if (prop != null && prop.PropertyType == typeof(float)) part += " " + member + "=" + ((float)prop.GetValue(c)).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
 						}
 						parts.Add(part);
 					}

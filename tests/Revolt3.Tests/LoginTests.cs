@@ -75,13 +75,13 @@ namespace Revolt3.Tests
 			return name;
 		}
 
-		static void ToNewCarShowroom()
+		public static void ToNewCarShowroom()
 		{
 			ClosePopups();
 			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_SHOWROOM) && UIManager.Instance.GetCurMainUI().transform.Find("carStat_/objBtnYesOrNo_").gameObject.activeInHierarchy));
 		}
 
-		static void LeaveNewCarShowroom()
+		public static void LeaveNewCarShowroom()
 		{
 			Assert.True(TapInMainUI("carStat_/objBtnYesOrNo_/BtnNo"));
 			InLobby();
