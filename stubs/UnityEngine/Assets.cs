@@ -48,7 +48,7 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
 		public Material(Shader shader) { this.shader = shader; }
-		internal Material() { }
+		internal Material() { shader = Shader.Find("Standard"); }
 		public Shader shader { get; set; }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public int renderQueue { get; set; } = 2000;

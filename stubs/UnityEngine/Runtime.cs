@@ -140,10 +140,19 @@ namespace UnityEngine
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 		public static void UnloadAsset(Object assetToUnload) { }
 
+		// As in Unity, a folder's name matches whatever its case (the game asks "Map/..." and its bundles "map/...").
+		static string Folder(string dir)
+		{
+			if (Directory.Exists(dir) || dir.Length <= Host.ResourcesPath.Length) return dir;
+			string parent = Folder(Path.GetDirectoryName(dir));
+			string name = Path.GetFileName(dir);
+			return Directory.Exists(parent) ? Directory.GetDirectories(parent).FirstOrDefault(d => string.Equals(Path.GetFileName(d), name, StringComparison.OrdinalIgnoreCase)) ?? dir : dir;
+		}
+
 		static Object Find(string path, Type type)
 		{
 			string full = Path.Combine(Host.ResourcesPath, path);
-			string dir = Path.GetDirectoryName(full), file = Path.GetFileName(full);
+			string dir = Folder(Path.GetDirectoryName(full)), file = Path.GetFileName(full);
 			string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, file + ".*").Where(f => Path.GetFileNameWithoutExtension(f) == file).ToArray() : new string[0];
 			string prefab = files.FirstOrDefault(f => f.EndsWith(".prefab"));
 			string text = files.FirstOrDefault(f => !f.EndsWith(".prefab") && !f.EndsWith(".meta"));

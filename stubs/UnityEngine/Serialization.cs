@@ -14,6 +14,8 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
 		static readonly object s_Skip = new object();
+		// References a view sets to null: left empty, as a field the editor saved as None.
+		static readonly HashSet<(object, string)> s_LeftEmpty = new HashSet<(object, string)>();
 
 		internal static FieldInfo[] Fields(Type type)
 		{
@@ -61,11 +63,23 @@ namespace UnityEngine
 		static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth)
 		{
 			if (src is Behaviour b) ((Behaviour)dst).m_Enabled = b.m_Enabled;
-			foreach (FieldInfo f in Fields(src.GetType()))
+			foreach (FieldInfo f in Fields(src.GetType()).Concat(EngineProperties(src.GetType())))
 			{
 				object v = CopyValue(f.GetValue(src), f.FieldType, map, depth);
 				if (v != s_Skip) f.SetValue(dst, v);
 			}
+		}
+
+		// The engine's own components keep their serialized values in properties (a clip, a size, a duration): their backing fields.
+		static readonly Dictionary<Type, FieldInfo[]> s_EngineProperties = new Dictionary<Type, FieldInfo[]>();
+		static FieldInfo[] EngineProperties(Type type)
+		{
+			if (type.Assembly != typeof(Object).Assembly) return Array.Empty<FieldInfo>();
+			if (s_EngineProperties.TryGetValue(type, out FieldInfo[] found)) return found;
+			var list = new List<FieldInfo>();
+			for (Type t = type; t != null && t != typeof(Component); t = t.BaseType)
+				list.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => f.Name.EndsWith("k__BackingField")));
+			return s_EngineProperties[type] = list.ToArray();
 		}
 
 		static object CopyValue(object v, Type type, Dictionary<Object, Object> map, int depth)
@@ -119,7 +133,7 @@ namespace UnityEngine
 				foreach (var (c, _) in pending) FillReferences(c, 0, new HashSet<Type>());
 				return root;
 			}
-			finally { Engine.s_BuildingAsset--; }
+			finally { Engine.s_BuildingAsset--; s_LeftEmpty.Clear(); }
 		}
 
 		static GameObject BuildObject(JsonElement e, string name, Transform parent, List<(Component, JsonElement)> pending)
@@ -168,6 +182,7 @@ namespace UnityEngine
 				FieldInfo f = null;
 				for (Type t = type; t != null && f == null; t = t.BaseType)
 					f = t.GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (f != null && p.Value.ValueKind == JsonValueKind.Null) s_LeftEmpty.Add((target, f.Name));
 				if (f != null) { f.SetValue(target, Convert(p.Value, f.FieldType, root, p.Name, f.GetValue(target), (target as Component)?.transform)); continue; }
 				PropertyInfo prop = type.GetProperty(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (prop != null && prop.CanWrite) { prop.SetValue(target, Convert(p.Value, prop.PropertyType, root, p.Name, null)); continue; }
@@ -218,8 +233,10 @@ namespace UnityEngine
 			return obj;
 		}
 
+		// A reference to a component or object is a child path; one to an asset (a clip, a texture...) is its Resources path.
 		static Object Resolve(Transform root, string path, Type type, string fieldName)
 		{
+			if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type) && !type.IsInterface) return Resources.Load(path, type);
 			Transform t = path == "" || path == "." ? root : root.Find(path);
 			if (t == null)
 			{
@@ -237,7 +254,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in Fields(c.GetType()))
 			{
 				Type t = f.FieldType;
-				if (f.IsDefined(typeof(HideInInspector), true) || f.GetValue(c) as Object != null) continue;
+				if (f.IsDefined(typeof(HideInInspector), true) || f.GetValue(c) as Object != null || s_LeftEmpty.Contains((c, f.Name))) continue;
 				if (t != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)) continue;
 				if (path.Contains(t)) continue;
 				Object r = Resolve(c.transform, f.Name, t, f.Name);
