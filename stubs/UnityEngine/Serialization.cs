@@ -254,9 +254,15 @@ namespace UnityEngine
 			foreach (FieldInfo f in Fields(c.GetType()))
 			{
 				Type t = f.FieldType;
-				if (f.IsDefined(typeof(HideInInspector), true) || f.GetValue(c) as Object != null || s_LeftEmpty.Contains((c, f.Name))) continue;
+				if (f.IsDefined(typeof(HideInInspector), true) || s_LeftEmpty.Contains((c, f.Name))) continue;
 				if (t != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)) continue;
 				if (path.Contains(t)) continue;
+				// A reference the view (or an earlier fill) set already: its own references are filled in turn.
+				if (f.GetValue(c) as Object != null)
+				{
+					if (f.GetValue(c) is Component set && set.transform.root == c.transform.root) FillReferences(set, depth + 1, path);
+					continue;
+				}
 				Object r = Resolve(c.transform, f.Name, t, f.Name);
 				f.SetValue(c, r);
 				if (r is Component rc) FillReferences(rc, depth + 1, path);

@@ -160,10 +160,12 @@ namespace MyData.Data
 		Item,
 	}
 
+	// RV3_CampaignModeTable.DefaultRaceSelect: the race type a stage's popup selects (uBottomMenu: neither None nor ItemRace is a speed race).
 	public enum eRaceType
 	{
 		None,
 		ItemRace,
+		SpeedRace,
 	}
 
 	public enum eGPType

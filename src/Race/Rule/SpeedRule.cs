@@ -171,6 +171,7 @@ namespace Revolt3.Race
         public void Retire()
         {
             isRetire_ = true;
+            SetFinishRaceAll();
 
             int myIndex = 0;
             int bossIndex = 0;
@@ -193,8 +194,6 @@ namespace Revolt3.Race
             currentStep = eRuleStep.Result;
             UISystem.uStage.UI.RaceOver();
             PlayerManager.Instance.ChangeLocalPlayerControllerToAI(true);
-
-            SetFinishRaceAll();
 
             NativeServiceMgr.Instance.SetLeaderboard(raceInfoList[myIndex]);
             CampaignMgr.Instance.SendCampaignRaceEnd(raceInfoList[myIndex], raceInfoList[bossIndex].FinalRanking);
