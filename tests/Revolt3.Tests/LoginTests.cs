@@ -72,7 +72,7 @@ namespace Revolt3.Tests
 		public static string LobbyLabel(string _path) { return UIManager.Instance.GetCurMainUI().transform.Find("objUI_/" + _path).GetComponent<UILabel>().text; }
 
 		/// <summary>The game server's record of the account with that nickname.</summary>
-		static JsonElement Account(string _nickname)
+		public static JsonElement Account(string _nickname)
 		{
 			string store = Path.Combine(System.Environment.GetEnvironmentVariable("REVOLT3_SERVER_DATA"), "accounts.json");
 			using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(store));

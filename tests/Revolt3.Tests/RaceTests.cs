@@ -1,0 +1,117 @@
+using System.Text.Json;
+using MyData.Data;
+using Revolt3.Race;
+using UISystem;
+using UnityEngine;
+using Xunit;
+using static Revolt3.Tests.LoginTests;
+using static Revolt3.Tests.StartTests;
+
+namespace Revolt3.Tests
+{
+	public class RaceTests
+	{
+		const string Stage = "UIRoot/MainUIRoot/MU_STAGE(Clone)/handler_/";
+		const string Finish = "UIRoot/SubUIRoot/SU_RACE_RESULT_FINISH(Clone)/Finish/";
+
+		/// <summary>From the lobby through the mode, chapter and stage popups to the stage's race start (the popup's button).</summary>
+		public static void OpenStage(int _chapter, int _stage)
+		{
+			Assert.True(Host.Tap("UIRoot/MainUIRoot/MU_LOBBY(Clone)/Panel_MoveModeSelect/btnModeSelect"));
+			WaitAndTap(eSubUI.SU_POPUP_SELECT_MODE, "panelScroll_/campaignRace_");
+			WaitAndTap(eSubUI.SU_POPUP_CHAPTER_SELECT, "panelScroll_/grid_/chapterList__" + (_chapter - 1) + "/objOpen_/stageBtnArray__" + (_stage - 1));
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MODE_CAMPAIGN)));
+			Host.Run(0.5f);
+		}
+
+		/// <summary>A new guest's first campaign race (chapter 1, stage 1), at the start of its countdown; returns the guest's nickname.</summary>
+		public static string InRace()
+		{
+			GuestInLobby();
+			string nickname = LobbyLabel("topBar/profile_/labName_");
+			OpenStage(1, 1);
+			StartRace();
+			return nickname;
+		}
+
+		/// <summary>The stage popup's race start: the fly-over, then the stage's talk, skipped, before the countdown.</summary>
+		public static void StartRace()
+		{
+			Assert.True(TapInSubUI("bottomMenu_/BtnRaceStart"));
+			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_CAMERA_SCENE)));
+			WaitAndTap(eSubUI.SU_SCENARIO_RACE, "BtnSkip");
+			Assert.Equal(eRuleStep.StartCountDown, GameManager.Instance.RaceManager.GetRaceStep());
+		}
+
+		static void WaitAndTap(eSubUI _popup, string _path)
+		{
+			Assert.True(RunUntil(() => SubUIIs(_popup)), _popup.ToString());
+			Host.Run(0.5f);
+			Assert.True(TapInSubUI(_path), _path);
+		}
+
+		/// <summary>Taps a HUD button of the race.</summary>
+		public static void TapHud(string _path) { Assert.True(Host.Tap(Stage + _path), _path); }
+
+		/// <summary>Runs frames while the game is paused (game time stands still).</summary>
+		static void RunPaused(int _frames = 25) { Host.Step(_frames); }
+
+		/// <summary>Pause, give up and yes: the race ends as retired and the result screens follow.</summary>
+		public static void GiveUp()
+		{
+			TapHud("gamePadHandler/btnPause");
+			RunPaused();
+			Assert.True(TapInSubUI("grid_/BtnGiveUp"));
+			RunPaused();
+			Assert.True(TapInSubUI("BtnYes"));
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_RACE_RESULT_FINISH)));
+			Host.Run(0.5f);
+		}
+
+		static int Battery(JsonElement _account) { return _account.GetProperty("Batteries").GetProperty(((int)eTicketType.Battery).ToString()).GetProperty("Count").GetInt32(); }
+
+		[Fact]
+		public void ACampaignRaceRunsFromTheLobbyToItsResultsAndBack()
+		{
+			GuestInLobby();
+			string nickname = LobbyLabel("topBar/profile_/labName_");
+			JsonElement before = Account(nickname);
+			OpenStage(1, 1);
+			StartRace();
+			RV3_CampaignModeTable stage = DataManager.GetRV3_CampaignModeTable(10101);
+			int battery = Battery(before), gold = before.GetProperty("Gold").GetInt32();
+
+			// The countdown ends in the race; a pause holds the game until resume's three-second count.
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+			TapHud("gamePadHandler/btnPause");
+			RunPaused();
+			Assert.True(SubUIIs(eSubUI.SU_POPUP_PAUSE));
+			Assert.Equal(0f, Time.timeScale);
+			Assert.True(TapInSubUI("grid_/BtnResume"));
+			RunPaused(200);
+			Assert.Equal(1f, Time.timeScale);
+
+			// Given up: the failed result with the fail coins, then a retry that spends the battery again.
+			GiveUp();
+			string result = Finish + "CampaignResult/";
+			Assert.Equal(stage.ClearRewardCoinFail.ToString(), GameObject.Find(result + "goFail/MainReward/Label_Value").GetComponent<UILabel>().text);
+			// The player (the grid's last car) is shown fourth with the time the result screen gives it.
+			Assert.Equal(nickname, GameObject.Find(Finish + "Players_3/UserName/Label_Name").GetComponent<UILabel>().text);
+			Assert.Equal(GameObject.Find(result + "goFail/Label_TotalLapTime").GetComponent<UILabel>().text, GameObject.Find(Finish + "Players_3/Label_LapTime").GetComponent<UILabel>().text);
+			Assert.True(TapInSubUI("Finish/CampaignResult/goFail/BtnRetry"));
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+			GiveUp();
+			Assert.True(TapInSubUI("Finish/goContinueBtn"));
+
+			// Back in the lobby with the mode and chapter popups, the server's money and two batteries' worth spent.
+			InLobby();
+			Assert.True(SubUIIs(eSubUI.SU_POPUP_CHAPTER_SELECT));
+			JsonElement after = Account(nickname);
+			Assert.Equal(battery - 2 * stage.EnterBattery, Battery(after));
+			Assert.Equal(gold + 2 * stage.ClearRewardCoinFail, after.GetProperty("Gold").GetInt32());
+			Assert.Equal(after.GetProperty("Gold").GetInt32().ToString("#,0"), LobbyLabel("topBar/moneyBar_/labCoin_"));
+			Assert.Equal(2, after.GetProperty("TotalRaceCampaign").GetInt32());
+			Assert.Empty(Host.Errors);
+		}
+	}
+}
