@@ -43,7 +43,7 @@ namespace UnityEngine
 	}
 	public partial class Renderer : Component
 	{
-		Material[] m_Materials = { new Material() };
+		[SerializeField] Material[] m_Materials = { new Material() };
 		public bool enabled { get; set; } = true;
 		public Material material { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
 		public Material[] materials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }

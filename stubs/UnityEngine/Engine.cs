@@ -24,6 +24,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in s_Roots.ToArray()) DestroyNow(go);
 			s_Roots.Clear(); s_Behaviours.Clear(); s_PendingDestroy.Clear(); s_Timed.Clear(); s_Invokes.Clear();
+			Physics.Reset();
 		}
 
 		internal static void AddRoot(GameObject go) { if (!s_Roots.Contains(go)) s_Roots.Add(go); }
@@ -146,6 +147,7 @@ namespace UnityEngine
 				if (e.owner) Invoke(e.owner, e.method, null, false);
 			}
 			Broadcast("FixedUpdate");
+			Physics.ReportTriggers();
 			Resume(w => w is WaitForFixedUpdate);
 			Broadcast("Update");
 			Resume(w => !(w is WaitForEndOfFrame || w is WaitForFixedUpdate));

@@ -1,4 +1,8 @@
 // Stand-ins for Unity's physics: bodies and colliders hold their values; nothing moves by itself and raycasts hit nothing.
+// Trigger boxes report the colliders that overlap them (OnTriggerEnter/Stay/Exit), wherever the game puts its objects.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
@@ -42,8 +46,22 @@ namespace UnityEngine
 	}
 	public partial class BoxCollider : Collider
 	{
+		public BoxCollider() { Physics.s_Boxes.Add(this); }
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
+
+		/// <summary>The world box that holds this box, however it is turned.</summary>
+		internal Bounds WorldBounds()
+		{
+			Transform t = transform;
+			Vector3 half = Vector3.Scale(size, t.lossyScale) * 0.5f, extents = Vector3.zero;
+			foreach (Vector3 axis in new[] { new Vector3(half.x, 0f, 0f), new Vector3(0f, half.y, 0f), new Vector3(0f, 0f, half.z) })
+			{
+				Vector3 a = t.rotation * axis;
+				extents += new Vector3(Mathf.Abs(a.x), Mathf.Abs(a.y), Mathf.Abs(a.z));
+			}
+			return new Bounds(t.TransformPoint(center), extents * 2f);
+		}
 	}
 
 	public struct WheelFrictionCurve
@@ -101,6 +119,50 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		internal static readonly List<BoxCollider> s_Boxes = new List<BoxCollider>();
+		static HashSet<(BoxCollider, BoxCollider)> s_Touching = new HashSet<(BoxCollider, BoxCollider)>();
+
+		/// <summary>Each physics step: pairs of a trigger box and another box, one of them on a rigidbody and not both on the same one,
+		/// whose boxes overlap get OnTriggerEnter when they start to, OnTriggerStay while they do and OnTriggerExit when they stop
+		/// (sent to both colliders' objects and their rigidbodies' objects).</summary>
+		internal static void ReportTriggers()
+		{
+			s_Boxes.RemoveAll(b => b.m_Destroyed || b.gameObject == null || b.gameObject.m_Destroyed);
+			BoxCollider[] live = s_Boxes.Where(b => b.enabled && b.gameObject.activeInHierarchy).ToArray();
+			var now = new HashSet<(BoxCollider, BoxCollider)>();
+			var bounds = live.Select(b => b.WorldBounds()).ToArray();
+			var bodies = live.Select(b => b.attachedRigidbody).ToArray();
+			for (int i = 0; i < live.Length; i++)
+				for (int j = i + 1; j < live.Length; j++)
+				{
+					if (!live[i].isTrigger && !live[j].isTrigger) continue;
+					if ((bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j]) continue;
+					Vector3 d = bounds[i].center - bounds[j].center, e = bounds[i].extents + bounds[j].extents;
+					if (Mathf.Abs(d.x) <= e.x && Mathf.Abs(d.y) <= e.y && Mathf.Abs(d.z) <= e.z) now.Add((live[i], live[j]));
+				}
+			HashSet<(BoxCollider, BoxCollider)> before = s_Touching;
+			s_Touching = now;
+			foreach (var pair in now) Send(before.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter", pair.Item1, pair.Item2);
+			foreach (var pair in before)
+				if (!now.Contains(pair) && !pair.Item1.m_Destroyed && !pair.Item2.m_Destroyed) Send("OnTriggerExit", pair.Item1, pair.Item2);
+		}
+
+		internal static void Reset() { s_Boxes.Clear(); s_Touching.Clear(); }
+
+		static void Send(string _message, Collider _a, Collider _b)
+		{
+			Tell(_a, _message, _b);
+			Tell(_b, _message, _a);
+		}
+
+		static void Tell(Collider _to, string _message, Collider _other)
+		{
+			if (_to.m_Destroyed || _to.gameObject == null) return;
+			_to.gameObject.SendMessage(_message, _other, SendMessageOptions.DontRequireReceiver);
+			Rigidbody body = _to.attachedRigidbody;
+			if (body != null && body.gameObject != _to.gameObject) body.gameObject.SendMessage(_message, _other, SendMessageOptions.DontRequireReceiver);
+		}
+
 		public const int DefaultRaycastLayers = -5;
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }

@@ -233,10 +233,17 @@ namespace UnityEngine
 			return obj;
 		}
 
-		// A reference to a component or object is a child path; one to an asset (a clip, a texture...) is its Resources path.
+		// A reference to a component or object is a child path; one to an asset (a clip, a texture...) is its Resources path,
+		// after the asset's kind where the field names a more general one ("ProceduralMaterial:path").
 		static Object Resolve(Transform root, string path, Type type, string fieldName)
 		{
-			if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type) && !type.IsInterface) return Resources.Load(path, type);
+			if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type) && !type.IsInterface)
+			{
+				// "ProceduralMaterial:path" asks for an asset of a kind more exact than the field's.
+				int kind = path.IndexOf(':');
+				if (kind > 0) { type = FindType("UnityEngine." + path.Substring(0, kind)) ?? type; path = path.Substring(kind + 1); }
+				return Resources.Load(path, type);
+			}
 			Transform t = path == "" || path == "." ? root : root.Find(path);
 			if (t == null)
 			{
