@@ -1,5 +1,6 @@
 using System.Text.Json;
 using MyData.Data;
+using Revolt3.Car;
 using Revolt3.Race;
 using UISystem;
 using UnityEngine;
@@ -68,6 +69,25 @@ namespace Revolt3.Tests
 			Host.Run(0.5f);
 		}
 
+		/// <summary>Moves the player's car along the track's reference line to _laps past the start line, a stretch each
+		/// physics step and facing the way, as driving there would (the engine stand-in moves nothing by itself).</summary>
+		public static void DriveTo(float _laps)
+		{
+			CarController car = PlayerManager.Instance.LocalPlayer;
+			float start = MapManager.Instance.StartLineCursorRate, at = car.SumRate;
+			Vector3 pos = Vector3.zero, ahead = Vector3.zero;
+			while (at < _laps)
+			{
+				at = Mathf.Min(_laps, at + 0.005f);
+				float rate = Mathf.Repeat(start + at, 1f), next = Mathf.Repeat(rate + 0.001f, 1f);
+				MapManager.Instance.CursorToPos(ref rate, ref pos);
+				MapManager.Instance.CursorToPos(ref next, ref ahead);
+				car.transform.position = pos;
+				car.transform.rotation = Quaternion.LookRotation(ahead - pos);
+				Host.Step();
+			}
+		}
+
 		static int Battery(JsonElement _account) { return _account.GetProperty("Batteries").GetProperty(((int)eTicketType.Battery).ToString()).GetProperty("Count").GetInt32(); }
 
 		[Fact]
@@ -111,6 +131,58 @@ namespace Revolt3.Tests
 			Assert.Equal(gold + 2 * stage.ClearRewardCoinFail, after.GetProperty("Gold").GetInt32());
 			Assert.Equal(after.GetProperty("Gold").GetInt32().ToString("#,0"), LobbyLabel("topBar/moneyBar_/labCoin_"));
 			Assert.Equal(2, after.GetProperty("TotalRaceCampaign").GetInt32());
+			Assert.Empty(Host.Errors);
+		}
+	
+
+		[Fact]
+		public void AStartBoosterTappedJustBeforeTheGreenLightIsExcellent()
+		{
+			InRace();
+			Assert.True(RunUntil(() => uStage.UI.StartBoosterTiming >= 0.75f, 10f));
+			TapHud("countdownHandler/tw_StartBooster");
+			Host.Step(2);
+			Assert.True(PlayerManager.Instance.LocalPlayer.IsTorqueState(TorqueController.TorqueType.StartBooster));
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 5f));
+			Host.Run(1f);
+			Assert.True(GameObject.Find(Stage + "effectCam_/ef_startBoosterResult__0").activeSelf);
+			Assert.Empty(Host.Errors);
+		}
+
+		[Fact]
+		public void TheCameraButtonGoesFromFarToCloseToFirstPersonAndBack()
+		{
+			InRace();
+			Assert.Equal(eCameraType.CT_RACE_FAR, CameraManager.Instance.CurCameraType);
+			foreach (eCameraType next in new[] { eCameraType.CT_RACE_CLOSE, eCameraType.CT_RACE_FPS, eCameraType.CT_RACE_FAR })
+			{
+				TapHud("gamePadHandler/btnCamera");
+				Host.Step();
+				Assert.Equal(next, CameraManager.Instance.CurCameraType);
+				Assert.Equal((int)next, PlayerPrefs.GetInt(Constants.PlayerPrefs.InGameCamera));
+			}
+			Assert.Empty(Host.Errors);
+		}
+
+		[Fact]
+		public void NitroChargedThroughPerfectRaceGatesIsUsedFromTheHud()
+		{
+			InRace();
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+			CarController car = PlayerManager.Instance.LocalPlayer;
+			float topSpeed = car.MaxSpeed;
+			TapHud("gamePadHandler/NGUI_nitroButton");
+			Host.Step();
+			Assert.False(car.Nitro.IsUsed);
+			// Two gates in a row charge the gauge; the button burns it and raises the top speed until it runs out.
+			DriveTo(0.3f);
+			Assert.True(car.Nitro.CurrentCapacity > 0f);
+			TapHud("gamePadHandler/NGUI_nitroButton");
+			Host.Step();
+			Assert.True(car.Nitro.IsUsed);
+			Assert.True(car.MaxSpeed > topSpeed);
+			Assert.True(RunUntil(() => !car.Nitro.IsUsed, 5f));
+			Assert.Equal(0f, car.Nitro.CurrentCapacity);
 			Assert.Empty(Host.Errors);
 		}
 	}
