@@ -2,6 +2,7 @@ using System.Text.Json;
 using MyData.Data;
 using Revolt3.Car;
 using Revolt3.Race;
+using Revolt3.Race.Item;
 using UISystem;
 using UnityEngine;
 using Xunit;
@@ -26,11 +27,12 @@ namespace Revolt3.Tests
 		}
 
 		/// <summary>A new guest's first campaign race (chapter 1, stage 1), at the start of its countdown; returns the guest's nickname.</summary>
-		public static string InRace()
+		public static string InRace(bool _itemRace = false)
 		{
 			GuestInLobby();
 			string nickname = LobbyLabel("topBar/profile_/labName_");
 			OpenStage(1, 1);
+			if (_itemRace) Assert.True(TapInSubUI("bottomMenu_/raceType_/btnItemRace_"));
 			StartRace();
 			return nickname;
 		}
@@ -184,6 +186,53 @@ namespace Revolt3.Tests
 			Assert.True(RunUntil(() => !car.Nitro.IsUsed, 5f));
 			Assert.Equal(0f, car.Nitro.CurrentCapacity);
 			Assert.Empty(Host.Errors);
+		}
+	
+
+		[Fact]
+		public void AnItemBoxGivesAnItemThatTheHudButtonUses()
+		{
+			InRace(true);
+			Assert.Equal(ePlayType.Item, GameManager.Instance.RaceManager.Mode);
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+			CarController car = PlayerManager.Instance.LocalPlayer;
+			ItemController items = car.GetComponentInChildren<ItemController>();
+			Assert.False(items.IsHaveItem());
+			// Through the first row of boxes; the item comes a second later and shows on the button.
+			DriveTo(60f / 360f + 0.02f);
+			Host.Run(1.2f);
+			Assert.True(items.IsHaveItem());
+			TapHud("gamePadHandler/NGUI_RaceItemButton");
+			Host.Run(3f);
+			Assert.False(items.IsHaveItem());
+			Assert.Empty(Host.Errors);
+		}
+	
+
+		[Fact]
+		public void EveryItemABoxCanGiveIsUsedFromTheButton()
+		{
+			InRace(true);
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+			ItemController items = PlayerManager.Instance.LocalPlayer.GetComponentInChildren<ItemController>();
+			DriveTo(0.1f);
+			foreach (Base.TYPE type in new[] { Base.TYPE.FireWork, Base.TYPE.WaterBomb, Base.TYPE.Star, Base.TYPE.PowerRocket, Base.TYPE.ShockWave,
+				Base.TYPE.ElectroPulse, Base.TYPE.IceBullet, Base.TYPE.Butter, Base.TYPE.Shield, Base.TYPE.NitroFuel })
+			{
+				// Given as a box gives it (the item, then the button showing it).
+				items.SetItem(type);
+				uStage.UI.SetRaceItemButtonState(items.ItemType);
+				Assert.Equal(type, items.ItemType);
+				// An item of several shots (ItemStatValue9) takes a tap each.
+				for (int shot = 0; shot < 5 && items.IsHaveItem(); shot++)
+				{
+					TapHud("gamePadHandler/NGUI_RaceItemButton");
+					Host.Run(1.5f);
+				}
+				Assert.False(items.IsHaveItem(), type.ToString());
+				Host.Run(3f);
+				Assert.Empty(Host.Errors);
+			}
 		}
 	}
 }
