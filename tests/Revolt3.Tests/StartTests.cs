@@ -21,9 +21,11 @@ namespace Revolt3.Tests
 			_data = _data ?? Path.Combine(Path.GetTempPath(), "revolt3-tests-" + Path.GetRandomFileName());
 			// A new process would start with NetworkManager's first-instance flag clear,
 			typeof(NetworkManager).GetField("init", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-			// nor with the virtual buttons' click handlers an earlier race left.
+			// nor with the virtual buttons' click handlers or the race type an earlier race left.
 			foreach (string input in new[] { "buttons_", "axes_" })
 				((System.Collections.IDictionary)typeof(Revolt3.Library.Input.CrossPlatformInputManager).GetField(input, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+			UISystem.Mode.Campaign.uRaceType.Reset();
+			UISystem.Mode.Campaign.uRaceType.PlayType = MyData.Data.ePlayType.None;
 			Scenes.Register(_data, _server);
 			Host.Output = null;
 			Host.LoadFirstScene();
