@@ -234,5 +234,59 @@ namespace Revolt3.Tests
 				Assert.Empty(Host.Errors);
 			}
 		}
+	
+
+		/// <summary>Taps the popup's continue button once it shows.</summary>
+		static void Continue(eSubUI _popup, string _button = "ContinueBtn")
+		{
+			Assert.True(RunUntil(() => SubUIIs(_popup)), _popup.ToString());
+			Assert.True(RunUntil(() => UIManager.Instance.GetCurSubUI().transform.Find(_button).gameObject.activeInHierarchy, 5f), _button);
+			Assert.True(TapInSubUI(_button));
+		}
+
+		static string Label(string _path) { return GameObject.Find(_path).GetComponent<UILabel>().text; }
+
+		[Fact]
+		public void WinningTheStageClearsItWithItsRewards()
+		{
+			string nickname = InRace();
+			JsonElement before = Account(nickname);
+			RV3_CampaignModeTable stage = DataManager.GetRV3_CampaignModeTable(10101);
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+
+			// Two laps round the track, through both reward boxes: the HUD counts the laps, and the player finishes first.
+			DriveTo(1.05f);
+			Assert.Equal("2", PlayerManager.Instance.LocalPlayer.transform.Find("RaceUI(Clone)/RaceUI/NGUI_LapLabel").GetComponent<UILabel>().text);
+			DriveTo(stage.LapCount + 0.02f);
+			RaceInfo mine = PlayerManager.Instance.LocalPlayer.RaceInfo;
+			Assert.Equal(eRuleStep.Result, GameManager.Instance.RaceManager.GetRaceStep());
+			Assert.Equal(1, mine.FinalRanking);
+			Assert.Equal(2, mine.RaceRewardBoxCount);
+
+			// Mission success, then the reward box's card, the first clear's card and the experience, then the board.
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_RACE_RESULT_SUCCESS_FAILED)));
+			Assert.True(UIManager.Instance.GetCurSubUI().transform.Find("goSuccess").gameObject.activeSelf);
+			Continue(eSubUI.SU_RACE_RESULT_BOX_REWARDS);
+			Continue(eSubUI.SU_RACE_RESULT_POTENTIAL_REWARDS);
+			Continue(eSubUI.SU_RACE_RESULT_LEVEL_REWARDS);
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_RACE_RESULT_FINISH)));
+			Host.Run(0.5f);
+			Assert.Equal(nickname, Label(Finish + "Players_0/UserName/Label_Name"));
+			Assert.Equal("1", Label(Finish + "CampaignResult/Rank/Rank1_3"));
+			Continue(eSubUI.SU_RACE_RESULT_FINISH, "Finish/goContinueBtn");
+
+			// The server keeps the clear, the coins, the experience and both cards' items.
+			InLobby();
+			JsonElement after = Account(nickname);
+			JsonElement record = after.GetProperty("Stages").GetProperty("10101");
+			Assert.True(record.GetProperty("Success").GetBoolean());
+			Assert.Equal(1, record.GetProperty("Rank").GetInt32());
+			Assert.Equal(before.GetProperty("Gold").GetInt32() + stage.ClearRewardCoinFirst, after.GetProperty("Gold").GetInt32());
+			int materials = 0;
+			foreach (JsonProperty item in after.GetProperty("Materials").EnumerateObject()) materials += item.Value.GetInt32();
+			Assert.Equal(stage.ClearRewardFirstBaseBox + stage.ClearRewardBonusBox, materials);
+			Assert.Equal(1, GameManager.Instance.UserData.GetCampaignClearState(10101));
+			Assert.Empty(Host.Errors);
+		}
 	}
 }
