@@ -288,5 +288,35 @@ namespace Revolt3.Tests
 			Assert.Equal(1, GameManager.Instance.UserData.GetCampaignClearState(10101));
 			Assert.Empty(Host.Errors);
 		}
+	
+
+		[Fact]
+		public void TheModeSelectKeepsModesAboveTheLevelLockedAndChapterTwoLockedToANewPlayer()
+		{
+			GuestInLobby();
+			Assert.True(Host.Tap("UIRoot/MainUIRoot/MU_LOBBY(Clone)/Panel_MoveModeSelect/btnModeSelect"));
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_SELECT_MODE)));
+			Host.Run(0.5f);
+			// Limit (level 3) and the Grand Prix (level 5) say when they open, and their entries say so when tapped.
+			Transform modes = UIManager.Instance.GetCurSubUI().transform.Find("panelScroll_");
+			foreach (var (entry, mode, message) in new[] { ("limitRace_", ePlayModeType.Limit, Constants.STR.Msg_NotOpenLimit), ("wgpRace_", ePlayModeType.WGP, Constants.STR.Msg_NotOpenGP) })
+			{
+				Assert.Equal(string.Format(Constants.STR.OpenConditionLevel, DataManager.GetRV3_ModeTable((int)mode).ModeOpenLevel), modes.Find(entry + "/openCondition").GetComponent<UILabel>().text);
+				WaitAndTap(eSubUI.SU_POPUP_SELECT_MODE, "panelScroll_/" + entry);
+				Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_MSGBOX_OK)));
+				Assert.Equal(message, UIManager.Instance.GetCurSubUI().transform.Find("labMsg_").GetComponent<UILabel>().text);
+				WaitAndTap(eSubUI.SU_MSGBOX_OK, "BtnOk");
+			}
+			// The campaign opens on chapter 1; chapter 2's stages stay shut.
+			WaitAndTap(eSubUI.SU_POPUP_SELECT_MODE, "panelScroll_/campaignRace_");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CHAPTER_SELECT)));
+			Host.Run(1f);
+			string chapters = "panelScroll_/grid_/chapterList__";
+			Assert.Equal("Chapter 1", UIManager.Instance.GetCurSubUI().transform.Find(chapters + "0/label_ChapterName_").GetComponent<UILabel>().text);
+			Assert.True(TapInSubUI(chapters + "1/objOpen_/stageBtnArray__0"));
+			Host.Run(1f);
+			Assert.True(SubUIIs(eSubUI.SU_POPUP_CHAPTER_SELECT));
+			Assert.Empty(Host.Errors);
+		}
 	}
 }
