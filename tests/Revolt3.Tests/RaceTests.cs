@@ -43,6 +43,8 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI("bottomMenu_/BtnRaceStart"));
 			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_CAMERA_SCENE)));
 			WaitAndTap(eSubUI.SU_SCENARIO_RACE, "BtnSkip");
+			Assert.True(RunUntil(() => UIManager.Instance.GetCurSubUI() == null));
+			Host.Run(0.2f);
 			Assert.Equal(eRuleStep.StartCountDown, GameManager.Instance.RaceManager.GetRaceStep());
 		}
 
@@ -316,6 +318,35 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI(chapters + "1/objOpen_/stageBtnArray__0"));
 			Host.Run(1f);
 			Assert.True(SubUIIs(eSubUI.SU_POPUP_CHAPTER_SELECT));
+			Assert.Empty(Host.Errors);
+		}
+	
+
+		[Fact]
+		public void WithTheBatterySpentARetryOffersARechargeForGems()
+		{
+			string nickname = InRace();
+			RV3_CampaignModeTable stage = DataManager.GetRV3_CampaignModeTable(10101);
+			RV3_EnterResourceTable battery = DataManager.GetRV3_EnterResourceTable((int)eTicketType.Battery);
+			// Retries after giving up, each spending the stage's battery, until what is left will not start one.
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+			GiveUp();
+			while (Battery(Account(nickname)) >= stage.EnterBattery)
+			{
+				Assert.True(TapInSubUI("Finish/CampaignResult/goFail/BtnRetry"));
+				Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+				GiveUp();
+			}
+			// The recharge costs gems a new player has none of: the game says so and offers its gem shop.
+			int left = Battery(Account(nickname));
+			Assert.True(TapInSubUI("Finish/CampaignResult/goFail/BtnRetry"));
+			WaitAndTap(eSubUI.SU_MSGBOX_TICKETS_REFRESH, "objBtnSet_Continue/BtnContinue");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_MSGBOX_YESNO)));
+			Assert.Contains(Constants.STR.NeedMoreMsg_Gem, UIManager.Instance.GetCurSubUI().transform.Find("labMsg_").GetComponent<UILabel>().text);
+			WaitAndTap(eSubUI.SU_MSGBOX_YESNO, "BtnNo");
+			WaitAndTap(eSubUI.SU_MSGBOX_TICKETS_REFRESH, "objBtnSet_Continue/BtnCancel");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_RACE_RESULT_FINISH)));
+			Assert.Equal(left, Battery(Account(nickname)));
 			Assert.Empty(Host.Errors);
 		}
 	}
