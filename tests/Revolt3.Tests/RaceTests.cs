@@ -48,7 +48,7 @@ namespace Revolt3.Tests
 			Assert.Equal(eRuleStep.StartCountDown, GameManager.Instance.RaceManager.GetRaceStep());
 		}
 
-		static void WaitAndTap(eSubUI _popup, string _path)
+		public static void WaitAndTap(eSubUI _popup, string _path)
 		{
 			Assert.True(RunUntil(() => SubUIIs(_popup)), _popup.ToString());
 			Host.Run(0.5f);
@@ -75,9 +75,10 @@ namespace Revolt3.Tests
 
 		/// <summary>Moves the player's car along the track's reference line to _laps past the start line, a stretch each
 		/// physics step and facing the way, as driving there would (the engine stand-in moves nothing by itself).</summary>
-		public static void DriveTo(float _laps)
+		public static void DriveTo(float _laps) { DriveTo(PlayerManager.Instance.LocalPlayer, _laps); }
+
+		public static void DriveTo(CarController car, float _laps)
 		{
-			CarController car = PlayerManager.Instance.LocalPlayer;
 			float start = MapManager.Instance.StartLineCursorRate, at = car.SumRate;
 			Vector3 pos = Vector3.zero, ahead = Vector3.zero;
 			while (at < _laps)
@@ -92,7 +93,7 @@ namespace Revolt3.Tests
 			}
 		}
 
-		static int Battery(JsonElement _account) { return _account.GetProperty("Batteries").GetProperty(((int)eTicketType.Battery).ToString()).GetProperty("Count").GetInt32(); }
+		public static int Battery(JsonElement _account) { return _account.GetProperty("Batteries").GetProperty(((int)eTicketType.Battery).ToString()).GetProperty("Count").GetInt32(); }
 
 		[Fact]
 		public void ACampaignRaceRunsFromTheLobbyToItsResultsAndBack()
@@ -239,14 +240,14 @@ namespace Revolt3.Tests
 	
 
 		/// <summary>Taps the popup's continue button once it shows.</summary>
-		static void Continue(eSubUI _popup, string _button = "ContinueBtn")
+		public static void Continue(eSubUI _popup, string _button = "ContinueBtn")
 		{
 			Assert.True(RunUntil(() => SubUIIs(_popup)), _popup.ToString());
 			Assert.True(RunUntil(() => UIManager.Instance.GetCurSubUI().transform.Find(_button).gameObject.activeInHierarchy, 5f), _button);
 			Assert.True(TapInSubUI(_button));
 		}
 
-		static string Label(string _path) { return GameObject.Find(_path).GetComponent<UILabel>().text; }
+		public static string Label(string _path) { return GameObject.Find(_path).GetComponent<UILabel>().text; }
 
 		[Fact]
 		public void WinningTheStageClearsItWithItsRewards()

@@ -162,7 +162,7 @@ namespace Revolt3.Car
             if( IsSimpleRate( item.Type ) )
             {
                 int     typeIndex   = (int) item.Type;
-                rate                = rateList[ typeIndex ];
+                rate                = rateList[ typeIndex - (int) Base.TYPE.FireWork ];
 
                 switch( item.Type )
                 {
