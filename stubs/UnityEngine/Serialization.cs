@@ -31,8 +31,14 @@ namespace UnityEngine
 		{
 			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t != typeof(string)
 				&& t.IsDefined(typeof(SerializableAttribute), false) && !t.IsGenericType && !t.IsAbstract
-				&& !t.Assembly.FullName.StartsWith("System") && t.Assembly != typeof(object).Assembly
-				&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+				&& !t.Assembly.FullName.StartsWith("System") && t.Assembly != typeof(object).Assembly;
+		}
+
+		// As Unity's serializer: the class's own parameterless constructor if it has one, else an object no constructor ran on.
+		static object NewSerializable(Type t)
+		{
+			return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 		}
 		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
 
@@ -50,7 +56,7 @@ namespace UnityEngine
 				else if (IsList(t)) f.SetValue(obj, Activator.CreateInstance(t));
 				else if (IsSerializableClass(t))
 				{
-					object v = Activator.CreateInstance(t, true);
+					object v = NewSerializable(t);
 					ApplyDefaults(v, depth + 1);
 					f.SetValue(obj, v);
 				}
@@ -112,7 +118,7 @@ namespace UnityEngine
 			}
 			if (IsSerializableClass(t))
 			{
-				object copy = Activator.CreateInstance(t, true);
+				object copy = NewSerializable(t);
 				CopyFields(v, copy, map, depth + 1);
 				return copy;
 			}

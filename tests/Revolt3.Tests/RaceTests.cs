@@ -350,5 +350,25 @@ namespace Revolt3.Tests
 			Assert.Equal(left, Battery(Account(nickname)));
 			Assert.Empty(Host.Errors);
 		}
+	
+
+		[Fact]
+		public void TheReplayOfAGivenUpRaceRunsItAgainToItsResult()
+		{
+			InRace();
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+			DriveTo(0.3f);
+			GiveUp();
+			Assert.True(TapInSubUI("Finish/CampaignResult/goFail/BtnReplay"));
+			// The race loads again and plays back as recorded: the player's car drives where it went, and the race ends where it was given up.
+			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_STAGE) && GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 20f));
+			Assert.True(ReplayMgr.Ins.IsReplayMode_);
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_RACE_RESULT_FINISH), 20f));
+			Assert.InRange(PlayerManager.Instance.LocalPlayer.SumRate, 0.25f, 0.35f);
+			Continue(eSubUI.SU_RACE_RESULT_FINISH, "Finish/goContinueBtn");
+			InLobby();
+			Assert.False(ReplayMgr.Ins.IsReplayMode_);
+			Assert.Empty(Host.Errors);
+		}
 	}
 }
