@@ -19,11 +19,16 @@ namespace Revolt3.Tests
 		public static string Boot(string _data = null, string _server = null)
 		{
 			_data = _data ?? Path.Combine(Path.GetTempPath(), "revolt3-tests-" + Path.GetRandomFileName());
-			// A new process would start with NetworkManager's first-instance flag clear.
+			// A new process would start with NetworkManager's first-instance flag clear,
 			typeof(NetworkManager).GetField("init", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-			// ... and with no coroutine players of CoroutineMgr's (a scene's objects) yet.
+			// with no coroutine players of CoroutineMgr's (a scene's objects) yet,
 			foreach (string players in new[] { "playerSet", "playerObjSet" })
 				((System.Collections.IDictionary)typeof(CoroutineMgr).GetField(players, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+			// nor with the virtual buttons' click handlers or the race type an earlier race left.
+			foreach (string input in new[] { "buttons_", "axes_" })
+				((System.Collections.IDictionary)typeof(Revolt3.Library.Input.CrossPlatformInputManager).GetField(input, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+			UISystem.Mode.Campaign.uRaceType.Reset();
+			UISystem.Mode.Campaign.uRaceType.PlayType = MyData.Data.ePlayType.None;
 			Scenes.Register(_data, _server);
 			Host.Output = null;
 			Host.LoadFirstScene();
