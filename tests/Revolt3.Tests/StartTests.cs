@@ -26,6 +26,9 @@ namespace Revolt3.Tests
 				((System.Collections.IDictionary)typeof(Revolt3.Library.Input.CrossPlatformInputManager).GetField(input, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
 			UISystem.Mode.Campaign.uRaceType.Reset();
 			UISystem.Mode.Campaign.uRaceType.PlayType = MyData.Data.ePlayType.None;
+			// nor with the projectiles an earlier item race pooled (the pools are static; the objects died with the old scene).
+			foreach (FieldInfo pool in typeof(Revolt3.Projectile.ProjectileManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (pool.GetValue(null) is System.Collections.IList list) list.Clear(); else if (!pool.IsLiteral) pool.SetValue(null, null);
 			Scenes.Register(_data, _server);
 			Host.Output = null;
 			Host.LoadFirstScene();
