@@ -245,7 +245,6 @@ namespace UnityEngine
 		{
 			if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type) && !type.IsInterface)
 			{
-				// "ProceduralMaterial:path" asks for an asset of a kind more exact than the field's.
 				int kind = path.IndexOf(':');
 				if (kind > 0) { type = FindType("UnityEngine." + path.Substring(0, kind)) ?? type; path = path.Substring(kind + 1); }
 				return Resources.Load(path, type);
