@@ -1,5 +1,6 @@
 // The start: loads the first scene and runs frames at real-time pace until the game quits.
-// Standard input is the touchscreen stand-in: tap <object path> [<message>], type <object path> <text>, look, key back, wait <seconds>, quit.
+// Standard input is the touchscreen stand-in: tap <object path> [<message>], type <object path> <text>, look, key back,
+// key up|down|left|right|space [up] (held until "up"), wait <seconds>, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -54,6 +55,12 @@ namespace Revolt3.Player
 			return tail.Length > 0 ? new[] { words[0], path, tail } : new[] { words[0], path };
 		}
 
+		/// <summary>The driving keys: held from "key name" until "key name up".</summary>
+		static readonly System.Collections.Generic.Dictionary<string, KeyCode> Keys = new System.Collections.Generic.Dictionary<string, KeyCode>
+		{
+			{ "up", KeyCode.UpArrow }, { "down", KeyCode.DownArrow }, { "left", KeyCode.LeftArrow }, { "right", KeyCode.RightArrow }, { "space", KeyCode.Space },
+		};
+
 		static void Command(string line)
 		{
 			string[] words = Words(line);
@@ -68,9 +75,10 @@ namespace Revolt3.Player
 					break;
 				case "look": Console.Write(Host.Look()); break;
 				case "key" when words.Length > 1 && words[1] == "back": Host.PressKey(KeyCode.Escape); break;
+				case "key" when words.Length > 1 && Keys.ContainsKey(words[1]): Host.HoldKey(Keys[words[1]], words.Length < 3 || words[2] != "up"); break;
 				case "wait": Host.Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f); break;
 				case "quit": Application.Quit(); break;
-				default: Console.WriteLine("commands: tap <path> [<message>] | type <path> <text> | look | key back | wait <seconds> | quit"); break;
+				default: Console.WriteLine("commands: tap <path> [<message>] | type <path> <text> | look | key back | key up|down|left|right|space [up] | wait <seconds> | quit"); break;
 			}
 		}
 	}

@@ -117,6 +117,12 @@ namespace UnityEngine
 			Input.s_Held.Remove(key);
 		}
 
+		/// <summary>Holds a device key down (an arrow or space) until it is let go.</summary>
+		public static void HoldKey(KeyCode key, bool down)
+		{
+			if (down) Input.s_Held.Add(key); else Input.s_Held.Remove(key);
+		}
+
 		/// <summary>Lets a UI stand-in (NGUI's UICamera) see the object a tap goes to before the message is sent.</summary>
 		public static event Action<GameObject> Tapping;
 

@@ -370,5 +370,29 @@ namespace Revolt3.Tests
 			Assert.False(ReplayMgr.Ins.IsReplayMode_);
 			Assert.Empty(Host.Errors);
 		}
+	
+
+		[Fact]
+		public void TheArrowKeysSteerAndBrakeTheCar()
+		{
+			InRace();
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+			CarController car = PlayerManager.Instance.LocalPlayer;
+			Host.HoldKey(KeyCode.RightArrow, true);
+			Host.Run(0.5f);
+			Assert.True(car.CurrentSteerAngle > 0f);
+			Host.HoldKey(KeyCode.RightArrow, false);
+			Host.HoldKey(KeyCode.LeftArrow, true);
+			Host.Run(0.5f);
+			Assert.True(car.CurrentSteerAngle < 0f);
+			Host.HoldKey(KeyCode.LeftArrow, false);
+			Host.HoldKey(KeyCode.DownArrow, true);
+			Host.Run(0.2f);
+			Assert.Equal(1f, car.BrakeInput);
+			Host.HoldKey(KeyCode.DownArrow, false);
+			Host.Run(0.2f);
+			Assert.Equal(0f, car.BrakeInput);
+			Assert.Empty(Host.Errors);
+		}
 	}
 }
