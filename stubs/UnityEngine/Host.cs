@@ -139,6 +139,12 @@ namespace UnityEngine
 		/// <summary>Lets a plug-in stand-in forget what it keeps for the running app (Facebook's session) when the host is reset.</summary>
 		public static event Action Resetting;
 
+		/// <summary>Holds a device key down (an arrow or space) until it is let go.</summary>
+		public static void HoldKey(KeyCode key, bool down)
+		{
+			if (down) Input.s_Held.Add(key); else Input.s_Held.Remove(key);
+		}
+
 		/// <summary>Lets a UI stand-in (NGUI's UICamera) see the object a tap goes to before the message is sent.</summary>
 		public static event Action<GameObject> Tapping;
 
