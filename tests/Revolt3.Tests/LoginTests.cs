@@ -111,10 +111,10 @@ namespace Revolt3.Tests
 
 		public static string LobbyLabel(string _path) { return UIManager.Instance.GetCurMainUI().transform.Find("objUI_/" + _path).GetComponent<UILabel>().text; }
 
-		/// <summary>The game server's record of the account with that nickname.</summary>
-		public static JsonElement Account(string _nickname)
+		/// <summary>The game server's record of the account with that nickname (in _store, else the tests' server's folder).</summary>
+		public static JsonElement Account(string _nickname, string _store = null)
 		{
-			string store = Path.Combine(System.Environment.GetEnvironmentVariable("REVOLT3_SERVER_DATA"), "accounts.json");
+			string store = Path.Combine(_store ?? System.Environment.GetEnvironmentVariable("REVOLT3_SERVER_DATA"), "accounts.json");
 			using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(store));
 			return doc.RootElement.GetProperty("Accounts").EnumerateArray().Single(a => a.GetProperty("Nickname").GetString() == _nickname).Clone();
 		}
