@@ -4,6 +4,7 @@ using System.Text.Json.Nodes;
 using MyData.Data;
 using Revolt3.GameServer;
 using Revolt3.Mode;
+using Revolt3.Race;
 using UISystem;
 using UnityEngine;
 using Xunit;
@@ -64,10 +65,10 @@ namespace Revolt3.Tests
 			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_CAMERA_SCENE) || MainUIIs(eMainUI.MU_STAGE)));
 			Assert.Equal(tickets - 1, GameManager.Instance.UserData.MyInfo.battery[eTicketType.Ticket].Count);
 			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 20f));
-			Assert.Equal(GPMgr.Instance.WGPInfo_.Lap, GameManager.Instance.RaceManager.GetMaxLap());
+			Assert.Equal(GPMgr.Instance.WGPInfo_.Lap, GameManager.Instance.RaceManager.MaxLap);
 
 			// Driven to the line: IGPRaceEnd records the day's best time, shown on the grand prix result with the season points.
-			DriveTo(GPMgr.Instance.WGPInfo_.Lap);
+			DriveTo(GPMgr.Instance.WGPInfo_.Lap + 0.01f);
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_RACE_RESULT_FINISH)), string.Join("\n", Host.Errors));
 			Host.Run(1f);
 			System.Text.Json.JsonElement account = Account(nickname, s_Store);
@@ -79,6 +80,32 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI("Finish/goContinueBtn"));
 			InLobby();
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MODE_WGP)));
+			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+		}
+
+		[Fact]
+		public void ALimitRaceSpendsABatteryAndARetryAndEndsInItsResultsAndTheStageSelect()
+		{
+			string nickname = GuestAtLevel(3);
+			OpenMode("limitRace_");
+			Tap(eSubUI.SU_POPUP_LIMIT_RACE_SELECT, "Panel_List/Trans_Parent/Prefab(Clone)[0]");
+			Tap(eSubUI.SU_POPUP_LIMIT_STAGE_SELECT, "stepItem__0/items__0");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_LIMIT_MAIN)));
+			Host.Run(0.5f);
+			Assert.True(TapInSubUI("bottomMenu_/BtnRaceStart"));
+			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_CAMERA_SCENE)));
+			Assert.Equal(ePlayType.Speed, GameManager.Instance.RaceManager.Mode);
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 20f));
+
+			// Given up: the server counts the day's retry and the battery; the result leads back to the stage select.
+			GiveUp();
+			System.Text.Json.JsonElement account = Account(nickname, s_Store);
+			Assert.Equal(1, account.GetProperty("Stages").GetProperty("31001").GetProperty("PlayCount").GetInt32());
+			Assert.Equal(1, account.GetProperty("TotalRaceLimit").GetInt32());
+			Assert.Equal(0, GameManager.Instance.UserData.GetCampaignClearPlayCount(31001));
+			Assert.True(TapInSubUI("Finish/goContinueBtn"));
+			InLobby();
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_LIMIT_STAGE_SELECT)));
 			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 		}
 	}
