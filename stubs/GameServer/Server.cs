@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: one HTTP server on the loopback address. GET serves the files that PatchManager
+// Stand-in for the game's servers: one HTTP server on the loopback address, and the multiplayer room server (RoomServer). GET serves the files that PatchManager
 // downloads (PatchFiles); POST <url>/<Method> is a game request, answered by GameRequests.
 using System;
 using System.Collections.Generic;
@@ -15,6 +15,7 @@ namespace Revolt3.GameServer
 		readonly HttpListener m_Listener = new HttpListener();
 		readonly PatchFiles m_Patch;
 		readonly GameRequests m_Game;
+		readonly RoomServer m_Room;
 
 		/// <summary>The base URL the game's NetworkManager and PatchManager point at.</summary>
 		public string Url { get; }
@@ -25,6 +26,8 @@ namespace Revolt3.GameServer
 		{
 			m_Patch = new PatchFiles(_dataFolder);
 			m_Game = new GameRequests(m_Patch.DbPath, _storeFolder);
+			m_Room = new RoomServer(m_Game.MultiRaceResult);
+			m_Game.RoomServer = m_Room.EndPoint;
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -77,6 +80,6 @@ namespace Revolt3.GameServer
 			return form;
 		}
 
-		public void Dispose() { m_Listener.Close(); }
+		public void Dispose() { m_Listener.Close(); m_Room.Dispose(); }
 	}
 }
