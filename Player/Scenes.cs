@@ -15,6 +15,9 @@ namespace Revolt3.Player
 
 		static Server s_Server;
 
+		/// <summary>The server stand-in started here, if any.</summary>
+		public static Server Server => s_Server;
+
 		/// <summary>Points the engine stand-in at this machine's folders and the game's server, and registers the game's scenes.
 		/// The server is REVOLT3_SERVER's, else the stand-in started here on a free loopback port (once a process).</summary>
 		public static void Register(string dataPath = null, string server = null)

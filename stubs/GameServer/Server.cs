@@ -20,6 +20,9 @@ namespace Revolt3.GameServer
 		/// <summary>The base URL the game's NetworkManager and PatchManager point at.</summary>
 		public string Url { get; }
 
+		/// <summary>The multiplayer room server started with this server.</summary>
+		public RoomServer Room => m_Room;
+
 		/// <summary>Starts the server on a free loopback port, with the game data of _dataFolder (schema and rows as SQL, String/ texts),
 		/// keeping its account records in _storeFolder.</summary>
 		public Server(string _dataFolder, string _storeFolder)

@@ -176,6 +176,7 @@ namespace Revolt3.Mode
 
 		public void SendInfo()
 		{
+			NetworkManager.Instance.SendMulti_Info();
 		}
 
 		public void MatchStart()

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using Revolt3.GameServer;
+using Revolt3.Mode;
+using Revolt3.Player;
+using UISystem;
+using UnityEngine;
+using Xunit;
+using static Revolt3.Tests.LoginTests;
+using static Revolt3.Tests.StartTests;
+
+namespace Revolt3.Tests
+{
+	/// <summary>
+	/// Multiplayer. The engine stand-in is one process-wide scene, so one process holds one game: the second player of a
+	/// room is spoken from the test through the game's own packet classes and TCPClient (NetEventHandler's dispatchers,
+	/// registered by the game's join, unpack what it receives into its peer's queue).
+	/// </summary>
+	public class MultiTests
+	{
+		const string Main = "Main/", Match = "Match/grid_/";
+
+		/// <summary>A new guest's multiplayer main popup (MultiInfo), opened as the pause popup of a multi race opens it:
+		/// the mode popup with the multiplay mode to go on with (as written, the mode popup hides its multiplay entry).</summary>
+		static void InMultiMain()
+		{
+			GuestInLobby();
+			UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_SELECT_MODE, new uPopupModeSelect.Value(eGameMode.MULTIPLAY));
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)), UIManager.Instance.GetCurSubUI()?.GetUIType() + " " + UIManager.Instance.GetCurMainUI()?.GetUIType());
+			Host.Run(0.5f);
+		}
+
+		static string SubLabel(string _path) { return UIManager.Instance.GetCurSubUI().transform.Find(_path).GetComponent<UILabel>().text; }
+
+		/// <summary>Runs frames until _done, for at most _seconds of real time (the room server keeps real time).</summary>
+		static bool RunUntilReal(Func<bool> _done, double _seconds = 10)
+		{
+			var clock = Stopwatch.StartNew();
+			while (!_done() && clock.Elapsed.TotalSeconds < _seconds)
+			{
+				Host.Step();
+				Thread.Sleep(2);
+			}
+			return _done();
+		}
+
+		/// <summary>The room's other player: a socket of the game's TCPClient; what arrives is unpacked into its queue.</summary>
+		sealed class Rival
+		{
+			public readonly StateObject Peer;
+			public readonly List<SocketStream> Received = new List<SocketStream>();
+
+			public Rival()
+			{
+				var room = Scenes.Server.Room.EndPoint;
+				Peer = TCPClient.Connect(room.Address.ToString(), room.Port);
+				Assert.True(RunUntilReal(() => Peer.state == PeerState.PEER_STATE_CONNECTED));
+			}
+
+			public void Send(SocketStream _packet) { TCPClient.Send(Peer, _packet); }
+
+			public T Await<T>() where T : SocketStream
+			{
+				Assert.True(RunUntilReal(() =>
+				{
+					while (Peer.recvQueue.Count > 0) Received.Add(Peer.recvQueue.Dequeue());
+					return Received.OfType<T>().Any();
+				}), typeof(T).Name);
+				T packet = Received.OfType<T>().First();
+				Received.Remove(packet);
+				return packet;
+			}
+
+			public void Join(ulong _uuid, string _nickname)
+			{
+				var join = new ReqJoinRoomProtocol { uuid = _uuid, nickname = _nickname, totalmoney = 1234, pic_url = "", _NationFlag = "KR" };
+				join.carinfo.jointid = 1101;
+				join.carinfo.upgradeLevel = 2;
+				join.carinfo.paintInfo[2][3] = 7;
+				Send(join);
+			}
+		}
+
+		[Fact]
+		public void TheMultiplayerMainShowsTheDaysTrackAndTicketsAndAMatchJoinsTheRoomServer()
+		{
+			InMultiMain();
+			var info = MultiMgr.Instance.Info_;
+			Assert.True(info.TrackID > 0);
+			Assert.Equal(info.Lap.ToString(), SubLabel(Main + "trackInfo_/labLaps_"));
+			int tickets = GameManager.Instance.UserData.MyInfo.battery[MyData.Data.eTicketType.Ticket].Count;
+			Assert.Equal(tickets.ToString(), SubLabel(Main + "Label_MatchCount"));
+
+			Assert.True(TapInSubUI(Main + "BtnMatch"));
+			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ == MultiMgr.eSTATE.WaitMatchingRoom));
+			Assert.True(UIManager.Instance.GetCurSubUI().transform.Find("Match").gameObject.activeSelf);
+
+			// Back on the matching page leaves the room: a player who joins next is alone there.
+			Assert.True(TapInSubUI("BtnBack"));
+			Assert.True(UIManager.Instance.GetCurSubUI().transform.Find("Main").gameObject.activeSelf);
+			RunUntilReal(() => false, 0.5);
+			var rival = new Rival();
+			rival.Join(900001, "Rival");
+			Assert.Empty(rival.Await<ResJoinRoomProtocol>().users);
+		}
+
+		[Fact]
+		public void TwoPlayersMeetInARoomAndTheGameStartCarriesEachPlayersCar()
+		{
+			RoomServer.ReadyWait = TimeSpan.FromSeconds(1);
+			InMultiMain();
+			string nickname = GameManager.Instance.UserData.Nickname;
+			Assert.True(TapInSubUI(Main + "BtnMatch"));
+			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ == MultiMgr.eSTATE.WaitMatchingRoom));
+
+			var rival = new Rival();
+			rival.Join(900002, "Rival");
+			ResJoinRoomProtocol joined = rival.Await<ResJoinRoomProtocol>();
+			Assert.Equal(0, joined.error);
+			Assert.Equal(nickname, Assert.Single(joined.users)._NickName);
+			Assert.Equal(GameManager.Instance.UserData.UUID, joined.users[0].uuid);
+
+			// The game's matching page shows the one who came in.
+			Assert.True(RunUntilReal(() => MultiMgr.Instance.UserList.Count == 2));
+			Host.Run(1f);
+			Assert.Equal("Rival", SubLabel(Match + "UserInfo_1/Info/Label_Name"));
+
+			// Ready after the wait: both come in and the game start carries each player's car as it was packed.
+			rival.Await<NotiRoomReadyProtocol>();
+			rival.Send(new ReqComeinGame());
+			NotiGameStart start = rival.Await<NotiGameStart>();
+			Assert.Equal(1, start.error);
+			var mine = start.userinfo.Single(u => u.uuid == GameManager.Instance.UserData.UUID);
+			Assert.Equal(GameManager.Instance.UserData.SelectedCarTableData.CarJointID, mine.carinfo.jointid);
+			var theirs = start.userinfo.Single(u => u.uuid == 900002);
+			Assert.Equal((1101, 2, 7, 1234L, "Rival"), (theirs.carinfo.jointid, theirs.carinfo.upgradeLevel, theirs.carinfo.paintInfo[2][3], theirs.money, theirs.name));
+			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ >= MultiMgr.eSTATE.MatchingEnd));
+			Assert.Equal(2, MultiMgr.Instance.UserList.Count);
+		}
+	}
+}
