@@ -29,7 +29,7 @@ namespace Revolt3.Tests
 		{
 			GuestInLobby();
 			UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_SELECT_MODE, new uPopupModeSelect.Value(eGameMode.MULTIPLAY));
-			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)), UIManager.Instance.GetCurSubUI()?.GetUIType() + " " + UIManager.Instance.GetCurMainUI()?.GetUIType());
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)));
 			Host.Run(0.5f);
 		}
 
@@ -139,6 +139,7 @@ namespace Revolt3.Tests
 			Assert.Equal((1101, 2, 7, 1234L, "Rival"), (theirs.carinfo.jointid, theirs.carinfo.upgradeLevel, theirs.carinfo.paintInfo[2][3], theirs.money, theirs.name));
 			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ >= MultiMgr.eSTATE.MatchingEnd));
 			Assert.Equal(2, MultiMgr.Instance.UserList.Count);
+
 		}
 	}
 }
