@@ -714,7 +714,6 @@ namespace Revolt3
 		public void SendMulti_ExitRoom()
 		{
 			if( IsSendPK ) return;
-			IsSendPK = true;
 
 			Debug.LogError("SendExitRoom");
 

@@ -331,8 +331,9 @@ namespace Revolt3.GameServer
 						room.NextTick = now.AddSeconds(1);
 						if (room.Step == Step.Countdown)
 						{
+							room.Count++;
 							foreach (Player player in room.Players)
-								Send(player, Packet.NOTI_RACE_START, new Writer().Int(++room.Count));
+								Send(player, Packet.NOTI_RACE_START, new Writer().Int(room.Count));
 							if (room.Count == StartCount)
 								room.Step = Step.Race;
 						}

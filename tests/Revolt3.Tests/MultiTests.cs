@@ -6,6 +6,7 @@ using System.Threading;
 using Revolt3.GameServer;
 using Revolt3.Mode;
 using Revolt3.Player;
+using Revolt3.Race;
 using UISystem;
 using UnityEngine;
 using Xunit;
@@ -77,8 +78,10 @@ namespace Revolt3.Tests
 			public void Join(ulong _uuid, string _nickname)
 			{
 				var join = new ReqJoinRoomProtocol { uuid = _uuid, nickname = _nickname, totalmoney = 1234, pic_url = "", _NationFlag = "KR" };
-				join.carinfo.jointid = 1101;
-				join.carinfo.upgradeLevel = 2;
+				join.carinfo.jointid = 2001;
+				join.carinfo.operationLevel = join.carinfo.controlLevel = join.carinfo.tireLevel = 2101;
+				join.carinfo.upgradeLevel = 2002;
+				join.carinfo.decalSlot = 1;
 				join.carinfo.paintInfo[2][3] = 7;
 				Send(join);
 			}
@@ -107,17 +110,24 @@ namespace Revolt3.Tests
 			Assert.Empty(rival.Await<ResJoinRoomProtocol>().users);
 		}
 
-		[Fact]
-		public void TwoPlayersMeetInARoomAndTheGameStartCarriesEachPlayersCar()
+		/// <summary>A guest's match with a rival who joins: both ready after the room's wait, the rival comes in and gets
+		/// the game start.</summary>
+		static Rival MatchWithRival(ulong _uuid)
 		{
 			RoomServer.ReadyWait = TimeSpan.FromSeconds(1);
 			InMultiMain();
-			string nickname = GameManager.Instance.UserData.Nickname;
 			Assert.True(TapInSubUI(Main + "BtnMatch"));
 			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ == MultiMgr.eSTATE.WaitMatchingRoom));
-
 			var rival = new Rival();
-			rival.Join(900002, "Rival");
+			rival.Join(_uuid, "Rival");
+			return rival;
+		}
+
+		[Fact]
+		public void TwoPlayersMeetInARoomAndTheGameStartCarriesEachPlayersCar()
+		{
+			var rival = MatchWithRival(900002);
+			string nickname = GameManager.Instance.UserData.Nickname;
 			ResJoinRoomProtocol joined = rival.Await<ResJoinRoomProtocol>();
 			Assert.Equal(0, joined.error);
 			Assert.Equal(nickname, Assert.Single(joined.users)._NickName);
@@ -136,10 +146,40 @@ namespace Revolt3.Tests
 			var mine = start.userinfo.Single(u => u.uuid == GameManager.Instance.UserData.UUID);
 			Assert.Equal(GameManager.Instance.UserData.SelectedCarTableData.CarJointID, mine.carinfo.jointid);
 			var theirs = start.userinfo.Single(u => u.uuid == 900002);
-			Assert.Equal((1101, 2, 7, 1234L, "Rival"), (theirs.carinfo.jointid, theirs.carinfo.upgradeLevel, theirs.carinfo.paintInfo[2][3], theirs.money, theirs.name));
+			Assert.Equal((2001, 2002, 7, 1234L, "Rival"), (theirs.carinfo.jointid, theirs.carinfo.upgradeLevel, theirs.carinfo.paintInfo[2][3], theirs.money, theirs.name));
 			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ >= MultiMgr.eSTATE.MatchingEnd));
 			Assert.Equal(2, MultiMgr.Instance.UserList.Count);
+		}
 
+		[Fact]
+		public void AMultiplayerRaceRunsFromTheGameStartToItsResultAndBackToTheLobby()
+		{
+			var rival = MatchWithRival(900003);
+			rival.Await<NotiRoomReadyProtocol>();
+			rival.Send(new ReqComeinGame());
+			rival.Await<NotiGameStart>();
+			rival.Send(new ReqLoadCompleted());
+			// The server counts the start down in real time.
+			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ == MultiMgr.eSTATE.StartRace && GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 30), string.Join("\n", Host.Errors));
+
+			// The player's goal reaches the rival; the rival's goal ends the race, whose result MutilRaceEnd pays once.
+			RaceTests.DriveTo(MultiMgr.Instance.Info_.Lap + 0.01f);
+			NotiGoal goal = rival.Await<NotiGoal>();
+			Assert.Equal(GameManager.Instance.UserData.UUID, goal.uuid);
+			rival.Send(new ReqGoal { uuid = 900003, rank = 2, lapTime = goal.lapTime + 1000 });
+			Assert.True(RunUntilReal(() => SubUIIs(eSubUI.SU_RACE_RESULT_FINISH), 20), string.Join("\n", Host.Errors));
+			Host.Run(1f);
+			Assert.Equal(1, MultiMgr.Instance.Result.MyRank);
+			string nickname = GameManager.Instance.UserData.Nickname;
+			Assert.Equal(nickname, GameObject.Find("UIRoot/SubUIRoot/SU_RACE_RESULT_FINISH(Clone)/Finish/Players_0/UserName/Label_Name").GetComponent<UILabel>().text);
+			var season = Assert.Single(Account(nickname).GetProperty("MultiSeasons").EnumerateArray());
+			Assert.Equal(1, season.GetProperty("Races").GetInt32());
+			Assert.Equal(MultiMgr.Instance.Result.MyRewardValue[0].Value, season.GetProperty("Bp").GetInt32());
+
+			Assert.True(TapInSubUI("Finish/goContinueBtn"));
+			InLobby();
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)), UIManager.Instance.GetCurSubUI()?.name);
+			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 		}
 	}
 }

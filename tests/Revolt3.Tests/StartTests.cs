@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Revolt3.Player;
@@ -32,6 +33,12 @@ namespace Revolt3.Tests
 			// nor with the projectiles an earlier item race pooled (the pools are static; the objects died with the old scene).
 			foreach (FieldInfo pool in typeof(Revolt3.Projectile.ProjectileManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 				if (pool.GetValue(null) is System.Collections.IList list) list.Clear(); else if (!pool.IsLiteral) pool.SetValue(null, null);
+			// nor with the room sockets (closed, as the old process's would be) and the dispatchers bound to the old NetworkManager.
+			var peers = (List<StateObject>)typeof(TCPClient).GetField("peers_", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			peers.ForEach(TCPClient.ClosePeer);
+			peers.Clear();
+			((List<StateObject>)typeof(NetEventHandler).GetField("peerList", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+			NetEventHandler.ClearDispatcher();
 			Scenes.Register(_data, _server);
 			Host.Output = null;
 			Host.LoadFirstScene();

@@ -482,6 +482,7 @@ public class CarManager : MonoBehaviour
                 MultiMgr.Instance.UserList[iLine].InputControl = goCar.AddComponent<MultiControl>() as MultiControl;
             }
             cCarController.AccelFactor = 1.0f;
+            MultiMgr.Instance.UserList[iLine].Handler = cCarController;
         }
 
         yield return new WaitForFixedUpdate();

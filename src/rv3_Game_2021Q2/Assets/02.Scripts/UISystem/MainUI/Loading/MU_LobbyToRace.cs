@@ -182,6 +182,6 @@ public class LobbyToRaceValue : UISystem.UIValueBase {
 	public eGameMode GameMode_;
     public uLobbyToRace.eTYPE LoadingType;
 
-    public int stageID_ = -1;
+    public int stageID_ = 0;
     public int trackID_ = -1;
 }
