@@ -70,7 +70,12 @@ namespace UnityEngine
 		public static void Run(float seconds)
 		{
 			float until = Time.time + seconds;
-			while (Time.time < until && !QuitRequested) Step();
+			// While the game is paused (timeScale 0, as under a guide popup) its time stands: run the frames of that many seconds.
+			for (int paused = 0; Time.time < until && !QuitRequested && paused * FrameStep < seconds; )
+			{
+				Step();
+				if (Time.timeScale == 0f) paused++;
+			}
 		}
 
 		internal static void ApplySceneLoad()
