@@ -17,12 +17,12 @@ namespace Revolt3.Tests
 	public class GarageTests
 	{
 		const string CargoItems = "cargoList_/panelScroll_/wrapContent_";
-		const int Onroad = 1001, Buggy = 2001, Monster = 3001;
+		public const int Onroad = 1001, Buggy = 2001, Monster = 3001;
 
 		#region Helpers
 		static Transform Screen { get { return UIManager.Instance.GetCurMainUI().transform; } }
 
-		static Transform Popup { get { return UIManager.Instance.GetCurSubUI().transform; } }
+		public static Transform Popup { get { return UIManager.Instance.GetCurSubUI().transform; } }
 
 		static string Label(Transform _root, string _path) { return _root.Find(_path).GetComponent<UILabel>().text; }
 
@@ -30,7 +30,7 @@ namespace Revolt3.Tests
 
 		static bool Shown(Transform _root, string _path) { Transform t = _root.Find(_path); return t != null && t.gameObject.activeInHierarchy; }
 
-		static string CarName(int _jointId)
+		public static string CarName(int _jointId)
 		{
 			return GameManager.GetString(DataManager.GetRV3_CarBodyTable(DataManager.GetRV3_CarJointTable(_jointId).BodyID).CarBodyName);
 		}
@@ -78,7 +78,7 @@ namespace Revolt3.Tests
 		}
 
 		/// <summary>The path of the cargo list's item that shows the car.</summary>
-		static string CargoItem(int _jointId)
+		public static string CargoItem(int _jointId)
 		{
 			Transform item = Popup.Find(CargoItems).Cast<Transform>().Single(t => t.gameObject.activeSelf && Label(t, "myCar_/labCarName_") == CarName(_jointId));
 			return CargoItems + "/" + item.name;

@@ -99,6 +99,23 @@ namespace Revolt3.Tests
 		public static int Battery(JsonElement _account) { return _account.GetProperty("Batteries").GetProperty(((int)eTicketType.Battery).ToString()).GetProperty("Count").GetInt32(); }
 
 		[Fact]
+		public void TheStagesCarPickChangesTheCarThatThenRaces()
+		{
+			GuestInLobby();
+			OpenStage(1, 1);
+			WaitAndTap(eSubUI.SU_POPUP_MODE_CAMPAIGN, "bottomMenu_/BtnCarSelect");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE)));
+			Host.Run(1f);
+			Assert.Equal(DataManager.GetRV3_CampaignModeTable(10101).EnterBattery.ToString("00"), GarageTests.Popup.Find("bottomMenu_/wwlStart_").GetComponent<uWidgetWithLabel>().text_);
+			WaitAndTap(eSubUI.SU_POPUP_CARGO_MODE, GarageTests.CargoItem(GarageTests.Buggy));
+			WaitAndTap(eSubUI.SU_POPUP_CARGO_CHANGE, "BtnYes");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE) && GameManager.Instance.UserData.SelectedCarTableData.CarJointID == GarageTests.Buggy));
+			Host.Run(0.5f);
+			StartRace();
+			Assert.Equal(eBodyType.Buggy, PlayerManager.Instance.LocalPlayer.BodyTable.BodyType);
+		}
+
+		[Fact]
 		public void ACampaignRaceRunsFromTheLobbyToItsResultsAndBack()
 		{
 			GuestInLobby();
