@@ -71,7 +71,7 @@ namespace Revolt3.Tests
 		}
 
 		/// <summary>The names of the cars the cargo list shows, in its order.</summary>
-		static List<string> CargoCars()
+		public static List<string> CargoCars()
 		{
 			return Popup.Find(CargoItems).Cast<Transform>().Where(t => t.gameObject.activeSelf).OrderBy(t => t.name)
 				.Select(t => Label(t, "myCar_/labCarName_")).ToList();
