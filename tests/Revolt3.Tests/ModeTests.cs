@@ -180,8 +180,8 @@ namespace Revolt3.Tests
 			OpenMode("limitRace_");
 			const string row = "Panel_List/Trans_Parent/Prefab(Clone)";
 			Tap(eSubUI.SU_POPUP_LIMIT_RACE_SELECT, row + "[0]/BtnGroupCar");
-			Assert.Equal(GameManager.GetString(15029), SubUILabel("Lable_Title"));
 			Assert.Equal(new[] { GarageTests.CarName(GarageTests.Onroad), GarageTests.CarName(GarageTests.Buggy) + " +piece" }, GroupCars());
+			Assert.Equal(GameManager.GetString(DataManager.GetRV3_LimitGroupTable(1).GroupString), SubUILabel("Lable_Title"));
 			Assert.True(TapInSubUI("BtnClose"));
 			// The second group asks for a car the player has not got: its row is locked, and a tap on it shows its cars.
 			Tap(eSubUI.SU_POPUP_LIMIT_RACE_SELECT, row + "[1]");
@@ -229,6 +229,7 @@ namespace Revolt3.Tests
 			Host.Run(0.5f);
 			account = Account(nickname, s_Store);
 			Assert.Equal(7, account.GetProperty("Gem").GetInt32());
+			Assert.True(RunUntil(() => Gems == 7, 5f), "top bar gems " + Gems);
 			Assert.Equal(0, account.GetProperty("Stages").GetProperty("31001").GetProperty("PlayCount").GetInt32());
 			Assert.Equal(1, account.GetProperty("Stages").GetProperty("31001").GetProperty("BuyCount").GetInt32());
 			Assert.Equal(vip.VIPLimitRetryCount, GameManager.Instance.UserData.GetCampaignClearPlayCount(31001));
