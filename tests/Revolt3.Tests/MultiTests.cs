@@ -24,12 +24,13 @@ namespace Revolt3.Tests
 	{
 		const string Main = "Main/", Match = "Match/grid_/";
 
-		/// <summary>A new guest's multiplayer main popup (MultiInfo), opened as the pause popup of a multi race opens it:
-		/// the mode popup with the multiplay mode to go on with (as written, the mode popup hides its multiplay entry).</summary>
+		/// <summary>A new guest's multiplayer main popup, as a user opens it: the lobby's mode select, then its multiplay
+		/// button (MultiInfo's answer opens the popup).</summary>
 		static void InMultiMain()
 		{
 			GuestInLobby();
-			UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_SELECT_MODE, new uPopupModeSelect.Value(eGameMode.MULTIPLAY));
+			Assert.True(Host.Tap("UIRoot/MainUIRoot/MU_LOBBY(Clone)/Panel_MoveModeSelect/btnModeSelect"));
+			RaceTests.WaitAndTap(eSubUI.SU_POPUP_SELECT_MODE, "BtnMultiRace");
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)));
 			Host.Run(0.5f);
 		}
@@ -87,16 +88,63 @@ namespace Revolt3.Tests
 			}
 		}
 
+		/// <summary>The rows a reward list popup made from its item prefab, in order.</summary>
+		static List<Transform> Rows()
+		{
+			return UIManager.Instance.GetCurSubUI().transform.Find("Panel_List/Trans_Parent").Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
+		}
+
+		static string RowLabel(Transform _row, string _path) { return _row.Find(_path).GetComponent<UILabel>().text; }
+
+		/// <summary>Opens a reward list from the main's reward panel, waits for its rows and returns them.</summary>
+		static List<Transform> OpenRewardList(string _button, eSubUI _list, int _rows)
+		{
+			Assert.True(TapInSubUI(Main + "Reward/" + _button));
+			Assert.True(RunUntil(() => SubUIIs(_list) && Rows().Count == _rows), _list + string.Join("\n", Host.Errors));
+			return Rows();
+		}
+
 		[Fact]
-		public void TheMultiplayerMainShowsTheDaysTrackAndTicketsAndAMatchJoinsTheRoomServer()
+		public void TheMultiplayerInfoShowsTheSeasonTrackAndTicketsAndBothRewardListsTheirRows()
 		{
 			InMultiMain();
 			var info = MultiMgr.Instance.Info_;
+			Assert.Equal(info.TodaySeasonNum.ToString(), SubLabel(Main + "Top/Label_No"));
+			Assert.InRange(info.TodaySeasonNum, 1, 7);
+			Assert.Equal(("0", "0", "0"), (SubLabel(Main + "Top/Label_CurrentLP"), SubLabel(Main + "Top/Label_TodayLP"), SubLabel(Main + "Top/Label_RaceCount")));
 			Assert.True(info.TrackID > 0);
 			Assert.Equal(info.Lap.ToString(), SubLabel(Main + "trackInfo_/labLaps_"));
 			int tickets = GameManager.Instance.UserData.MyInfo.battery[MyData.Data.eTicketType.Ticket].Count;
 			Assert.Equal(tickets.ToString(), SubLabel(Main + "Label_MatchCount"));
 
+			// The panel's next three LP milestones and the season's top three rewards; each list shows every row.
+			var lp = MyData.Data.DataManager.GetRV3_MultiplayLPRewardTables();
+			var season = MyData.Data.DataManager.GetRV3_MultiplayRankRewardTables();
+			for (int i = 0; i < 3; ++i)
+			{
+				Assert.Equal(lp[i].LPValue.ToString("###,##0"), SubLabel(Main + "Reward/LPRewards_" + i + "/Label_LP"));
+				Assert.Equal(season[i].RankRewardValue.ToString("###,##0"), SubLabel(Main + "Reward/RaceEndsRewards_" + i + "/Label_BP"));
+			}
+			List<Transform> rows = OpenRewardList("BtnLPRewardList", eSubUI.SU_POPUP_MULTI_LP_REWARD_LIST, lp.Length);
+			Assert.Equal(lp.Select(r => (r.LPValue.ToString("###,##0"), r.LPRewardValue.ToString("###,##0"))), rows.Select(r => (RowLabel(r, "Label_LP"), RowLabel(r, "Label_BP"))));
+			Assert.True(TapInSubUI("BtnBack"));
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)));
+			Host.Run(0.5f);
+
+			rows = OpenRewardList("BtnRaceEndsRewardList", eSubUI.SU_POPUP_MULTI_SEASON_REWARD_LIST, season.Length);
+			Assert.Equal(("1", "1,000"), (RowLabel(rows[0], "Label_Rank"), RowLabel(rows[0], "Label_BP")));
+			Assert.Equal(season.Select(r => r.RankRewardValue.ToString("###,##0")), rows.Select(r => RowLabel(r, "Label_BP")));
+			Assert.Equal(string.Format("{0} ~ {1}", season[3].RankStart, season[3].RankEnd), RowLabel(rows[3], "Label_Rank"));
+			Assert.True(TapInSubUI("BtnBack"));
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)));
+			Host.Run(0.5f);
+			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+		}
+
+		[Fact]
+		public void AMatchJoinsTheRoomServerAndBackLeavesTheRoom()
+		{
+			InMultiMain();
 			Assert.True(TapInSubUI(Main + "BtnMatch"));
 			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ == MultiMgr.eSTATE.WaitMatchingRoom));
 			Assert.True(UIManager.Instance.GetCurSubUI().transform.Find("Match").gameObject.activeSelf);
@@ -110,12 +158,27 @@ namespace Revolt3.Tests
 			Assert.Empty(rival.Await<ResJoinRoomProtocol>().users);
 		}
 
-		/// <summary>A guest's match with a rival who joins: both ready after the room's wait, the rival comes in and gets
-		/// the game start.</summary>
-		static Rival MatchWithRival(ulong _uuid)
+		/// <summary>The main's car pick: the cargo popup, a car changed to, back on the main that shows it.</summary>
+		static void PickCar(int _jointId)
+		{
+			Assert.True(TapInSubUI(Main + "MyCar/BtnSelectCar"));
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO)));
+			Host.Run(1f);
+			Assert.True(TapInSubUI(GarageTests.CargoItem(_jointId)));
+			RaceTests.WaitAndTap(eSubUI.SU_POPUP_CARGO_CHANGE, "BtnYes");
+			// The cargo popup closes itself once the car is changed.
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN) && GameManager.Instance.UserData.SelectedCarTableData.CarJointID == _jointId));
+			Host.Run(0.5f);
+			Assert.Equal(GarageTests.CarName(_jointId), SubLabel(Main + "MyCar/myCar_/labCarName_"));
+		}
+
+		/// <summary>A guest's match (with the car picked first, if one is given) with a rival who joins: both ready after
+		/// the room's wait, the rival comes in and gets the game start.</summary>
+		static Rival MatchWithRival(ulong _uuid, int _car = 0)
 		{
 			RoomServer.ReadyWait = TimeSpan.FromSeconds(1);
 			InMultiMain();
+			if (_car != 0) PickCar(_car);
 			Assert.True(TapInSubUI(Main + "BtnMatch"));
 			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ == MultiMgr.eSTATE.WaitMatchingRoom));
 			var rival = new Rival();
@@ -124,9 +187,9 @@ namespace Revolt3.Tests
 		}
 
 		[Fact]
-		public void TwoPlayersMeetInARoomAndTheGameStartCarriesEachPlayersCar()
+		public void TwoPlayersMeetInARoomAndTheGameStartCarriesEachPlayersPickedCar()
 		{
-			var rival = MatchWithRival(900002);
+			var rival = MatchWithRival(900002, GarageTests.Buggy);
 			string nickname = GameManager.Instance.UserData.Nickname;
 			ResJoinRoomProtocol joined = rival.Await<ResJoinRoomProtocol>();
 			Assert.Equal(0, joined.error);
@@ -144,7 +207,7 @@ namespace Revolt3.Tests
 			NotiGameStart start = rival.Await<NotiGameStart>();
 			Assert.Equal(1, start.error);
 			var mine = start.userinfo.Single(u => u.uuid == GameManager.Instance.UserData.UUID);
-			Assert.Equal(GameManager.Instance.UserData.SelectedCarTableData.CarJointID, mine.carinfo.jointid);
+			Assert.Equal(GarageTests.Buggy, mine.carinfo.jointid);
 			var theirs = start.userinfo.Single(u => u.uuid == 900002);
 			Assert.Equal((2001, 2002, 7, 1234L, "Rival"), (theirs.carinfo.jointid, theirs.carinfo.upgradeLevel, theirs.carinfo.paintInfo[2][3], theirs.money, theirs.name));
 			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ >= MultiMgr.eSTATE.MatchingEnd));
@@ -179,6 +242,11 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI("Finish/goContinueBtn"));
 			InLobby();
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)), UIManager.Instance.GetCurSubUI()?.name);
+			// The main shows the season's LP and race count as MultiInfo now answers them.
+			int lp = Account(nickname).GetProperty("MultiSeasons")[0].GetProperty("Points").GetInt32();
+			Assert.True(lp > 0);
+			Assert.True(RunUntil(() => SubLabel(Main + "Top/Label_CurrentLP") == lp.ToString("###,##0")), SubLabel(Main + "Top/Label_CurrentLP"));
+			Assert.Equal("1", SubLabel(Main + "Top/Label_RaceCount"));
 			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 		}
 	}
