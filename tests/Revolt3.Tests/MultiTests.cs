@@ -214,14 +214,46 @@ namespace Revolt3.Tests
 			Assert.Equal(2, MultiMgr.Instance.UserList.Count);
 		}
 
-		[Fact]
-		public void AMultiplayerRaceRunsFromTheGameStartToItsResultAndBackToTheLobby()
+		/// <summary>A match whose rival comes in and has loaded: the game loads the race, and the room counts its start.</summary>
+		static Rival InMultiRace(ulong _uuid)
 		{
-			var rival = MatchWithRival(900003);
+			var rival = MatchWithRival(_uuid);
 			rival.Await<NotiRoomReadyProtocol>();
 			rival.Send(new ReqComeinGame());
 			rival.Await<NotiGameStart>();
 			rival.Send(new ReqLoadCompleted());
+			return rival;
+		}
+
+		[Fact]
+		public void AMultiplayerRaceGivenUpInItsCountdownReturnsToTheMultiplayerPopupWhoseCarPickChangesTheCar()
+		{
+			InMultiRace(900005);
+			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_STAGE) && GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.StartCountDown));
+			Host.Run(0.5f);
+			RaceTests.TapHud("gamePadHandler/btnPause");
+			Host.Step(25);
+			Assert.True(TapInSubUI("grid_/BtnGiveUp"));
+			Host.Step(25);
+			Assert.True(TapInSubUI("BtnYes"));
+			// Back in the lobby the pause popup's multiplay stack opens: the mode select, the WGP class select, the multiplayer popup.
+			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_LOBBY) && SubUIIs(eSubUI.SU_POPUP_MODE_MULTI)));
+			Assert.NotNull(UIManager.Instance.FindSubUI(eSubUI.SU_POPUP_SELECT_WGP_RANK));
+
+			RaceTests.WaitAndTap(eSubUI.SU_POPUP_MODE_MULTI, "BtnCarSelect");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE)));
+			Host.Run(1f);
+			Assert.Equal("01", GarageTests.Popup.Find("bottomMenu_/wwlStart_").GetComponent<uWidgetWithLabel>().text_);
+			Assert.True(TapInSubUI(GarageTests.CargoItem(GarageTests.Buggy)));
+			RaceTests.WaitAndTap(eSubUI.SU_POPUP_CARGO_CHANGE, "BtnYes");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE) && GameManager.Instance.UserData.SelectedCarTableData.CarJointID == GarageTests.Buggy));
+			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+		}
+
+		[Fact]
+		public void AMultiplayerRaceRunsFromTheGameStartToItsResultAndBackToTheLobby()
+		{
+			var rival = InMultiRace(900003);
 			// The server counts the start down in real time.
 			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ == MultiMgr.eSTATE.StartRace && GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 30), string.Join("\n", Host.Errors));
 
