@@ -226,7 +226,7 @@ namespace Revolt3.Tests
 		}
 
 		[Fact]
-		public void AMultiplayerRaceGivenUpInItsCountdownReturnsToTheMultiplayerPopupWhoseCarPickChangesTheCar()
+		public void AMultiplayerRaceGivenUpInItsCountdownReturnsToTheMultiplayerPopupWhoseCarPickChangesTheCarAndGoesOnToTheMain()
 		{
 			InMultiRace(900005);
 			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_STAGE) && GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.StartCountDown));
@@ -247,6 +247,9 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI(GarageTests.CargoItem(GarageTests.Buggy)));
 			RaceTests.WaitAndTap(eSubUI.SU_POPUP_CARGO_CHANGE, "BtnYes");
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE) && GameManager.Instance.UserData.SelectedCarTableData.CarJointID == GarageTests.Buggy));
+			// The car pick's start goes on to the multiplayer main, where the match is.
+			RaceTests.WaitAndTap(eSubUI.SU_POPUP_CARGO_MODE, "bottomMenu_/BtnRaceStart");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)));
 			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 		}
 

@@ -181,6 +181,7 @@ namespace Revolt3.Mode
 
 		public void MatchStart()
 		{
+			SendInfo();
 		}
 
 		public void MatchingCancel()
