@@ -150,11 +150,7 @@ namespace Revolt3.Tests
 			Assert.Equal(GameManager.GetString(11327), SubUILabel("labMsg_"));
 			Assert.True(TapInSubUI("BtnOk"));
 
-			Opens(eSubUI.SU_POPUP_CARGO_MODE);
-			Assert.True(TapInSubUI(GarageTests.CargoItem(GarageTests.Onroad)));
-			Tap(eSubUI.SU_POPUP_CARGO_CHANGE, "BtnYes");
-			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE) && GameManager.Instance.UserData.SelectedCarTableData.CarJointID == GarageTests.Onroad));
-			Host.Run(0.5f);
+			RaceTests.ChangeCarInPick(GarageTests.Onroad);
 			Assert.True(TapInSubUI("bottomMenu_/BtnRaceStart"));
 			Opens(eSubUI.SU_MSGBOX_TICKETS_REFRESH);
 			Assert.Equal(Constants.STR.TICKETS_REFRESH, SubUILabel("Label_Title_Tickets_Refresh"));

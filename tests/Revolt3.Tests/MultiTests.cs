@@ -244,9 +244,7 @@ namespace Revolt3.Tests
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE)));
 			Host.Run(1f);
 			Assert.Equal("01", GarageTests.Popup.Find("bottomMenu_/wwlStart_").GetComponent<uWidgetWithLabel>().text_);
-			Assert.True(TapInSubUI(GarageTests.CargoItem(GarageTests.Buggy)));
-			RaceTests.WaitAndTap(eSubUI.SU_POPUP_CARGO_CHANGE, "BtnYes");
-			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE) && GameManager.Instance.UserData.SelectedCarTableData.CarJointID == GarageTests.Buggy));
+			RaceTests.ChangeCarInPick(GarageTests.Buggy);
 			// The car pick's start goes on to the multiplayer main, where the match is.
 			RaceTests.WaitAndTap(eSubUI.SU_POPUP_CARGO_MODE, "bottomMenu_/BtnRaceStart");
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)));

@@ -58,6 +58,17 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI(_path), _path);
 		}
 
+		/// <summary>In the open car pick (SU_POPUP_CARGO_MODE), changes to that car and waits for the pick to show again.</summary>
+		public static void ChangeCarInPick(int _jointId)
+		{
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE)));
+			Host.Run(0.5f);
+			Assert.True(TapInSubUI(GarageTests.CargoItem(_jointId)));
+			WaitAndTap(eSubUI.SU_POPUP_CARGO_CHANGE, "BtnYes");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE) && GameManager.Instance.UserData.SelectedCarTableData.CarJointID == _jointId));
+			Host.Run(0.5f);
+		}
+
 		/// <summary>Taps a HUD button of the race.</summary>
 		public static void TapHud(string _path) { Assert.True(Host.Tap(Stage + _path), _path); }
 
@@ -107,10 +118,7 @@ namespace Revolt3.Tests
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE)));
 			Host.Run(1f);
 			Assert.Equal(DataManager.GetRV3_CampaignModeTable(10101).EnterBattery.ToString("00"), GarageTests.Popup.Find("bottomMenu_/wwlStart_").GetComponent<uWidgetWithLabel>().text_);
-			WaitAndTap(eSubUI.SU_POPUP_CARGO_MODE, GarageTests.CargoItem(GarageTests.Buggy));
-			WaitAndTap(eSubUI.SU_POPUP_CARGO_CHANGE, "BtnYes");
-			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_CARGO_MODE) && GameManager.Instance.UserData.SelectedCarTableData.CarJointID == GarageTests.Buggy));
-			Host.Run(0.5f);
+			ChangeCarInPick(GarageTests.Buggy);
 			StartRace();
 			Assert.Equal(eBodyType.Buggy, PlayerManager.Instance.LocalPlayer.BodyTable.BodyType);
 		}
