@@ -566,6 +566,7 @@ namespace Revolt3
 
 			if( MultiPeer != null )
 			{
+				this.IsSendPK = false;
 				result( null, (int)NetworkManager.HttpResult.MULTI_ALREADY_USE );
 				return;
 			}
@@ -577,6 +578,7 @@ namespace Revolt3
 				new Listener( delegate( int err, JSONObject json ){
 				if( err == 0 )
 				{
+					GameManager.Instance.UserData.FromJsonObjectBattery(json);
 					if( TestMode )
 					{
 						this.MultiJoin("192.168.1.101",2222, result);

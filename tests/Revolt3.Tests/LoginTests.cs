@@ -90,9 +90,9 @@ namespace Revolt3.Tests
 		}
 
 		/// <summary>Closes the popups on top as a user closes them; one without a button (an effect) closes by itself.</summary>
-		public static void ClosePopups()
+		public static void ClosePopups(eSubUI? _until = null)
 		{
-			for (int i = 0; i < 10 && UIManager.Instance.GetCurSubUI() != null; i++)
+			for (int i = 0; i < 10 && UIManager.Instance.GetCurSubUI() != null && !(_until.HasValue && SubUIIs(_until.Value)); i++)
 			{
 				Transform popup = UIManager.Instance.GetCurSubUI().transform;
 				string button = new[] { "BtnClose", "BtnYes", "BtnOk" }.FirstOrDefault(b => popup.Find(b) != null);
@@ -147,6 +147,21 @@ namespace Revolt3.Tests
 			InLobby();
 			Assert.Equal(nickname, LobbyLabel("topBar/profile_/labName_"));
 			Assert.Empty(Host.Errors);
+		}
+
+		[Fact]
+		public void TheFirstEntrysTalksNameTheirSpeakers()
+		{
+			SignIn();
+			Assert.True(TapInSubUI("selectLogin_/guestLoginBtn_"));
+			Tap(eSubUI.SU_MSGBOX_YESNO, "BtnYes");
+			InLobby();
+			ClosePopups(eSubUI.SU_SCENARIO_NEWCAR);
+			Assert.Equal("Mia", ShopTests.SubUILabel("name_"));
+			ToNewCarShowroom();
+			Assert.True(TapInMainUI("carStat_/objBtnYesOrNo_/BtnNo"));
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_SCENARIO_LOBBY)));
+			Assert.Equal("Mia", ShopTests.SubUILabel("labName_"));
 		}
 
 		/// <summary>On a new device, signs in with a Dorsaren e-mail and password.</summary>

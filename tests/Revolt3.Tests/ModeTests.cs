@@ -119,6 +119,16 @@ namespace Revolt3.Tests
 			Assert.True(TapInSubUI("Finish/goContinueBtn"));
 			InLobby();
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MODE_WGP)));
+
+			// The next cup is given up from the HUD's pause: its ticket spent at the start, the result, back to the cup popup.
+			Host.Run(0.5f);
+			Assert.True(TapInSubUI("BtnRaceStart"));
+			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 20f));
+			Assert.Equal(tickets - 2, GameManager.Instance.UserData.MyInfo.battery[eTicketType.Ticket].Count);
+			GiveUp();
+			Assert.True(TapInSubUI("Finish/goContinueBtn"));
+			InLobby();
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MODE_WGP)));
 			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 		}
 

@@ -29,7 +29,12 @@ namespace Revolt3.Tests
 		static void InMultiMain()
 		{
 			GuestInLobby();
-			Assert.True(Host.Tap("UIRoot/MainUIRoot/MU_LOBBY(Clone)/Panel_MoveModeSelect/btnModeSelect"));
+			OpenMultiMain();
+		}
+
+		static void OpenMultiMain()
+		{
+			ShopTests.TapInLobby("bottomBar/btnNext");
 			RaceTests.WaitAndTap(eSubUI.SU_POPUP_SELECT_MODE, "BtnMultiRace");
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)));
 			Host.Run(0.5f);
@@ -114,8 +119,8 @@ namespace Revolt3.Tests
 			Assert.Equal(("0", "0", "0"), (SubLabel(Main + "Top/Label_CurrentLP"), SubLabel(Main + "Top/Label_TodayLP"), SubLabel(Main + "Top/Label_RaceCount")));
 			Assert.True(info.TrackID > 0);
 			Assert.Equal(info.Lap.ToString(), SubLabel(Main + "trackInfo_/labLaps_"));
-			int tickets = GameManager.Instance.UserData.MyInfo.battery[MyData.Data.eTicketType.Ticket].Count;
-			Assert.Equal(tickets.ToString(), SubLabel(Main + "Label_MatchCount"));
+			int tokens = GameManager.Instance.UserData.MyInfo.battery[MyData.Data.eTicketType.Token].Count;
+			Assert.Equal(tokens.ToString(), SubLabel(Main + "Label_MatchCount"));
 
 			// The panel's next three LP milestones and the season's top three rewards; each list shows every row.
 			var lp = MyData.Data.DataManager.GetRV3_MultiplayLPRewardTables();
@@ -141,21 +146,58 @@ namespace Revolt3.Tests
 			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 		}
 
+		/// <summary>The main's match: the matching page, the player in the room.</summary>
+		static void MatchJoins()
+		{
+			Assert.True(TapInSubUI(Main + "BtnMatch"));
+			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ == MultiMgr.eSTATE.WaitMatchingRoom && UIManager.Instance.GetCurSubUI().transform.Find("Match").gameObject.activeSelf));
+		}
+
+		/// <summary>Back on the matching page, and the time the room server takes to let the player out.</summary>
+		static void BackFromMatch()
+		{
+			Assert.True(TapInSubUI("BtnBack"));
+			Assert.True(UIManager.Instance.GetCurSubUI().transform.Find("Main").gameObject.activeSelf);
+			RunUntilReal(() => false, 0.5);
+		}
+
 		[Fact]
 		public void AMatchJoinsTheRoomServerAndBackLeavesTheRoom()
 		{
 			InMultiMain();
-			Assert.True(TapInSubUI(Main + "BtnMatch"));
-			Assert.True(RunUntilReal(() => MultiMgr.Instance.State_ == MultiMgr.eSTATE.WaitMatchingRoom));
-			Assert.True(UIManager.Instance.GetCurSubUI().transform.Find("Match").gameObject.activeSelf);
+			MatchJoins();
 
 			// Back on the matching page leaves the room: a player who joins next is alone there.
-			Assert.True(TapInSubUI("BtnBack"));
-			Assert.True(UIManager.Instance.GetCurSubUI().transform.Find("Main").gameObject.activeSelf);
-			RunUntilReal(() => false, 0.5);
+			BackFromMatch();
 			var rival = new Rival();
 			rival.Join(900001, "Rival");
 			Assert.Empty(rival.Await<ResJoinRoomProtocol>().users);
+		}
+
+		[Fact]
+		public void EachMatchSpendsATokenAndWithNoneLeftTheMatchOffersTheRechargeAfterWhichItJoins()
+		{
+			RoomServer.ReadyWait = TimeSpan.FromSeconds(10);
+			ModeTests.GuestAtLevel(1, account => account["Gem"] = 10);
+			OpenMultiMain();
+			int tokens = GameManager.Instance.UserData.MyInfo.battery[MyData.Data.eTicketType.Token].Count;
+			Assert.True(tokens > 0);
+			for (int i = tokens - 1; i >= 0; i--)
+			{
+				MatchJoins();
+				BackFromMatch();
+				Assert.Equal(i.ToString(), SubLabel(Main + "Label_MatchCount"));
+			}
+
+			// With no token left the match offers the recharge, bought with gems; the next match joins the room.
+			int gems = GameManager.Instance.UserData.Gem;
+			Assert.True(TapInSubUI(Main + "BtnMatch"));
+			RaceTests.WaitAndTap(eSubUI.SU_MSGBOX_TICKETS_REFRESH, "objBtnSet_Continue/BtnContinue");
+			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)));
+			Host.Run(0.5f);
+			Assert.Equal(gems - MyData.Data.DataManager.GetRV3_EnterResourceTable(MyData.Data.eTicketType.Token).ERRechargeCostCount, GameManager.Instance.UserData.Gem);
+			Assert.True(GameManager.Instance.UserData.MyInfo.battery[MyData.Data.eTicketType.Token].Count > 0);
+			MatchJoins();
 		}
 
 		/// <summary>The main's car pick: the cargo popup, a car changed to, back on the main that shows it.</summary>
@@ -230,7 +272,8 @@ namespace Revolt3.Tests
 		{
 			InMultiRace(900005);
 			Assert.True(RunUntil(() => MainUIIs(eMainUI.MU_STAGE) && GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.StartCountDown));
-			Host.Run(0.5f);
+			// The room's first start count, which answers the load, arrives.
+			RunUntilReal(() => false, 0.5);
 			RaceTests.TapHud("gamePadHandler/btnPause");
 			Host.Step(25);
 			Assert.True(TapInSubUI("grid_/BtnGiveUp"));
@@ -249,6 +292,14 @@ namespace Revolt3.Tests
 			RaceTests.WaitAndTap(eSubUI.SU_POPUP_CARGO_MODE, "bottomMenu_/BtnRaceStart");
 			Assert.True(RunUntil(() => SubUIIs(eSubUI.SU_POPUP_MULTI_MAIN)));
 			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+
+			// The give-up left the room, so the next match joins one: a player who comes in finds the player there once.
+			Host.Run(0.5f);
+			MatchJoins();
+			Assert.True(RunUntilReal(() => SubLabel(Match + "UserInfo_0/Info/Label_Name") == GameManager.Instance.UserData.Nickname));
+			var rival = new Rival();
+			rival.Join(900006, "Rival");
+			Assert.Equal(GameManager.Instance.UserData.UUID, Assert.Single(rival.Await<ResJoinRoomProtocol>().users).uuid);
 		}
 
 		[Fact]

@@ -37,7 +37,6 @@ namespace Revolt3.Tests
 			string nickname = InRace();
 			UntilRace();
 			CarController me = PlayerManager.Instance.LocalPlayer;
-			System.Console.Error.WriteLine("DBG " + GameManager.Instance.RaceManager.MaxPlayer + " " + Cars().Length + " " + (GameManager.Instance.RaceManager.GetRaceInfo(0) == null) + " " + (GameManager.Instance.RaceManager.GetRaceInfo(0) is null));
 			CarController[] others = Cars().Where(c => c != me).OrderBy(c => c.RaceInfo.Ranking).ToArray();
 			// On the grid the player is last; half a lap on, first; a lap on, on lap 2 (the HUD counts from 1).
 			Assert.Equal(others.Length + 1, me.RaceInfo.Ranking);

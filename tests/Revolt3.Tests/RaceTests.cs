@@ -136,6 +136,8 @@ namespace Revolt3.Tests
 
 			// The countdown ends in the race; a pause holds the game until resume's three-second count.
 			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 10f));
+			// The auto-race toggle shows its lock: a new guest has neither the VIP level nor the stage cleared.
+			Assert.NotNull(GameObject.Find(Stage + "gamePadHandler/toggle_AutoRace/objAutoLock"));
 			TapHud("gamePadHandler/btnPause");
 			RunPaused();
 			Assert.True(SubUIIs(eSubUI.SU_POPUP_PAUSE));

@@ -13,6 +13,8 @@ namespace Revolt3.Tests
 			for (int i = 0; i < 3000 && !LoginTests.SubUIIs(_popup); i++) Host.Step();
 			Assert.True(LoginTests.SubUIIs(_popup), _popup.ToString());
 			Host.Step(10);
+			if (_popup == eSubUI.SU_TUTORIAL_GUIDE)
+				Assert.Equal("Mia", ShopTests.SubUILabel("name_"));
 			Assert.True(TapInSubUI(_button), _button);
 			Host.Step(5);
 		}

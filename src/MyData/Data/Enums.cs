@@ -298,8 +298,14 @@ namespace MyData.Data
 	#endregion
 
 	#region Scenario
+	// Shown as the speaker's name; the portraits are UI/CharImg/<name>.
 	public enum eCharName
 	{
+		Mia,
+		Rex,
+		Rookie,
+		Blaze,
+		Tank,
 	}
 
 	public enum eTalkPosition

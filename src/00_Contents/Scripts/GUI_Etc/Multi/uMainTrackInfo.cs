@@ -28,6 +28,7 @@ namespace Revolt3.UI.Multi
 		void OnEnable()
 		{
 			SetTitle();
+			SetInfo();
 		}
 
 		void Start()
@@ -57,11 +58,11 @@ namespace Revolt3.UI.Multi
                 Timer_RemainTime.SetEndTime(MultiMgr.Instance.Info_.ToDayEndTime);
             }
 
-            if (GameManager.Instance.UserData.MyInfo.battery.ContainsKey(eTicketType.Ticket))
+            if (GameManager.Instance.UserData.MyInfo.battery.ContainsKey(eTicketType.Token))
             {
                 if(Label_MatchCount)
                 {
-                    Label_MatchCount.text = GameManager.Instance.UserData.MyInfo.battery[eTicketType.Ticket].Count.ToString("0");
+                    Label_MatchCount.text = GameManager.Instance.UserData.MyInfo.battery[eTicketType.Token].Count.ToString("0");
                 }
             }
             else
@@ -87,7 +88,7 @@ namespace Revolt3.UI.Multi
 
 		public void OnClick_Match()
         {
-            if (GameManager.Instance.UserData.MyInfo.battery[eTicketType.Ticket].Count > 0)
+            if (GameManager.Instance.UserData.MyInfo.battery[eTicketType.Token].Count > 0)
             {
                 NetworkManager.Instance.ReqMultiRoomJoin(ReceiveMultiRoomJoin);
             }

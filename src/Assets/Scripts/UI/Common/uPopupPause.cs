@@ -147,6 +147,7 @@ namespace UISystem
                 uRaceToLobby.Value uiValue2 = null;
                 if (GameManager.Instance.CurrentGameMode == eGameMode.MULTIPLAY)
                 {
+                    NetworkManager.Instance.SendMulti_ExitRoom();
                     OpenSubUIValue openSubUI_1 = new OpenSubUIValue(eSubUI.SU_POPUP_SELECT_MODE);
                     OpenSubUIValue openSubUI_2 = new OpenSubUIValue(eSubUI.SU_POPUP_SELECT_WGP_RANK);
 

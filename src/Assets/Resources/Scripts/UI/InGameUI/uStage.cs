@@ -96,6 +96,7 @@ namespace UISystem
 			}
 
 			UIManager.Instance.SetAllowMultiTouch(true);
+			GameManager.Instance.ShowLoading(false);
 
 			if(goTutorial1 != null)
 			{
