@@ -88,7 +88,7 @@ namespace Revolt3.UI.Multi
 
 		public void OnClick_Match()
         {
-            if (GameManager.Instance.UserData.MyInfo.battery[eTicketType.Token].Count > 0)
+            if (GameManager.Instance.UserData.MyInfo.battery.ContainsKey(eTicketType.Token) && GameManager.Instance.UserData.MyInfo.battery[eTicketType.Token].Count > 0)
             {
                 NetworkManager.Instance.ReqMultiRoomJoin(ReceiveMultiRoomJoin);
             }
