@@ -547,17 +547,18 @@ public class ResourceManager : MonoBehaviour
     public IEnumerator LoadCarBodyAsync(string _name, DelegateCallback<GameObject> _callback)
     {
         tmpPath_ = Values.MakeString("Car/Body/", _name);
+        var _path = tmpPath_;
 
-        yield return StartCoroutine(Revolt3.BundleMgr.Ins.LoadAssetAsync(tmpPath_, (request) =>
+        yield return StartCoroutine(Revolt3.BundleMgr.Ins.LoadAssetAsync(_path, (request) =>
         {
             var _temp = request.GetAsset<UnityEngine.Object>();
             if (_temp == null)
             {
-                Debug.LogWarning("LoadCar :: Load Failed!!! :: " + tmpPath_);
+                Debug.LogWarning("LoadCar :: Load Failed!!! :: " + _path);
                 return;
             }
 
-            Revolt3.BundleMgr.UnloadAssetBundle(tmpPath_, true);
+            Revolt3.BundleMgr.UnloadAssetBundle(_path, true);
             _callback(Instantiate(_temp) as GameObject);
         }));
     }
