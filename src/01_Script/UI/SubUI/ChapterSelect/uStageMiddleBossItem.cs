@@ -71,7 +71,10 @@ namespace UISystem.ChapterSelect
             }
             else
             {
-                btn_.Disable();
+                if (btn_ != null)
+                {
+                    btn_.Disable();
+                }
                 iconReward_.cachedGameObject.SetActive(true);
                 texCarIcon_.cachedGameObject.SetActive(false);
                 iconBox_.color = Values.white_;
