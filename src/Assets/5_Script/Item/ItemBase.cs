@@ -100,7 +100,7 @@ namespace Revolt3.Race.Item
         {
             if(type > TYPE.None && type < TYPE.Max)
             {
-                return (int)type - 1;
+                return (int)type - (int)FirstItem;
             }
 
             return -1;
