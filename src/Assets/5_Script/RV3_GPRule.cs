@@ -99,6 +99,7 @@ namespace Revolt3.Race
             
             raceInfoList		= PlayerManager.Instance.AddComponentToPlayers_List<RaceInfo>();
             isRetire_           = false;
+            isSendGoalIn_       = false;
         }
 
         public void Restart()
