@@ -168,6 +168,10 @@ namespace UISystem
             if (cNextMainUI == null)
             {
                 Debug.LogError("Failed loading MainUI = " + eUI);
+                if (IsFade)
+                    uBlind.Instance.Hide();   // 画面明転
+                IsMainUILockWithSubUI = false;
+                m_IsMainUILock = false;
                 yield break;
             }
             cNextMainUI.EnableUI();
@@ -384,6 +388,12 @@ namespace UISystem
             if (cNextSubUI == null)
             {
                 cNextSubUI = ResourceManager.Instance.LoadSubUI(eUI);
+            }
+            if (cNextSubUI == null)
+            {
+                Debug.LogError("Failed loading SubUI = " + eUI);
+                m_IsSubUILock = false;
+                yield break;
             }
 
             int iSubUIRootID = GetCurSubUIRootIndex();
