@@ -127,6 +127,9 @@ namespace Revolt3.Cameras {
             currentMoveSpeed = moveSpeed;
 
             myTr_ = transform;
+            if (m_Target != null) {
+                SetTarget(m_Target);
+            }
         }
 
         public void FindAndTargetPlayer() {
