@@ -84,8 +84,6 @@ namespace Revolt3.Race.Item
             // サウンド
             SoundMgr.Instance.PlayOnce(Owner, SoundMgr.eItemSound.Iceball_Fire);
 
-            Count--;
-
             // Targetの取得
             GameObject target = null;
             if (ReplayMgr.Ins.IsReplayMode_)
