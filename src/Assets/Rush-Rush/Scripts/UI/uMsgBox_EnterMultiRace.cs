@@ -82,12 +82,12 @@ namespace UISystem
 				updateTime = Time.time + 0.5f;
 
 				labTitle.text = Constants.STR.Title_Multi_EnterRace;
-				labTitle.text = string.Format(Constants.STR.Msg_Multi_EnterRace, 30);
+				labMsg.text = string.Format(Constants.STR.Msg_Multi_EnterRace, 30);
 			}
 			else
 			{
 				labTitle.text = Constants.STR.Title_Multi_Matching_Cancel;
-				labTitle.text = Constants.STR.Msg_Multi_Matching_Cancel;
+				labMsg.text = Constants.STR.Msg_Multi_Matching_Cancel;
 			}
 
 			return base.OnOpen (_value);
@@ -108,7 +108,7 @@ namespace UISystem
 				updateTime = Time.time + 0.5f;
 
 				int _deltaTime = (int)(endTime - Time.time);
-				labTitle.text = string.Format(Constants.STR.Msg_Multi_EnterRace, _deltaTime);
+				labMsg.text = string.Format(Constants.STR.Msg_Multi_EnterRace, _deltaTime);
 
 				// 만료시간 체크
 				if(_deltaTime < 0)
