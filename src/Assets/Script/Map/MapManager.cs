@@ -292,7 +292,7 @@ public class MapManager : MonoBehaviour
             m_goTerrain.SetActive(_active);
 
         if (m_SkyBox != null)
-            RenderSettings.skybox = null;
+            RenderSettings.skybox = _active ? m_SkyBox : null;
     }
 
     public void SetBaseTerrain(BaseTerrain terrainBase)
