@@ -102,9 +102,9 @@ namespace Revolt3.UI.RaceResult
                 }
             }
 
-            for (;ItemIndex < 2; ItemIndex++)
+            for (int i = ItemIndex; i < 2; i++)
             {
-                Item[ItemIndex].Hide();
+                Item[i].Hide();
             }
 
              AniEF.SetInteger("SubChallengType", ItemIndex);
