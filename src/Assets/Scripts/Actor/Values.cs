@@ -155,7 +155,7 @@ public static class Values
         crossVector3_   = Vector3Cross(tmpVector3_.normalized, _transForward.normalized);
         angle_          = Mathf.Acos(Mathf.Clamp(Vector3.Dot(tmpVector3_.normalized, _transForward.normalized), -1.0f, 1.0f)) * Mathf.Rad2Deg;        //  ABS.
 
-        angle_ *= crossVector3_.y * -1.0f;
+        angle_ *= Mathf.Sign(crossVector3_.y) * -1.0f;
 
         return angle_;
     }
