@@ -979,7 +979,7 @@ namespace Revolt3.Car
                     m_Tr.localEulerAngles = r.rot_;
                     replayCount_.move_ += replayDirection;
                 }
-                else
+                else if (replayCount_.move_ > 0)
                 {
                     MoveRecorder r = replaySet_.moveRec_[replayCount_.move_ - 1];
                     Move(r.steering_, r.accel_, r.footbrake_, 0f, r.drift_, r.booster_);
