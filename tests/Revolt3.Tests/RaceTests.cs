@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Text.Json;
 using MyData.Data;
 using Revolt3.Car;
@@ -181,6 +182,11 @@ namespace Revolt3.Tests
 			Assert.True(RunUntil(() => GameManager.Instance.RaceManager.GetRaceStep() == eRuleStep.Race, 5f));
 			Host.Run(1f);
 			Assert.True(GameObject.Find(Stage + "effectCam_/ef_startBoosterResult__0").activeSelf);
+			// The boost's torque fades out after its full time.
+			var torque = (TorqueController)typeof(CarController).GetField("torqueController", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PlayerManager.Instance.LocalPlayer);
+			var torques = new System.Collections.Generic.List<float>();
+			Assert.True(RunUntil(() => { torques.Add(torque.AdditionalTorque); return !PlayerManager.Instance.LocalPlayer.IsTorqueState(TorqueController.TorqueType.StartBooster); }, 5f));
+			Assert.Contains(torques, t => t > 0f && t < torques.Max());
 			Assert.Empty(Host.Errors);
 		}
 

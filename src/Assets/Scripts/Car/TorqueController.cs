@@ -43,7 +43,7 @@ namespace Revolt3.Car {
                 } else if (durationEndTime > Time.time) {
                     Current = State.Duration;
                 } else if (decreaseEndTime > Time.time) {
-                    Current = State.Duration;
+                    Current = State.Decreasing;
                 } else {
                     Current =State.None;
                 }
@@ -122,7 +122,7 @@ namespace Revolt3.Car {
 
                     switch (data.Current) {
                         case ControlData.State.Increasing:
-                            float t = Mathf.InverseLerp(data.startTime, data.increaseEndTime, Time.deltaTime);
+                            float t = Mathf.InverseLerp(data.startTime, data.increaseEndTime, Time.time);
                             ans += Mathf.Lerp(0.0f, data.value, t);
                             break;
 
@@ -131,7 +131,7 @@ namespace Revolt3.Car {
                             break;
 
                         case ControlData.State.Decreasing:
-                            t = Mathf.InverseLerp(data.durationEndTime, data.decreaseEndTime, Time.deltaTime);
+                            t = Mathf.InverseLerp(data.durationEndTime, data.decreaseEndTime, Time.time);
                             ans += Mathf.Lerp(data.value, 0.0f, t);
                             break;
                     }
@@ -158,7 +158,7 @@ namespace Revolt3.Car {
 
                     switch (data.Current) {
                         case ControlData.State.Increasing:
-                            float t = Mathf.InverseLerp(data.startTime, data.increaseEndTime, Time.deltaTime);
+                            float t = Mathf.InverseLerp(data.startTime, data.increaseEndTime, Time.time);
                             ans *= Mathf.Lerp(0.0f, data.value, t);
                             break;
 
@@ -167,13 +167,11 @@ namespace Revolt3.Car {
                             break;
 
                         case ControlData.State.Decreasing:
-                            t = Mathf.InverseLerp(data.durationEndTime, data.decreaseEndTime, Time.deltaTime);
-                            ans *= Mathf.Lerp(data.value, 0.0f, t);
+                            t = Mathf.InverseLerp(data.durationEndTime, data.decreaseEndTime, Time.time);
+                            ans *= Mathf.Lerp(data.value, 1.0f, t);
                             break;
 
                     }
-
-                    ans *= FactorData[i].value;
                 }
 
                 return ans;
