@@ -126,6 +126,7 @@ namespace Revolt3.Car {
                 return;
             }
 
+            GameObject prevEffect = GroundEffect_;
             if (!GroundEffectList_.TryGetValue(_Name, out GroundEffect_)) {
                 if (_Prefab != null) {
                     GroundEffect_ = (GameObject)Instantiate(_Prefab);
@@ -134,6 +135,9 @@ namespace Revolt3.Car {
                     GroundEffect_.transform.localPosition = GroundEffectPos_;
                     GroundEffectList_.Add(_Name, GroundEffect_);
                 }
+            }
+            if (prevEffect != null && prevEffect != GroundEffect_) {
+                prevEffect.SetActive(false);
             }
         }
 
