@@ -44,7 +44,7 @@ public static class DateClass
 
     public static DateTime GetLastStartDateTime(DayOfWeek _day)
     {
-        tmpTime_ = DateTime.Now;
+        tmpTime_ = Now;
 
         while (tmpTime_.DayOfWeek != _day)
         {
@@ -57,7 +57,7 @@ public static class DateClass
 
     public static DateTime GetNextEndDateTime(DayOfWeek _day)
     {
-        tmpTime_ = DateTime.Now;
+        tmpTime_ = Now;
 
         while (tmpTime_.DayOfWeek != _day)
         {
@@ -70,7 +70,7 @@ public static class DateClass
 
     public static DateTime GetLastHourStartDateTime(int _hour)
     {
-        tmpTime_ = DateTime.Now;
+        tmpTime_ = Now;
 
         tmpTime_ = tmpTime_.AddHours(_hour);
         tmpTime_ = new DateTime(tmpTime_.Year, tmpTime_.Month, tmpTime_.Day, tmpTime_.Hour, 0, 0);
@@ -79,7 +79,7 @@ public static class DateClass
 
     public static DateTime GetNextHourEndDateTime(int _hour)
     {
-        tmpTime_ = DateTime.Now;
+        tmpTime_ = Now;
 
         tmpTime_ = tmpTime_.AddHours(_hour);
         tmpTime_ = new DateTime(tmpTime_.Year, tmpTime_.Month, tmpTime_.Day, tmpTime_.Hour, 59, 59);
