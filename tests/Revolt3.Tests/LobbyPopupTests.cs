@@ -188,10 +188,7 @@ namespace Revolt3.Tests
 			Assert.Equal(Constants.STR.Social_LoggedIn, PopupLabel("social_/ralvanex_/labMsgLogin_"));
 			Tap("social_/facebook_", eSubUI.SU_MSGBOX_OK);
 			Tap("BtnOk", eSubUI.SU_POPUP_MYINFO);
-			// FaceBookMgr drops uSocial's callback (its friend-list request takes the callback slot), so the profile shows the bind when opened again.
-			Assert.True(RunUntil(() => FaceBookMgr.IsLoggedIn));
-			Tap("BtnClose", eSubUI.SU_NONE);
-			OpenFromLobby("topBar/profile_", eSubUI.SU_POPUP_MYINFO);
+			Assert.True(FaceBookMgr.IsLoggedIn);
 			Assert.Equal(Constants.STR.Social_LoggedIn, PopupLabel("social_/facebook_/labMsgLogin_"));
 			Assert.Equal("SpeedyRacer", LobbyLabel("topBar/profile_/labName_"));
 
@@ -407,13 +404,15 @@ namespace Revolt3.Tests
 			Assert.Equal(gems + games[0].RewardGem, GameManager.Instance.UserData.Gem);
 			Tap("BtnClose", eSubUI.SU_NONE);
 
-			// A guest's first share binds Facebook; the share after it posts the screen.
+			// A guest's first share binds Facebook and posts the screen; the share after it posts it again.
 			Assert.True(Host.Tap(LobbyPath("btnShowroom")));
 			string share = "UIRoot/MainUIRoot/MU_LOBBY(Clone)/objShowroom_/btnShare";
 			Assert.True(Host.Tap(share));
 			WaitFor(eSubUI.SU_MSGBOX_YESNO);
-			Tap("BtnYes", eSubUI.SU_NONE);
-			Assert.True(RunUntil(() => FaceBookMgr.IsLoggedIn));
+			Tap("BtnYes", eSubUI.SU_MSGBOX_OK);
+			Assert.True(FaceBookMgr.IsLoggedIn);
+			Assert.Equal(Constants.STR.FBShare_Success, PopupLabel("labMsg_"));
+			Tap("BtnOk", eSubUI.SU_NONE);
 			Assert.True(Host.Tap(share));
 			WaitFor(eSubUI.SU_MSGBOX_OK);
 			Assert.Equal(Constants.STR.FBShare_Success, PopupLabel("labMsg_"));

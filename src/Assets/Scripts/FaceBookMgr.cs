@@ -312,6 +312,10 @@ public class FaceBookMgr : MonoBehaviour
                             CallBack(_err, _ErrorMsg);
                     });
                 }
+                else if (LoginType == (int)eLoginType.INVITE)
+                {
+                    GetInviteFriendList();
+                }
                 else
                 {
                     if (CallBack != null)
@@ -459,18 +463,23 @@ public class FaceBookMgr : MonoBehaviour
 
         if (PlatformBindType == (int)eFaceBookPlatformBindType.LOGIN)
         {
-            if (err == NetworkManager.HttpResult.OK)
-                GetFriendList();
-
             if (CallBack != null)
                 CallBack(err, _ErrorMsg);
+
+            if (err == NetworkManager.HttpResult.OK)
+                GetFriendList();
         }
         else if (PlatformBindType == (int)eFaceBookPlatformBindType.SCREENSHOT)
         {
             if (err == NetworkManager.HttpResult.OK)
             {
-                GetFriendList();
-                FB.LogInWithPublishPermissions(Permissions2, Callback_SetPublishPermission);
+                NetworkManager.CallbackResult callback = CallBack;
+                if (!GetFriendList((_friendErr, _friendMsg) =>
+                {
+                    CallBack = callback;
+                    FB.LogInWithPublishPermissions(Permissions2, Callback_SetPublishPermission);
+                }))
+                    FB.LogInWithPublishPermissions(Permissions2, Callback_SetPublishPermission);
             }
             else
             {
