@@ -182,6 +182,7 @@ public class CarManager : MonoBehaviour
         if (cCarGroupTable == null)
         {
             Debug.LogError("RV3_AICarGroupTable is null");
+            yield break;
         }
 
         int iLocalPlayerLine = cCarGroupTable.AICarCount >= Constants.MaxPlayer ? Constants.MaxPlayer - 1 : cCarGroupTable.AICarCount;
@@ -265,6 +266,7 @@ public class CarManager : MonoBehaviour
         if (cCarGroupTable == null)
         {
             Debug.LogError("RV3_AICarGroupTable is null");
+            yield break;
         }
 
         int iLocalPlayerLine = cCarGroupTable.AICarCount - 1;
