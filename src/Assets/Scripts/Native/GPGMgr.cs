@@ -53,9 +53,10 @@ namespace Revolt3.NativeService
 					}
 					else
 					{
-						// 로그인 재시도
-						Log("Login Retry");
-						Login(_callback);
+						// 로그인 실패
+						Log("Login Failed");
+						GameManager.Instance.ShowLoading(false);
+						_callback(IsLoggedIn);
 					}
 				});
 			}
