@@ -133,7 +133,9 @@ public class NetEventHandler : MonoBehaviour
                         }
                         else
                         {
-                            handler[header.type].recvCallback((StateObject)peer, stream);
+                            Handler h;
+                            if (handler.TryGetValue(header.type, out h))
+                                h.recvCallback((StateObject)peer, stream);
                         }
                     }
                     else
