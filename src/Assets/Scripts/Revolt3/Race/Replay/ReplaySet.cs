@@ -76,6 +76,7 @@ namespace Revolt3.Replay
         public void Clear()
         {
             moveRec_.Clear();
+            flipRec_.Clear();
             itemGetRec_.Clear();
             itemEventRec_.Clear();
             nitroRec_.Clear();
