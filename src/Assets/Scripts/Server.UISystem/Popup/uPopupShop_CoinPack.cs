@@ -22,6 +22,7 @@ namespace UISystem
         private int itemID_;
         private RV3_ItemSET itemSet_;
         private Transform lastItem_ = null;
+        private bool emptyFound_ = false;
         private Value myValue_ = null;
         #endregion
 
@@ -37,6 +38,7 @@ namespace UISystem
             labTitle_.text = GameManager.GetString(itemSet_.String1);
             labMsg_.text = GameManager.GetString(itemSet_.String3);
             lastItem_ = null;
+            emptyFound_ = false;
             
             CheckItem(item_[0], 0, itemSet_.ItemID1, itemSet_.ItemCount1);
             CheckItem(item_[1], 1, itemSet_.ItemID2, itemSet_.ItemCount2);
@@ -56,6 +58,9 @@ namespace UISystem
         {
             if (SetItem(_item, _itemID, _itemCount) == false)
             {
+                if (emptyFound_)
+                    return;
+                emptyFound_ = true;
                 int _nextIndex = 0;
                 if(itemSet_.Coin > 0)
                 {
