@@ -423,6 +423,8 @@ namespace Revolt3.User
                     Debug.Log("inventory_cars_parts : " + carParts.ToString());
 
                     CarTableDataList.Clear();
+                    maxQty = 0;
+                    maxIndex = 0;
                     for (int i = 0; i < carParts.Length; i++)
                     {
                         CarTableData table = new CarTableData(carParts[i].Obj);
@@ -436,6 +438,7 @@ namespace Revolt3.User
                 }
 
                 RV3_LimitGroupTable[] myLimitTables = DataManager.GetRV3_LimitGroupTables();
+                _nowLimitCount = 0;
                 for (int i = 0; i < myLimitTables.Length; i++)
                 {
                     _nowLimitCount += GetLimitOpenState(myLimitTables[i]);
@@ -2027,8 +2030,8 @@ namespace Revolt3.User
         // 차고
         int CargoListSort_Garage(CarTableData _table1, CarTableData _table2)
         {
-            if (_table1.NewCar_) return -1;
-            if (_table2.NewCar_) return 1;
+            if (_table1.NewCar_ && !_table2.NewCar_) return -1;
+            if (_table2.NewCar_ && !_table1.NewCar_) return 1;
             
             float isZeroModulus1 = GetInvenCount(_table1.BodyTable.CarKitID);
             float isZeroModulus2 = GetInvenCount(_table2.BodyTable.CarKitID);
@@ -2217,7 +2220,9 @@ namespace Revolt3.User
                         {
                             if (TempFriendList[j].token == token)
                             {
-                                FriendList[j].FromJsonObject(friend[i].Obj, false);
+                                TempFriendList[j].FromJsonObject(friend[i].Obj, false);
+                                if (!FriendList.Contains(TempFriendList[j]))
+                                    FriendList.Add(TempFriendList[j]);
                                 FindToken = true;
                                 break;
                             }
@@ -2782,11 +2787,11 @@ namespace Revolt3.User
                 tempItemList.Add(item);
             }
 
+            tempItemList.Sort((a, b) => a.slot_.CompareTo(b.slot_));
             shopCoinList_ = new ShopCoinItem[tempItemList.Count];
             for (int i = 0; i < shopCoinList_.Length; i++)
             {
-                int slotIndex = tempItemList[i].slot_ - 1;
-                shopCoinList_[slotIndex] = tempItemList[i];
+                shopCoinList_[i] = tempItemList[i];
             }
         }
 
@@ -2819,11 +2824,11 @@ namespace Revolt3.User
                 tempItemList.Add(item);
             }
 
+            tempItemList.Sort((a, b) => a.slot_.CompareTo(b.slot_));
             shopGemList_ = new ShopGemItem[tempItemList.Count];
             for (int i = 0; i < shopGemList_.Length; i++)
             {
-                int slotIndex = tempItemList[i].slot_ - 1;
-                shopGemList_[slotIndex] = tempItemList[i];
+                shopGemList_[i] = tempItemList[i];
             }
         }
 
