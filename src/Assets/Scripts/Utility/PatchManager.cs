@@ -47,6 +47,7 @@ public class PatchManager : MonoBehaviour
 
 	string downloaded_version = string.Empty;
     bool IsLoadedSQLData = false;
+    bool IsSqliteLoadFailed = false;
 
 	bool isLoadedSQLData
 	{
@@ -158,6 +159,7 @@ public class PatchManager : MonoBehaviour
 
 	public IEnumerator loadSqliteData()
 	{
+        IsSqliteLoadFailed = false;
         string l_PlatformName = Utility.GetPlatformName();
         AssetBundleManager.SetSourceAssetBundleDirectory(l_PlatformName + "/");
         string l_SqlitePath = Utility.Combine(AssetBundleManager.BaseDownloadingURL, "SqliteData.db");
@@ -177,6 +179,7 @@ public class PatchManager : MonoBehaviour
             yield return wwwstringData;
             if (wwwstringData.error != null)
             {
+                IsSqliteLoadFailed = true;
                 PatchVersionCheckCallback(1, wwwstringData.error);
                 yield break;
             }
@@ -191,6 +194,7 @@ public class PatchManager : MonoBehaviour
             yield return wwwPlatformNameData;
             if (wwwPlatformNameData.error != null)
             {
+                IsSqliteLoadFailed = true;
                 PatchVersionCheckCallback(1, wwwPlatformNameData.error);
                 yield break;
             }
@@ -208,6 +212,7 @@ public class PatchManager : MonoBehaviour
 			yield return wwwSqliteData;
             if (wwwSqliteData.error != null)
             {
+                IsSqliteLoadFailed = true;
                 PatchVersionCheckCallback(1, wwwSqliteData.error);
 
 				yield break;
@@ -282,6 +287,8 @@ public class PatchManager : MonoBehaviour
                 {
                     // 패치를 하기전 데이터를 본다.
                     yield return StartCoroutine(loadSqliteData());
+                    if (IsSqliteLoadFailed)
+                        yield break;
 
                     // 서버에서 불러온 상태에서 strartcoroutine을 넣는건 위험하기 때문에 넣지 않고 개발자가 판단하라고 넘김
                     PatchVersionCheckCallback(4, string.Empty);
@@ -457,7 +464,7 @@ public class PatchManager : MonoBehaviour
                     stringList[0] = stringList[0].Replace("/", "_");
                     info.Path = Utility.Combine(AssetBundleManager.BaseDownloadingURL, stringList[0]);
                     info.Name = stringList[0];
-                    if (stringList.Length > 2)
+                    if (stringList.Length > 2 && stringList[2].Length > 0)
                     {
                         info.Hash = stringList[1];
                         info.Size = long.Parse(stringList[2]);
