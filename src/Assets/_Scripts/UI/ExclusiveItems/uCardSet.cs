@@ -121,6 +121,7 @@ namespace UISystem.ExclusiveItems
 
                 if (i < cardBundle_.Count)
                 {
+                    cardBundle_[i].gameObject.SetActive(true);
                     cardBundle_[i].VisibleBack();
                     cardBundle_[i].Set(type, index, value, this.TweenEnd_Bundle);
                     cardBundle_[i].SetCardType(_drawingType);
@@ -143,12 +144,15 @@ namespace UISystem.ExclusiveItems
                 }
             }
 
+            for (int i = result_.Length; i < cardBundle_.Count; i++)
+                cardBundle_[i].gameObject.SetActive(false);
+
             objBundle_.SetActive(true);
 
             yield return new WaitForEndOfFrame();
 
             scrollBar_.value = 0.0f;
-            for (int i = 0; i < cardBundle_.Count; i++)
+            for (int i = 0; i < result_.Length; i++)
             {
                 if (i == 4) StartCoroutine(CorItemScroll());
                 yield return new WaitForSeconds(0.6f);
@@ -251,7 +255,7 @@ namespace UISystem.ExclusiveItems
         void TweenEnd_Bundle()
         {
             tweenCount_++;
-            if (tweenCount_ >= cardBundle_.Count)
+            if (tweenCount_ >= result_.Length)
             {
                 TweenEnd();
             }
