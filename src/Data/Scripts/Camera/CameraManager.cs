@@ -44,7 +44,7 @@ public class CameraManager : MonoBehaviour {
 
 	public void ChangeCamera(eCameraType _type)
 	{
-		if(curCamera_.Equals(_type))
+		if(curCamera_.Equals(_type) && curCameraObj_ != null)
 		{
 			curCameraObj_.SetActive(true);
 			cpb_ = curCameraObj_.GetComponent<CameraPlatformBase>();	
