@@ -6,7 +6,7 @@ namespace MyData
     {
         #region Property
 
-        private static string queryDirectoryRootPath_ = Application.dataPath + "/2_Etc/MyData/Generated/Resources/SqliteQuery/";
+        private static string queryDirectoryRootPath_ = "/2_Etc/MyData/Generated/Resources/SqliteQuery/";
 
         public string TableExcelDirectoryPath
         {
@@ -15,7 +15,7 @@ namespace MyData
 
         public string TableExcelDirectoryFullPath
         {
-            get { return tableExcelDirectoryFullPath_; }
+            get { return Application.dataPath + tableExcelDirectoryFullPath_; }
         }
 
         public string EnumTypeExcelDirectoryPath
@@ -25,7 +25,7 @@ namespace MyData
 
         public string EnumTypeExcelDirectoryFullPath
         {
-            get { return enumTypeExcelDirectoryFullPath_; }
+            get { return Application.dataPath + enumTypeExcelDirectoryFullPath_; }
         }
 
 
@@ -122,83 +122,83 @@ namespace MyData
 
         public string QueryDirectoryRootPath
         {
-            get { return queryDirectoryRootPath_; }
+            get { return Application.dataPath + queryDirectoryRootPath_; }
         }
 
 
         public string CreateTableQueryDirectoryPath
         {
-            get { return createTableQueryDirectoryPath_; }
+            get { return Application.dataPath + createTableQueryDirectoryPath_; }
         }
 
         public string DropTableQueryDirectoryPath
         {
-            get { return dropTableQueryDirectoryPath_; }
+            get { return Application.dataPath + dropTableQueryDirectoryPath_; }
         }
 
         public string InsertQueryDirectoryPath
         {
-            get { return insertQueryDirectoryPath_; }
+            get { return Application.dataPath + insertQueryDirectoryPath_; }
         }
 
         public string SelectQueryDirectoryPath
         {
-            get { return selectQueryDirectoryPath_; }
+            get { return Application.dataPath + selectQueryDirectoryPath_; }
         }
 
         public string SelectSingleKeyQueryDirectoryPath
         {
-            get { return selectSingleKeyQueryDirectoryPath_; }
+            get { return Application.dataPath + selectSingleKeyQueryDirectoryPath_; }
         }
 
         public string SelectDoubleKeyQueryDirectoryPath
         {
-            get { return selectDoubleKeyQueryDirectoryPath_; }
+            get { return Application.dataPath + selectDoubleKeyQueryDirectoryPath_; }
         }
 
         public string SelectTripleKeyQueryDirectoryPath
         {
-            get { return selectTripleKeyQueryDirectoryPath_; }
+            get { return Application.dataPath + selectTripleKeyQueryDirectoryPath_; }
         }
 
         public string SelectSingleKey_1_of_2_QueryDirectoryPath
         {
-            get { return selectSingleKey_1_of_2_QueryDirectoryPath_; }
+            get { return Application.dataPath + selectSingleKey_1_of_2_QueryDirectoryPath_; }
         }
 
         public string SelectSingleKey_2_of_2_QueryDirectoryPath
         {
-            get { return selectSingleKey_2_of_2_QueryDirectoryPath_; }
+            get { return Application.dataPath + selectSingleKey_2_of_2_QueryDirectoryPath_; }
         }
 
         public string SelectSingleKey_1_of_3_QueryDirectoryPath
         {
-            get { return selectSingleKey_1_of_3_QueryDirectoryPath_; }
+            get { return Application.dataPath + selectSingleKey_1_of_3_QueryDirectoryPath_; }
         }
 
         public string SelectSingleKey_2_of_3_QueryDirectoryPath
         {
-            get { return selectSingleKey_2_of_3_QueryDirectoryPath_; }
+            get { return Application.dataPath + selectSingleKey_2_of_3_QueryDirectoryPath_; }
         }
 
         public string SelectSingleKey_3_of_3_QueryDirectoryPath
         {
-            get { return selectSingleKey_3_of_3_QueryDirectoryPath_; }
+            get { return Application.dataPath + selectSingleKey_3_of_3_QueryDirectoryPath_; }
         }
 
         public string SelectDoubleKey_1_2_of_3_QueryDirectoryPath
         {
-            get { return selectDoubleKey_1_2_of_3_QueryDirectoryPath_; }
+            get { return Application.dataPath + selectDoubleKey_1_2_of_3_QueryDirectoryPath_; }
         }
 
         public string SelectDoubleKey_1_3_of_3_QueryDirectoryPath
         {
-            get { return selectDoubleKey_1_3_of_3_QueryDirectoryPath_; }
+            get { return Application.dataPath + selectDoubleKey_1_3_of_3_QueryDirectoryPath_; }
         }
 
         public string SelectDoubleKey_2_3_of_3_QueryDirectoryPath
         {
-            get { return selectDoubleKey_2_3_of_3_QueryDirectoryPath_; }
+            get { return Application.dataPath + selectDoubleKey_2_3_of_3_QueryDirectoryPath_; }
         }
 
         #endregion
@@ -223,9 +223,9 @@ namespace MyData
 
         //엑셀 데이터 경로
         string tableExcelDirectoryPath_ = "Assets/2_Etc/MyData/MyResources/Excel/Table/";
-        string tableExcelDirectoryFullPath_ = Application.dataPath + "/2_Etc/MyData/MyResources/Excel/Table/";
+        string tableExcelDirectoryFullPath_ = "/2_Etc/MyData/MyResources/Excel/Table/";
         string enumTypeExcelDirectoryPath_ = "Assets/2_Etc/MyData/MyResources/Excel/EnumType/";
-        string enumTypeExcelDirectoryFullPath_ = Application.dataPath + "/2_Etc/MyData/MyResources/Excel/EnumType/";
+        string enumTypeExcelDirectoryFullPath_ = "/2_Etc/MyData/MyResources/Excel/EnumType/";
 
         //쿼리 경로
 
@@ -244,8 +244,8 @@ namespace MyData
         string selectDoubleKey_1_2_of_3_QueryDirectoryPath_ = Preference.queryDirectoryRootPath_ + "SelectDoubleKey_1_2_of_3/";
         string selectDoubleKey_1_3_of_3_QueryDirectoryPath_ = Preference.queryDirectoryRootPath_ + "SelectDoubleKey_1_3_of_3/";
         string selectDoubleKey_2_3_of_3_QueryDirectoryPath_ = Preference.queryDirectoryRootPath_ + "SelectDoubleKey_2_3_of_3/";
-        string dataDirectoryPath_ = Application.dataPath + "/2_Etc/MyData/Generated/Resources/Data/";
-        string stringdataDirectoryPath_ = Application.dataPath + "/Resources_Bundle/String/";
+        string dataDirectoryPath_ = "/2_Etc/MyData/Generated/Resources/Data/";
+        string stringdataDirectoryPath_ = "/Resources_Bundle/String/";
         string queryFileExtension_ = "txt";
 
         //C# 스크립트 경로
@@ -280,12 +280,12 @@ namespace MyData
 
         public string DataDirectoryPath
         {
-            get { return dataDirectoryPath_; }
+            get { return Application.dataPath + dataDirectoryPath_; }
         }
 
         public string StringdataDirectoryPath
         {
-            get { return stringdataDirectoryPath_; }
+            get { return Application.dataPath + stringdataDirectoryPath_; }
         }
 
         public string QueryFileExtension
