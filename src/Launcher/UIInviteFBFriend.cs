@@ -31,6 +31,8 @@ namespace UISystem.Friend
 
         void CallBackLoadPicture()
         {
+            if (data == null)
+                return;
             Photo.Set(data.tex_pic);
         }
 
