@@ -102,6 +102,19 @@ namespace Revolt3.Tests
 			Assert.NotNull(GameManager.Instance.RaceManager);
 			Assert.Equal(eMainUI.MU_LOGO_DORSAREN, UIManager.Instance.GetCurMainUI().GetUIType());
 			Assert.Empty(Host.Errors);
+
+			// A device whose country is not among the game's nations starts all the same, as the default nation.
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("es-AR");
+			try
+			{
+				Boot();
+				Host.Run(3.2f);
+			}
+			finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+			Assert.Equal(eMainUI.MU_LOGO_DORSAREN, UIManager.Instance.GetCurMainUI().GetUIType());
+			Assert.Equal(MyData.Data.eNationType.GBR, GameManager.Instance.myNation);
+			Assert.Empty(Host.Errors);
 		}
 	}
 }

@@ -139,6 +139,7 @@ namespace Revolt3
 					Debug.Log("current Nation = " +  jo.Call<String>("getDisplayCountry") + ", "+ jo.Call<String>("getISO3Country"));
 					string myNation = jo.Call<String>("getISO3Country");
 					Debug.Log("Select Nation : "+ myNation);
+					if (System.Enum.IsDefined(typeof(eNationType), myNation))
 					this.myNation = (eNationType)System.Enum.Parse( typeof(eNationType), myNation);                                   
 				}
 			}
@@ -329,6 +330,7 @@ namespace Revolt3
 		void GetLocale(ISN_Locale locale)
 		{
 			Debug.Log("GetLocale : " + locale.CountryCode);
+			if (System.Enum.IsDefined(typeof(eNationType2), locale.CountryCode))
 			myNation = (eNationType)System.Enum.Parse( typeof(eNationType2), locale.CountryCode);
 			IOSNativeUtility.OnLocaleLoaded -= GetLocale;
 		}
