@@ -280,6 +280,7 @@ namespace UISystem
 			}
 			else
 			{
+				if( StepCount == 1 ) SecondSelectedSlot_ = -1;
 				UIManager.OpenErrorPopup(_err);
 			}
 		}
