@@ -117,6 +117,7 @@ namespace Revolt3.Race
             //리스트 초기화
             raceInfoList = PlayerManager.Instance.AddComponentToPlayers_List<RaceInfo>();
             isRetire_ = false;
+            isSendGoalIn_ = false;
 
         }
 
