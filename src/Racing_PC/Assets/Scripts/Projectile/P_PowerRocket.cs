@@ -128,7 +128,7 @@ namespace Revolt3.Projectile
                 {
                     Vector3 l_Forward = (Target_.transform.position + Target_.Velocity * Time.deltaTime) - transform.position;
                     ForwardDir = l_Forward.normalized;
-                    Forward = ForwardDir * Target_.RigidbodyVelocityMagnitude * 0.05f;
+                    Forward = ForwardDir * Mathf.Max(ShootSpeed_, Target_.RigidbodyVelocityMagnitude * 0.05f);
                     transform.rotation = Quaternion.LookRotation(ForwardDir);
                 }
             }
