@@ -453,6 +453,10 @@ public class SplinePointByCursor : AITarget
             //현재 커서 추격값 저장
             m_BackMoveInfo.Set(m_ChaserCursorRate, UnityEngine.Time.time, isBack);
         }
+        else
+        {
+            m_BackMoveInfo.Init(m_ChaserCursorRate, UnityEngine.Time.time);
+        }
     }
 
     private void CheckStayPos()
