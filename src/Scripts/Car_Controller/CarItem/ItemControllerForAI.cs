@@ -175,7 +175,7 @@ namespace Revolt3.Car
                         break;
                 }
             }
-            else
+            else if( itemUseData != null )
             {
                 switch( item.Type )
                 {
