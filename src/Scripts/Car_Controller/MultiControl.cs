@@ -137,7 +137,7 @@ namespace Revolt3.Car
  * ***/
 						float	_dis	= Vector3.Distance( transform.position, carController.MuliPoint_.SplinePointPos );
 
-						if( Physics.Raycast( carController.MuliPoint_.SplinePointPos, direction, out hit, _dis, Constants.LayerMask.Wall ) )
+						if( Physics.Raycast( carController.MuliPoint_.SplinePointPos, -direction, out hit, _dis, Constants.LayerMask.Wall ) )
 						{
 /*******************************************************************************************************
  * Position 강제 보정.
