@@ -142,8 +142,11 @@ namespace UISystem
             loading_.SetPercent(0.4f);
             SoundMgr.Instance.StopBgm(true);
 
-            NetworkManager.Instance.MsgCheck();
-            GameManager.Instance.SendFriendList();
+            if (NetworkManager.Instance != null)
+            {
+                NetworkManager.Instance.MsgCheck();
+                GameManager.Instance.SendFriendList();
+            }
 
 			IABMgr.Instance.CheckBuyRecord();
 
