@@ -57,7 +57,7 @@ public class GF365Manager : MonoBehaviour {
 	
 	public void CallLandingPage()
 	{
-		mPluginJavaClass.Call("CallLandingPage");
+		mPluginJavaClass.CallStatic("CallLandingPage");
 	}
 
 	public void AndroidLog(string aLog){
