@@ -54,7 +54,7 @@ public class PopupProcess : MonoBehaviour
 		//위치 이동,
 		while (progressTime < 1)
 		{
-			progressTime += (Time.realtimeSinceStartup - startTime) / 0.5f;
+			progressTime = (Time.realtimeSinceStartup - startTime) / 0.5f;
 			baseTrans_.localPosition = Vector3.Lerp(baseTransFrom_, baseTransTo_, progressTime);
 			yield return null;
 		}
@@ -65,7 +65,7 @@ public class PopupProcess : MonoBehaviour
 		progressTime = 0f;
 		while (progressTime < 1)
 		{
-			progressTime += (Time.realtimeSinceStartup - startTime) / 0.5f;
+			progressTime = (Time.realtimeSinceStartup - startTime) / 0.5f;
 			descTrans_.localScale = Vector3.Lerp(descScaleFrom_, descScaleTo_, progressTime);
 			yield return null;
 		}
