@@ -209,7 +209,7 @@ namespace Revolt3.Mode
 
 			for( int i = 0; i < UserList.Count; ++i )
 			{
-				if( UserList[ i ].Handler.GetInstanceID() == _Target.GetInstanceID() ) return UserList[ i ].uuid;
+				if( UserList[ i ].Handler.gameObject.GetInstanceID() == _Target.GetInstanceID() ) return UserList[ i ].uuid;
 			}
 			return 0;
 		}
@@ -237,6 +237,7 @@ namespace Revolt3.Mode
 		public void StartMultiRace()
 		{
 			State_ = eSTATE.LoadingResource;
+			isSendServerUseItem_ = false;
 
 			GameManager.Instance.CurrentGameMode = eGameMode.MULTIPLAY;
 
