@@ -785,7 +785,8 @@ namespace Revolt3
 				new Listener( delegate( int err, JSONObject json ){
 					this.IsSendPK = false;
 				
-					GameManager.Instance.UserData.LoadFromJson(json);
+					if( err == 0 )
+						GameManager.Instance.UserData.LoadFromJson(json);
 				})
 				, true );
 		}
@@ -868,6 +869,7 @@ namespace Revolt3
 		// ---------------------------------------------------------
 		private void OnClose()
 		{
+			this.IsSendPK = false;
 			this.MultiPeer = null;
 
 			if( this.IsExitRoom == false )
