@@ -22,6 +22,7 @@ namespace Revolt3.Race
 
 		public float FinishLapTime;
 		public float BestLapTime;
+		private float lastLapEndTime;
 
 		public int OldLap;
 		// 보상박스 카운트
@@ -43,11 +44,11 @@ namespace Revolt3.Race
 
 		public RaceInfo()
 		{
-			Restart();
 		}
 
 		public void Awake()
 		{
+			Restart();
 			carController_ = GetComponent<Car.CarController>();
 			carController_.Nitro.ChangeStateJump += UpdateStateJump;
 			carController_.Nitro.ChangeStateDrift += UpdateStateDrift;
@@ -134,11 +135,12 @@ namespace Revolt3.Race
 			}
             else
             {
-				float currentLapTime = _CurrentLapTime - BestLapTime;
+				float currentLapTime = _CurrentLapTime - lastLapEndTime;
 
                 if (currentLapTime < BestLapTime)
 				    BestLapTime = currentLapTime;
             }
+			lastLapEndTime = _CurrentLapTime;
 		}
 
 		public void CalculateFinishLapTime(int _MaxLap, float _CurrentLapTime)
@@ -171,6 +173,7 @@ namespace Revolt3.Race
 			FinalRanking = 0;
 
 			BestLapTime = 0.0f;
+			lastLapEndTime = 0.0f;
 			OldLap = 0;
 
 			for(int i = 0; i < SubRecord.Length; ++i)
