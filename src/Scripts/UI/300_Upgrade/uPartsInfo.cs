@@ -34,6 +34,7 @@ namespace UISystem.Upgrade
         {
             labStep_Start_.text = _start.ToString();
             labStep_Jump_.cachedGameObject.SetActive(false);
+            labStep_End_.cachedGameObject.SetActive(true);
 
             if (_end > GlobalWeight_INT.PartsMaxLevel || _end == 0)
             {
