@@ -48,11 +48,15 @@ namespace UISystem.Lobby
 			}
 			else
 			{
-				if(nowCount_ >= typeInfo_.maxCount)
+				if(typeInfo_.Count >= typeInfo_.maxCount)
 				{
 					SetFull(true);
 				}
-				else timer_.Set(typeInfo_.RemainTime - Time.realtimeSinceStartup);
+				else
+				{
+					SetFull(false);
+					timer_.Set(typeInfo_.RemainTime - Time.realtimeSinceStartup);
+				}
 				
 				nowCount_ = typeInfo_.Count;
 				maxCount_ = typeInfo_.maxCount;
@@ -62,7 +66,7 @@ namespace UISystem.Lobby
 			labSmallCount_.text = l_String;
 			labBigCount_.text = l_String;
 			
-			labSmallMaxCount_.text = GameManager.Instance.UserData.MyInfo.battery[type_].maxCount.ToString("00");
+			labSmallMaxCount_.text = maxCount_.ToString("00");
 		}
 
 		public void SetFull(bool _full)
