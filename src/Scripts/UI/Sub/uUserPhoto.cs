@@ -70,7 +70,7 @@ namespace UISystem
           }
           else
           {
-            if (l_www.isDone)
+            if (l_www.isDone && picUrl == _PicUrl)
             {
               tex_pic = l_www.texture;
               userTexture_.mainTexture = tex_pic;
