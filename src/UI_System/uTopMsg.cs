@@ -64,6 +64,7 @@ namespace UISystem
 			}
 			else
 			{
+				StopCoroutine("CorClose");
 				StartCoroutine("CorClose");
 			}
 		}
