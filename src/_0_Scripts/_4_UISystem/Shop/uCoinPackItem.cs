@@ -24,6 +24,7 @@ namespace UISystem.Shop
 		RV3_ItemSET			itemSet_;
 
 		Transform			lastItem_;
+		bool				itemEnd_;
 
 		[SerializeField]
 		uMonthlyItem[]		item_ = new uMonthlyItem[5];
@@ -53,6 +54,7 @@ namespace UISystem.Shop
                 labCardTitle_.color = Values.black_;
             }
 			lastItem_ = null;
+			itemEnd_ = false;
 			CheckItem ( item_[0], 0, itemSet_.ItemID1, itemSet_.ItemCount1 );
 			CheckItem ( item_[1], 1, itemSet_.ItemID2, itemSet_.ItemCount2 );
 			CheckItem ( item_[2], 2, itemSet_.ItemID3, itemSet_.ItemCount3 );
@@ -70,9 +72,15 @@ namespace UISystem.Shop
 
 		void CheckItem ( uMonthlyItem _item, int _index, int _itemID, int _itemCount )
 		{
+			if ( itemEnd_ )
+			{
+				return;
+			}
+
 			if ( !SetItem ( _item, _itemID, _itemCount ) )
 			{
 				int		index = 0;
+				itemEnd_ = true;
 
 				if ( itemSet_.Coin > 0 )
 				{
