@@ -629,7 +629,7 @@ namespace Revolt3
 
 				source.priority = 50;
 				source.pitch = pitch;
-				source.volume = GetSoundVolume(v_Type) * volume;
+				source.volume = (v_Type == Type.Car ? GetSoundVolume(v_Type) : 1f) * volume;
 
 				if (source.rolloffMode != mode)
 				{
@@ -667,7 +667,7 @@ namespace Revolt3
 
 				source.priority	= 50;
 				source.pitch	= pitch;
-				source.volume	= soundVolume * volume;
+				source.volume	= volume;
 				source.loop		= v_Loop;
 				source.Play();
 
