@@ -43,6 +43,8 @@ public class Btn_Base_Toggle : MonoBehaviour
 
 	void OnEnable()
 	{
+		isEnable_ = true;
+
 		if( btnImg_ != null )
 			btnImg_.spriteName = enableImg_;
 	}
