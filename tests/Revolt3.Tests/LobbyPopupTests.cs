@@ -55,11 +55,11 @@ namespace Revolt3.Tests
 			JSONObject answer = null;
 			HttpController.Instance.Send(_request, new Listener((_err, _json) => { err = _err; answer = _json; }), false);
 			Assert.True(RunUntil(() => err >= 0));
-			Assert.Equal(0, err);
+			Assert.Equal((int)NetworkManager.HttpResult.OK, err);
 			return answer;
 		}
 
-		/// <summary>Stands in for a campaign race won on the stage (race play is a job of its own): the race's start and end requests.</summary>
+		/// <summary>Stands in for a campaign race won on the stage: the race's start and end requests.</summary>
 		static void WinRace(int _stageId)
 		{
 			var http = new HttpBase();

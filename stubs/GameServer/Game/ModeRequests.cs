@@ -225,8 +225,8 @@ namespace Revolt3.GameServer
 			if (rows.Count == 0)
 				throw Fail(Err.LogicError);
 			int hours = Math.Max(1, rows[0].I("TrackTime"));
-			long slot = (long)Math.Floor((Now - new DateTime(1970, 1, 1)).TotalHours / hours);
-			return (rows[(int)(slot % rows.Count)], slot, new DateTime(1970, 1, 1).AddHours((slot + 1) * hours));
+			long slot = (long)Math.Floor((Now - DateTime.UnixEpoch).TotalHours / hours);
+			return (rows[(int)(slot % rows.Count)], slot, DateTime.UnixEpoch.AddHours((slot + 1) * hours));
 		}
 
 		WgpDay WgpDayOf(Account _account, int _rankType, Row _row, long _slot)
@@ -415,7 +415,7 @@ namespace Revolt3.GameServer
 					continue;
 				Row row = m_Data.Find("RV3_WGPTable", "ID", day.RowId);
 				int hours = Math.Max(1, row?.I("TrackTime") ?? 24);
-				SeasonOf(_account.WgpSeasons, day.RankType, Week(new DateTime(1970, 1, 1).AddHours(day.Slot * hours))).Points += reward.I("WGPPoint");
+				SeasonOf(_account.WgpSeasons, day.RankType, Week(DateTime.UnixEpoch.AddHours(day.Slot * hours))).Points += reward.I("WGPPoint");
 				MailRewards(_account, 1, "20074", (row?.I("TrackStringID") ?? 20074).ToString(), reward);
 			}
 			_account.WgpDays.RemoveAll(d => d.Settled && d.Slot < WgpSlotLimit(d.RankType));
@@ -458,7 +458,7 @@ namespace Revolt3.GameServer
 			var tracks = m_Data.Rows("RV3_TrackTable");
 			if (tracks.Count == 0)
 				return (0, 0);
-			int track = tracks[(int)((long)(Now - new DateTime(1970, 1, 1)).TotalDays % tracks.Count)].I("ID");
+			int track = tracks[(int)((long)(Now - DateTime.UnixEpoch).TotalDays % tracks.Count)].I("ID");
 			Row wgp = m_Data.Rows("RV3_WGPTable").FirstOrDefault(r => r.I("TrackID") == track);
 			return (track, wgp == null ? 3 : wgp.I("Lab"));
 		}
