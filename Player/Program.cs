@@ -84,7 +84,7 @@ namespace Revolt3.Player
 				case "look": Console.Write(Host.Look()); break;
 				case "key" when words.Length > 1 && words[1] == "back": Host.PressKey(KeyCode.Escape); break;
 				case "key" when words.Length > 1 && Keys.ContainsKey(words[1]): Host.HoldKey(Keys[words[1]], words.Length < 3 || words[2] != "up"); break;
-				case "wait": Host.Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f); break;
+				case "wait" when words.Length < 2 || float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out _): Host.Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f); break;
 				case "quit": Application.Quit(); break;
 				default: Console.WriteLine("commands: tap <path> [<message>] | type <path> <text> | drag <path> <dx> <dy> | <0..1> | look | key back | key up|down|left|right|space [up] | wait <seconds> | quit"); break;
 			}

@@ -59,9 +59,8 @@ namespace UISystem
 
             if (bar_ != null) {
                 bar_.Init(eLoadingBarType.LOAD);
+                bar_.SetPercent(0.01f);
             }
-
-            bar_.SetPercent(0.01f);
 
             yield return StartCoroutine(uBlind.Instance.Show_Coroutine(0f));
 

@@ -116,5 +116,28 @@ namespace Revolt3.Tests
 			Assert.Equal(MyData.Data.eNationType.GBR, GameManager.Instance.myNation);
 			Assert.Empty(Host.Errors);
 		}
+
+		[Fact]
+		public void TheStartAnswersAWaitWithoutANumberWithItsCommands()
+		{
+			TextReader input = System.Console.In;
+			TextWriter output = System.Console.Out;
+			string data = System.Environment.GetEnvironmentVariable("REVOLT3_DATA");
+			var printed = new StringWriter();
+			try
+			{
+				System.Environment.SetEnvironmentVariable("REVOLT3_DATA", Path.Combine(Path.GetTempPath(), "revolt3-tests-" + Path.GetRandomFileName()));
+				System.Console.SetIn(new StringReader("wait x\n"));
+				System.Console.SetOut(printed);
+				Assert.Equal(0, Program.Main(new string[0]));
+			}
+			finally
+			{
+				System.Console.SetIn(input);
+				System.Console.SetOut(output);
+				System.Environment.SetEnvironmentVariable("REVOLT3_DATA", data);
+			}
+			Assert.Contains("wait <seconds>", printed.ToString());
+		}
 	}
 }

@@ -494,9 +494,9 @@ namespace UISystem.Friend
 
 		public void OnClick_InviteFaceBookList()
         {
-            GameManager.Instance.ShowLoading(true);
             if (FaceBookMgr.Ins != null)
             {
+                GameManager.Instance.ShowLoading(true);
                 if (FaceBookMgr.Ins.SendInviteFriendList(Callback_InviteFBFriendList) == false)
                 {
                     GameManager.Instance.ShowLoading(false);

@@ -297,6 +297,12 @@ namespace UISystem
                     // このUIを削除する
                     if (cMainUI.IsDestroyAtClose())
                         DestroyMainUI(cMainUI);
+                    else
+                    {
+                        // 残すUIは現在のUIから外す（次はFindMainUIで再利用）
+                        m_MainUIList.Remove(cMainUI);
+                        m_MainUIList.Insert(0, cMainUI);
+                    }
                 }
             }
 
